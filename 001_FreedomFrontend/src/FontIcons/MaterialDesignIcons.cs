@@ -1,0 +1,4 @@
+namespace Freedom.Frontend.FontIcons;
+
+public partial class MaterialDesignIcons {
+}

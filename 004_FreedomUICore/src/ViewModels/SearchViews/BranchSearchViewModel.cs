@@ -1,0 +1,235 @@
+using AutoMapper;
+using CommunityToolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Messaging;
+using Freedom.Frontend.FontIcons;
+using Freedom.Frontend.Models.Bindable;
+using Freedom.UICore.BaseClass;
+using Freedom.UICore.Models;
+using Freedom.UICore.SendingMessages;
+using Freedom.Utility;
+using Freedom.Utility.Langs;
+using Freedom.Utility.Models.EntityRTO;
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Input;
+
+namespace Freedom.UICore.ViewModels.SearchViews
+{
+    /// <summary>
+    /// Search screen for branches: loads pages of records from the remote service, filters by text,
+    /// deletes after confirmation and sends the chosen records back to the screen that opened it.
+    /// </summary>
+    public class BranchSearchViewModel : BaseViewModel
+    {
+        private string? _searhText;
+        private ObservableCollection<BranchBind>? _collection;
+        private readonly string _controller = "/Branches";
+        public BranchSearchViewModel()
+        {
+            PageTitle = new PageTitle(Lang.SearchOfBranch, MaterialDesignIcons.AccountTieHat);
+            SearchCommand = new RelayCommand(Search);
+            ConfirmCommand = new RelayCommand(Confirm);
+            ReloadCommand = new RelayCommand(Reload);
+            LoadMoreCommand = new RelayCommand(LoadMore);
+            DeleteCommand = new RelayCommand<BranchBind>(Delete);
+            SelectCommand = new RelayCommand<BranchBind>(SelectItem);
+            Collection = new ObservableCollection<BranchBind>();
+        }
+
+        public ICommand SearchCommand { get; private set; }
+        public ICommand ConfirmCommand { get; private set; }
+        public ICommand ReloadCommand { get; private set; }
+        public ICommand LoadMoreCommand { get; private set; }
+        public ICommand DeleteCommand { get; private set; }
+        public ICommand SelectCommand { get; private set; }
+        /// <summary>
+        /// Runs as async void from a command, so every exception has to be caught here; an uncaught
+        /// one would reach the dispatcher instead of the status bar.
+        /// </summary>
+        private async void Delete(BranchBind? entity)
+        {
+            try
+            {
+                if (!_networkService.CheckIfInternet())
+                {
+                    _statusNotifyService.ShowWarning(Lang.CheckInternetConnection);
+                    return;
+                }
+                // The service is called only when the user answers Yes; any other answer leaves
+                // the list unchanged.
+                MessageBoxResult result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
+                if (result == MessageBoxResult.Yes)
+                {
+                    _cancelTokenSource = new();
+                    _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                    IsBusy = true;
+                    // The id goes straight after the controller segment, with no paging or filter
+                    // parts, e.g. "{prefix}{version}/Branches/{id}".
+                    string path = $"{_prefix}{_version}{_controller}/{entity!.Id}";
+                    var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token!, _cancelTokenSource.Token);
+                    // On a failed delete the row stays in the list and no success message is
+                    // shown.
+                    if (!isSuccess)
+                    {
+                        IsBusy = false;
+                        return;
+                    }
+                    // The row is removed locally only after the service reports success, so the
+                    // list never drops a record the server still holds.
+                    Collection!.Remove(entity);
+                    IsBusy = false;
+                    _statusNotifyService!.ShowSuccess(Lang.RecordsProcessedSuccessfully);
+                }
+            }
+            catch (Exception ex)
+            {
+                IsBusy = false;
+                _statusNotifyService.ShowError(ex.Message);
+            }
+            finally
+            {
+                // This runs even when the user declined or there was no connection, in which case
+                // it disposes whatever source the previous operation left behind.
+                _cancelTokenSource!.Dispose();
+            }
+        }
+        /// <summary>
+        /// The offset moves forward by one page before the path is built, e.g. with a page size of
+        /// 20 it goes 0, 20, 40. The active search text is kept in the path so the next page
+        /// continues the same filter.
+        /// </summary>
+        private void LoadMore()
+        {
+            string path = "";
+            OffSetStatus += _variableService.LimitItem;
+            if (string.IsNullOrEmpty(SearhText))
+            {
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
+            }
+            else
+            {
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(SearhText!.Trim().ToUpper())}";
+            }
+            // No clear flag, so the new page is appended to the rows already shown.
+            LoadCollection(path);
+        }
+        /// <summary>
+        /// Reload always ignores the search text and fetches the first unfiltered page, replacing
+        /// the list.
+        /// </summary>
+        private void Reload()
+        {
+            OffSetStatus = 0;
+            string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
+            LoadCollection(path, true);
+        }
+        private void Confirm()
+        {
+            List<BranchBind> selectedItems = Collection!.Where(x => x.IsSelected).ToList();
+            // Confirm succeeds only with between 1 and MaxItemSelect selected rows, e.g. with a
+            // maximum of 1, two ticked rows are rejected.
+            if (selectedItems.Count <= 0 || selectedItems.Count > NavParameter!.MaxItemSelect)
+            {
+                _statusNotifyService.ShowWarning(Lang.ErrorWhenSelectingItem);
+                return;
+            }
+            // The message token must match the one the opening screen registered with, otherwise
+            // nobody receives the selection.
+            WeakReferenceMessenger.Default.Send(new VMSendMessage<BranchBind>(selectedItems), NavParameter.SendMessageToken);
+            _navigationService?.Navigate(NavParameter.ViewGoBack!);
+        }
+        private void Search()
+        {
+            // An empty search text does nothing; Reload is the way back to the unfiltered list.
+            if (string.IsNullOrEmpty(SearhText)) return;
+            OffSetStatus = 0;
+            // Search text is trimmed and upper-cased before URL encoding, so "  abc " and "ABC"
+            // send the same filter.
+            string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(SearhText!.Trim().ToUpper())}";
+            LoadCollection(path, true);
+        }
+        private void SelectItem(BranchBind? entity)
+        {
+            if (entity is null) return;
+            // Picking a single row skips the MaxItemSelect check and returns that one record
+            // immediately.
+            WeakReferenceMessenger.Default.Send(new VMSendMessage<BranchBind>(new List<BranchBind>() { entity }), NavParameter!.SendMessageToken);
+            _navigationService?.Navigate(NavParameter.ViewGoBack!);
+        }
+        public string? SearhText
+        {
+            get => _searhText;
+            set => SetProperty(ref _searhText, value);
+        }
+        public ObservableCollection<BranchBind>? Collection
+        {
+            get => _collection;
+            set => SetProperty(ref _collection, value);
+        }
+        /// <summary>
+        /// The clear happens after the response arrives, so the old rows stay visible while
+        /// loading, and a failed request leaves them untouched. Each call replaces the shared token
+        /// source, so overlapping loads each own their own source.
+        /// </summary>
+        private async void LoadCollection(string path, bool clearBeforeLoading = false)
+        {
+            _cancelTokenSource = new();
+            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            try
+            {
+                IsBusy = true;
+                var response = await _apiService.GetListAsync<BranchRTO>(path, _variableService.Token!, _cancelTokenSource.Token);
+                if (clearBeforeLoading)
+                {
+                    // Resets the offset again so that paging restarts from the first page whenever
+                    // the list is replaced.
+                    OffSetStatus = 0;
+                    Collection!.Clear();
+                }
+                Collection!.AddRange(_mapper!.Map<List<BranchBind>>(response));
+                IsBusy = false;
+            }
+            catch (Exception ex)
+            {
+                IsBusy = false;
+                _statusNotifyService.ShowError(ex.Message);
+            }
+            finally
+            {
+                _cancelTokenSource.Dispose();
+            }
+        }
+        public override void SelectAllItems(bool value)
+        {
+            base.SelectAllItems(value);
+            // Iterates over a copy of the list, so changing IsSelected does not disturb an
+            // enumeration of the observable collection.
+            Collection!.ToList().ForEach(x => x.IsSelected = value);
+        }
+        public override void OnNavigateToAsync(object parameter)
+        {
+            base.OnNavigateToAsync(parameter);
+            // A parameter of another type keeps the previous NavParameter, which Confirm,
+            // SelectItem and GoBack all rely on being set.
+            if (parameter is NavigationParameter)
+            {
+                NavParameter = parameter as NavigationParameter;
+            }
+            OffSetStatus = 0;
+            // Every visit starts from the first unfiltered page, whatever search text is left over
+            // from before.
+            string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
+            LoadCollection(path, true);
+            _topBarService!.SetPageTitle(PageTitle);
+            _focusService.SetTextboxFocus("searchTextbox");
+        }
+        public override void GoBack()
+        {
+            base.GoBack();
+            _navigationService?.Navigate(NavParameter!.ViewGoBack!);
+        }
+    }
+}
