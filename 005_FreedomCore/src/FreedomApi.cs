@@ -19,11 +19,11 @@ public sealed class FreedomApi : IDisposable
 {
     private readonly HttpClient http;
 
-    public FreedomApi()
+    public FreedomApi(Uri? baseAddress = null)
     {
         http = new HttpClient(new HttpClientHandler { UseProxy = false, AllowAutoRedirect = false })
         {
-            BaseAddress = new Uri("https://vpn-service.example/"),
+            BaseAddress = baseAddress ?? new Uri("https://vpn-service.example/"),
             Timeout = TimeSpan.FromSeconds(40)
         };
     }
