@@ -1,0 +1,27 @@
+// Namespaces the view models and views share; a few of their files have no using lines of their own.
+global using CommunityToolkit.Mvvm.Input;
+global using CommunityToolkit.Mvvm.Messaging;
+global using Freedom.Frontend.FontIcons;
+global using Freedom.Frontend.Models.AllPurpose;
+global using Freedom.Frontend.Models.Bindable;
+global using Freedom.Report.ReportInterface;
+global using Freedom.SWForms.Inteface;
+global using Freedom.UICore.BaseClass;
+global using Freedom.UICore.Enums;
+global using Freedom.UICore.Helper;
+global using Freedom.UICore.Models;
+global using Freedom.UICore.Models.RequestCondition;
+global using Freedom.UICore.SendingMessages;
+global using Freedom.UICore.Views.ProcessViews;
+global using Freedom.UICore.Views.ReportViews;
+global using Freedom.UICore.Views.SearchViews;
+global using Freedom.Utility;
+global using Freedom.Utility.Langs;
+global using Freedom.Utility.Models.EntityRPT;
+global using Freedom.Utility.Models.EntityRTO;
+global using System.Collections.ObjectModel;
+global using System.Diagnostics;
+global using System.Windows;
+global using System.Windows.Controls;
+global using System.Windows.Input;
+global using System.Windows.Media.Imaging;

@@ -1,0 +1,8 @@
+using Freedom.UICore.Interface;
+
+namespace Freedom.UICore.Implement
+{
+    public class ImageService : IImageService
+    {
+    }
+}

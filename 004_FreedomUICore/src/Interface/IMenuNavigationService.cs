@@ -1,0 +1,8 @@
+namespace Freedom.UICore.Interface;
+
+/// <summary>
+/// Navigation of the navigation menu.
+/// </summary>
+public interface IMenuNavigationService : INavigationService
+{
+}

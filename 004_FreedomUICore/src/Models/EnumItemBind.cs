@@ -1,0 +1,11 @@
+namespace Freedom.UICore.Models;
+
+/// <summary>
+/// An enum value and its description, for a selection list.
+/// </summary>
+public class EnumItemBind
+{
+    public int Id { get; set; }
+
+    public string Description { get; set; } = string.Empty;
+}

@@ -1,0 +1,9 @@
+namespace Freedom.UICore.Models.GeneralPurpose;
+
+/// <summary>
+/// The program version the deployment server publishes.
+/// </summary>
+public class FreedomAppVersion
+{
+    public Version Version { get; set; }
+}
