@@ -7,7 +7,7 @@ using Freedom.UICore.BaseClass;
 using Freedom.UICore.Commands;
 using Freedom.UICore.ControlsAppsService;
 using Freedom.UICore.Enums;
-using Freedom.UICore.Helpers;
+using Freedom.UICore.Helper;
 using Freedom.UICore.Models;
 using Freedom.UICore.SendingMessages;
 using Freedom.Utility;

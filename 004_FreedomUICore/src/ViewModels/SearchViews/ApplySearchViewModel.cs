@@ -48,7 +48,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         public ICommand SelectCommand { get; private set; }
 
         /// <summary>
-        /// A delete happens only when there is a connection, a non-null item and a Yes answer. The
+        /// A delete happens only when there is a connection, a non-null item and an OK answer. The
         /// row leaves Collection only after the API reports success, so a failed delete leaves the
         /// list unchanged.
         /// </summary>
@@ -65,7 +65,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 if (entity is null) { return; }
 
                 var result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
-                if (result == MessageBoxResult.Yes)
+                if (result == MessageBoxResult.OK)
                 {
                     // Each request gets a new token source, so this call alone is bounded by the
                     // configured timeout.

@@ -54,7 +54,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         public ICommand SelectCommand { get; private set; }
         public ICommand AuthorizedStaffCommand { get; private set; }
         /// <summary>
-        /// Asks for a Yes before deleting. The row is removed from Collection only after the API
+        /// Asks for an OK before deleting. The row is removed from Collection only after the API
         /// reports success, so a failed delete keeps the list as it was.
         /// </summary>
         private async void Delete(AuthorizedStaffBind entity)
@@ -67,7 +67,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                     return;
                 }
                 var result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
-                if (result == MessageBoxResult.Yes)
+                if (result == MessageBoxResult.OK)
                 {
                     // Each request gets a new token source, so this call is bounded by the
                     // configured timeout.

@@ -58,10 +58,10 @@ namespace Freedom.UICore.ViewModels.SearchViews
                     _statusNotifyService.ShowWarning(Lang.CheckInternetConnection);
                     return;
                 }
-                // The service is called only when the user answers Yes; any other answer leaves
+                // The service is called only when the user answers OK; any other answer leaves
                 // the list unchanged.
                 MessageBoxResult result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
-                if (result == MessageBoxResult.Yes)
+                if (result == MessageBoxResult.OK)
                 {
                     _cancelTokenSource = new();
                     _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());

@@ -59,7 +59,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                     return;
                 }
                 MessageBoxResult result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
-                if (result == MessageBoxResult.Yes)
+                if (result == MessageBoxResult.OK)
                 {
                     _cancelTokenSource = new();
                     _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());

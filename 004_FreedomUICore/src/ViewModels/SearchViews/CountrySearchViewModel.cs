@@ -4,7 +4,6 @@ using CommunityToolkit.Mvvm.Messaging;
 using Freedom.Frontend.FontIcons;
 using Freedom.Frontend.Models.Bindable;
 using Freedom.UICore.BaseClass;
-using Freedom.UICore.BaseClass.BaseEntity;
 using Freedom.UICore.Models;
 using Freedom.UICore.SendingMessages;
 using Freedom.Utility;
@@ -61,7 +60,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
                 MessageBoxResult result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
 
-                if (result == MessageBoxResult.Yes)
+                if (result == MessageBoxResult.OK)
                 {
                     // A new source per request replaces the shared field; its timeout comes from
                     // GetCancelTokenAfter.

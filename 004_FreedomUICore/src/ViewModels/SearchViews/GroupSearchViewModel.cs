@@ -59,7 +59,7 @@ public class GroupSearchViewModel : BaseViewModel
             }
 
             var result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
-            if (result == MessageBoxResult.Yes)
+            if (result == MessageBoxResult.OK)
             {
                 _cancelTokenSource = new CancellationTokenSource();
                 _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());

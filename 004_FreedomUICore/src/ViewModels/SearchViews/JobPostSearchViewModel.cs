@@ -60,7 +60,7 @@ public class JobPostSearchViewModel : BaseViewModel
             }
 
             var result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
-            if (result == MessageBoxResult.Yes)
+            if (result == MessageBoxResult.OK)
             {
                 _cancelTokenSource = new CancellationTokenSource();
                 _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());

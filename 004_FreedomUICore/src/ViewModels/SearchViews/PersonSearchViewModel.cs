@@ -106,7 +106,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 }
                 MessageBoxResult result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
 
-                if (result == MessageBoxResult.Yes)
+                if (result == MessageBoxResult.OK)
                 {
                     // A new source per request, cancelled after the configured timeout so a
                     // stalled call ends in the catch block instead of hanging.
@@ -249,10 +249,10 @@ namespace Freedom.UICore.ViewModels.SearchViews
         {
             // Opens the person editor with this screen as its return target, asks it to reload on
             // return, and forwards the current navigation parameter so the original caller is
-            // still known on return.
+            // still known on return. The editor has no screen yet, so the page in construction opens.
             _navigationService
                 .HavingParameter(x => x.SetViewGoBack(typeof(PersonSearchView)).SetMessageToken(_personToken).SetReloadOnNavigate().SetCondition(true).SetPassObject(NavParameter))
-                .Navigate<PersonView>();
+                .Navigate<PageInConstructionView>();
         }
         private void MoveFocus(string controlName) 
         {

@@ -70,7 +70,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 }
                 MessageBoxResult result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
 
-                if (result == MessageBoxResult.Yes)
+                if (result == MessageBoxResult.OK)
                 {
                     // A new source per request, cancelled after the configured timeout.
                     _cancelTokenSource = new CancellationTokenSource();

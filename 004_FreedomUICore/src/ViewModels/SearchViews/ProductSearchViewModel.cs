@@ -181,7 +181,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 }
 
                 MessageBoxResult result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
-                if (result == System.Windows.MessageBoxResult.Yes)
+                if (result == System.Windows.MessageBoxResult.OK)
                 {
                     // A new source is made for each request and disposed in finally. Two requests
                     // that overlap share one field, so the second replaces the first.
@@ -351,7 +351,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
             _navigationService
                     .HavingParameter(x=> x
-                    .SetPassObject(NavParameter, product)
+                    .SetPassObject(NavParameter, new ProductBind { Id = product.Id })
                     .SetViewGoBack(typeof(Views.SearchViews.ProductSearchView)))
                     .Navigate<ProductImageView>();
         }
@@ -390,7 +390,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             if (RequestCondition.CheckStockBeforeEnter && product.StockQuantity <= 0)
             {
                 messageBoxResult = _messageService.ShowConfirmation(Lang.StockSoldOut, Lang.Sales);
-                if (messageBoxResult != MessageBoxResult.Yes)
+                if (messageBoxResult != MessageBoxResult.OK)
                     return;
             }
 

@@ -80,7 +80,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 }
 
                 MessageBoxResult result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
-                if (result == MessageBoxResult.Yes)
+                if (result == MessageBoxResult.OK)
                 {
                     // A fresh token source is used per request and cancelled after the configured
                     // interval; a timeout reaches the catch block and shows as an error.

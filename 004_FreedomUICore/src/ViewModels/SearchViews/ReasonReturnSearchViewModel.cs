@@ -81,7 +81,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 }
 
                 MessageBoxResult result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
-                if (result == MessageBoxResult.Yes)
+                if (result == MessageBoxResult.OK)
                 {
                     // Each request gets its own token source that cancels after the configured
                     // timeout; the cancellation is caught below and reported as an error.

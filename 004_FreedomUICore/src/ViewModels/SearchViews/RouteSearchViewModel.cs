@@ -66,7 +66,7 @@ public class RouteSearchViewModel : BaseViewModel
             }
 
             var result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
-            if (result == MessageBoxResult.Yes)
+            if (result == MessageBoxResult.OK)
             {
                 // A new token source per request; the finally block disposes it whether the call
                 // succeeds, fails or times out.

@@ -69,7 +69,7 @@ public class SectorProductSearchViewModel : BaseViewModel
             }
 
             var result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
-            if (result == MessageBoxResult.Yes)
+            if (result == MessageBoxResult.OK)
             {
                 // The request is cancelled after the configured time; the finally block disposes
                 // the source on every path.

@@ -69,7 +69,7 @@ public class ShopSearchViewModel : BaseViewModel
             }
 
             var result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
-            if (result == MessageBoxResult.Yes)
+            if (result == MessageBoxResult.OK)
             {
                 // A fresh time-limited token for this request; it is disposed in finally.
                 _cancelTokenSource = new CancellationTokenSource();

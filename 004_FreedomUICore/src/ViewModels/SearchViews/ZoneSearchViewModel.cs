@@ -71,7 +71,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                     return;
                 }
                 MessageBoxResult result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
-                if (result == MessageBoxResult.Yes)
+                if (result == MessageBoxResult.OK)
                 {
                     // A fresh token source per request is cancelled after the configured timeout,
                     // so a stalled call ends and reaches the catch block.

@@ -2,8 +2,7 @@
  * Code-behind for a WPF user control that shows the customer account search panel; its layout and
  * elements come from the matching XAML markup.
  */
-using Freedom.UICore.Controls.TransparentBehindWindow;
-using Freedom.UICore.ViewModels.SearchViewModels;
+using Freedom.UICore.ViewModels.SearchViews;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;

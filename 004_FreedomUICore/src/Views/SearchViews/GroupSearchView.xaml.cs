@@ -2,7 +2,7 @@
  * Code-behind for the group search panel; all of its content is declared in the matching XAML
  * markup.
  */
-using Freedom.UICore.ViewModels.SearchViewModels;
+using Freedom.UICore.ViewModels.SearchViews;
 using System.Windows.Controls;
 
 namespace Freedom.UICore.Views.SearchViews

@@ -1,7 +1,5 @@
 using System.Windows.Automation;
 using System.Windows.Controls;
-using Freedom.UICore.Common;
-using Freedom.UICore.ViewModels.ViewModel_State.SearchState;
 
 namespace Freedom.UICore.Views.SearchViews;
 
