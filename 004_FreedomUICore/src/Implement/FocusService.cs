@@ -137,6 +137,10 @@ namespace Freedom.UICore.Implement
                             foundChild = child;
                             break;
                         }
+
+                        // the sought control may lie inside one of the same type with another name
+                        foundChild = FindChild(child, childName, childType);
+                        if (foundChild != null) break;
                     }
                     else
                     {
