@@ -15,9 +15,9 @@ public static class Helpers
         invoice.Value.ToString(format) : "";
     }
 
-    public static string Repeat(this string newchar, int quantity = 1)
+    public static string RepeatStr(this string newchar, int quantity = 1)
     {
-        // Convert.ToChar needs a one-character string and throws otherwise, so "-".Repeat(3) gives
+        // Convert.ToChar needs a one-character string and throws otherwise, so "-".RepeatStr(3) gives
         // "---" but "ab" fails.
         return new string(Convert.ToChar(newchar), quantity);
     }

@@ -103,10 +103,10 @@ namespace Freedom.Report.ReportImplement
                     .AddHeaderCell(CellRight(1, 1, Lang.Credit, new SolidBorder(1), FontSize7, 10))
                     .AddHeaderCell(CellRight(1, 1, Lang.Balance, new SolidBorder(1), FontSize7, 10));
 
-                // Seed is the Balance of the earliest movement by PostedDate, or zero when there
-                // are none; the loop then applies that same movement again. Example: first row
-                // Balance 100, Credit 20, Debit 0 prints 120.
-                decimal Balance = model.BankStatementRTOs.OrderBy(x => x.PostedDate).FirstOrDefault()?.Balance ?? decimal.Zero;
+                // Seed is the balance before the earliest movement by PostedDate (its Balance less its
+                // own credit, plus its debit), or zero when there are none; the loop then applies that
+                // movement once. Example: first row Balance 100, Credit 20, Debit 0 prints 100.
+                decimal Balance = model.BankStatementRTOs.OrderBy(x => x.PostedDate).Select(x => x.Balance - x.Credit + x.Debit).FirstOrDefault();
 
 
                 #endregion

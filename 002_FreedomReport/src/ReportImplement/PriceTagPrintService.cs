@@ -153,7 +153,7 @@ namespace Freedom.Report.ReportImplement
                             string salePrice = priceTag.SalePrice.ToString($"N{priceTag.DecimalPlaces}");
                             // The price is centered in 33 characters and drawn with scale 1 across
                             // and 2 down.
-                            string priceData = (priceTag.MoneySymbol + ": " + salePrice).CenterInString(33, ' ');
+                            string priceData = (priceTag.MoneySymbol + ": " + salePrice).CenterInRow(33, ' ');
                             byte[] priceDatab = System.Text.Encoding.UTF8.GetBytes(priceData);
                             status = tspl_dll.TSPL_Text(tspl.printer, 100, 170, 4, 0, 49, 50, 2, priceDatab); // (size horizontal, size vertical)                                
                         }
