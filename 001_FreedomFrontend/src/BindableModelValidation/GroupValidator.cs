@@ -1,0 +1,20 @@
+/*
+ * Declares the FluentValidation rules for a product group before it is posted or put, on the members
+ * of IGroup that the screen fills. Rules with a Lang message go through the shared extensions; the
+ * others use FluentValidation's own rules and messages.
+ */
+using FluentValidation;
+using Freedom.Utility.Models.InterfaceEntity;
+using Freedom.Utility.ValidatorExtension;
+
+namespace Freedom.Frontend.BindableModelValidation;
+
+public class GroupValidator : AbstractValidator<IGroup>
+{
+    public GroupValidator()
+    {
+        RuleFor(x => x.Id).ID();
+        RuleFor(x => x.TenantId).TenantID();
+        RuleFor(x => x.Name).NotEmpty().MaximumLength(50);
+    }
+}

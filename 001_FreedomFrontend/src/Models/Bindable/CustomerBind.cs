@@ -1,0 +1,36 @@
+/*
+ * CustomerBind: holds Id, IsSelected as a bindable object for the screens.
+ */
+using Freedom.Utility.Bindable;
+
+namespace Freedom.Frontend.Models.Bindable;
+
+[System.Serializable]
+public class CustomerBind : BindableBase
+{
+    int _id;
+    public int Id
+    {
+        get
+        {
+            return _id;
+        }
+        set
+        {
+            SetProperty(ref _id, value, "Id");
+        }
+    }
+
+    bool _isSelected;
+    public bool IsSelected
+    {
+        get
+        {
+            return _isSelected;
+        }
+        set
+        {
+            SetProperty(ref _isSelected, value, "IsSelected");
+        }
+    }
+}

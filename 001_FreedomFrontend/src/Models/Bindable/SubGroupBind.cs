@@ -1,0 +1,90 @@
+/*
+ * SubGroupBind: holds Id, IsSelected, TenantId, Name, GroupId, GroupName as a bindable object for the
+ * screens.
+ */
+using Freedom.Utility.Bindable;
+using Freedom.Utility.Models.InterfaceEntity;
+
+namespace Freedom.Frontend.Models.Bindable;
+
+[System.Serializable]
+public class SubGroupBind : BindableBase, ISubGroup
+{
+    int _id;
+    public int Id
+    {
+        get
+        {
+            return _id;
+        }
+        set
+        {
+            SetProperty(ref _id, value, "Id");
+        }
+    }
+
+    bool _isSelected;
+    public bool IsSelected
+    {
+        get
+        {
+            return _isSelected;
+        }
+        set
+        {
+            SetProperty(ref _isSelected, value, "IsSelected");
+        }
+    }
+
+    int _tenantId;
+    public int TenantId
+    {
+        get
+        {
+            return _tenantId;
+        }
+        set
+        {
+            SetProperty(ref _tenantId, value, "TenantId");
+        }
+    }
+
+    string _name;
+    public string Name
+    {
+        get
+        {
+            return _name;
+        }
+        set
+        {
+            SetProperty(ref _name, value, "Name");
+        }
+    }
+
+    int _groupId;
+    public int GroupId
+    {
+        get
+        {
+            return _groupId;
+        }
+        set
+        {
+            SetProperty(ref _groupId, value, "GroupId");
+        }
+    }
+
+    string _groupName;
+    public string GroupName
+    {
+        get
+        {
+            return _groupName;
+        }
+        set
+        {
+            SetProperty(ref _groupName, value, "GroupName");
+        }
+    }
+}

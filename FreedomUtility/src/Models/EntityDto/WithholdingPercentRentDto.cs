@@ -1,0 +1,10 @@
+/*
+ * WithholdingPercentRentDto: holds Id, PercentValue as the backend sends or receives it in JSON.
+ */
+namespace Freedom.Utility.Models.EntityDto;
+
+public class WithholdingPercentRentDto
+{
+    public int Id { get; set; }
+    public decimal PercentValue { get; set; }
+}

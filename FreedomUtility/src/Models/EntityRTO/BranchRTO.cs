@@ -1,0 +1,9 @@
+/*
+ * BranchRTO: holds Id as the backend sends or receives it in JSON.
+ */
+namespace Freedom.Utility.Models.EntityRTO;
+
+public class BranchRTO
+{
+    public int Id { get; set; }
+}

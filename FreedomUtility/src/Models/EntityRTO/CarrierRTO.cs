@@ -1,0 +1,9 @@
+/*
+ * CarrierRTO: holds Id as the backend sends or receives it in JSON.
+ */
+namespace Freedom.Utility.Models.EntityRTO;
+
+public class CarrierRTO
+{
+    public int Id { get; set; }
+}

@@ -1,0 +1,9 @@
+/*
+ * CategoryRTO: holds Id as the backend sends or receives it in JSON.
+ */
+namespace Freedom.Utility.Models.EntityRTO;
+
+public class CategoryRTO
+{
+    public int Id { get; set; }
+}

@@ -1,0 +1,9 @@
+/*
+ * CityRTO: holds Id as the backend sends or receives it in JSON.
+ */
+namespace Freedom.Utility.Models.EntityRTO;
+
+public class CityRTO
+{
+    public int Id { get; set; }
+}

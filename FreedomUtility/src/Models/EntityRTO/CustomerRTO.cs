@@ -1,0 +1,9 @@
+/*
+ * CustomerRTO: holds Id as the backend sends or receives it in JSON.
+ */
+namespace Freedom.Utility.Models.EntityRTO;
+
+public class CustomerRTO
+{
+    public int Id { get; set; }
+}

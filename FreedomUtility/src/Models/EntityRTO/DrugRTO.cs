@@ -1,0 +1,9 @@
+/*
+ * DrugRTO: holds Id as the backend sends or receives it in JSON.
+ */
+namespace Freedom.Utility.Models.EntityRTO;
+
+public class DrugRTO
+{
+    public int Id { get; set; }
+}

@@ -1,0 +1,9 @@
+/*
+ * ExpenceTypeRTO: holds Id as the backend sends or receives it in JSON.
+ */
+namespace Freedom.Utility.Models.EntityRTO;
+
+public class ExpenceTypeRTO
+{
+    public int Id { get; set; }
+}

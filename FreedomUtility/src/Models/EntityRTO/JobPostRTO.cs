@@ -1,0 +1,9 @@
+/*
+ * JobPostRTO: holds Id as the backend sends or receives it in JSON.
+ */
+namespace Freedom.Utility.Models.EntityRTO;
+
+public class JobPostRTO
+{
+    public int Id { get; set; }
+}

@@ -1,0 +1,9 @@
+/*
+ * JobSectorRTO: holds Id as the backend sends or receives it in JSON.
+ */
+namespace Freedom.Utility.Models.EntityRTO;
+
+public class JobSectorRTO
+{
+    public int Id { get; set; }
+}

@@ -1,0 +1,11 @@
+/*
+ * PackageRTO: holds Id, TenantId, Name as the backend sends or receives it in JSON.
+ */
+namespace Freedom.Utility.Models.EntityRTO;
+
+public class PackageRTO
+{
+    public int Id { get; set; }
+    public int TenantId { get; set; }
+    public string Name { get; set; }
+}

@@ -1,0 +1,9 @@
+/*
+ * PaymentTypeRTO: holds Id as the backend sends or receives it in JSON.
+ */
+namespace Freedom.Utility.Models.EntityRTO;
+
+public class PaymentTypeRTO
+{
+    public int Id { get; set; }
+}

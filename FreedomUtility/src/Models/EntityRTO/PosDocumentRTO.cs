@@ -1,0 +1,10 @@
+/*
+ * PosDocumentRTO: holds Name, ReceiptLastCreated as the backend sends or receives it in JSON.
+ */
+namespace Freedom.Utility.Models.EntityRTO;
+
+public class PosDocumentRTO
+{
+    public string Name { get; set; }
+    public long ReceiptLastCreated { get; set; }
+}

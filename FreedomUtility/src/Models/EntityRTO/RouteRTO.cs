@@ -1,0 +1,9 @@
+/*
+ * RouteRTO: holds Id as the backend sends or receives it in JSON.
+ */
+namespace Freedom.Utility.Models.EntityRTO;
+
+public class RouteRTO
+{
+    public int Id { get; set; }
+}

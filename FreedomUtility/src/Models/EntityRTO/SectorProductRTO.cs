@@ -1,0 +1,9 @@
+/*
+ * SectorProductRTO: holds Id as the backend sends or receives it in JSON.
+ */
+namespace Freedom.Utility.Models.EntityRTO;
+
+public class SectorProductRTO
+{
+    public int Id { get; set; }
+}

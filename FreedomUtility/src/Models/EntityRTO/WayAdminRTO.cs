@@ -1,0 +1,9 @@
+/*
+ * WayAdminRTO: holds Id as the backend sends or receives it in JSON.
+ */
+namespace Freedom.Utility.Models.EntityRTO;
+
+public class WayAdminRTO
+{
+    public int Id { get; set; }
+}

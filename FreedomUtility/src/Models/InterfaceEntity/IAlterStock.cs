@@ -1,0 +1,15 @@
+/*
+ * IAlterStock: holds TenantId, ProductId, ShopId, Increase, Decrease, SettingType as the members the
+ * validators and screens use.
+ */
+namespace Freedom.Utility.Models.InterfaceEntity;
+
+public interface IAlterStock
+{
+    int TenantId { get; set; }
+    int ProductId { get; set; }
+    int ShopId { get; set; }
+    decimal Increase { get; set; }
+    decimal Decrease { get; set; }
+    string SettingType { get; set; }
+}

@@ -1,0 +1,11 @@
+/*
+ * IApply: holds Id, TenantId, Name as the members the validators and screens use.
+ */
+namespace Freedom.Utility.Models.InterfaceEntity;
+
+public interface IApply
+{
+    int Id { get; set; }
+    int TenantId { get; set; }
+    string Name { get; set; }
+}

@@ -1,0 +1,15 @@
+/*
+ * ICustomerPayment: holds TenantId, CustomerId, MoneyId, BoxId, PayValue, Concept as the members the
+ * validators and screens use.
+ */
+namespace Freedom.Utility.Models.InterfaceEntity;
+
+public interface ICustomerPayment
+{
+    int TenantId { get; set; }
+    int CustomerId { get; set; }
+    int MoneyId { get; set; }
+    int BoxId { get; set; }
+    decimal PayValue { get; set; }
+    string Concept { get; set; }
+}

@@ -1,0 +1,11 @@
+/*
+ * IGroup: holds Id, TenantId, Name as the members the validators and screens use.
+ */
+namespace Freedom.Utility.Models.InterfaceEntity;
+
+public interface IGroup
+{
+    int Id { get; set; }
+    int TenantId { get; set; }
+    string Name { get; set; }
+}

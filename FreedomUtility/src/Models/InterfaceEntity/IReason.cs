@@ -1,0 +1,11 @@
+/*
+ * IReason: holds Id, TenantId, Name as the members the validators and screens use.
+ */
+namespace Freedom.Utility.Models.InterfaceEntity;
+
+public interface IReason
+{
+    int Id { get; set; }
+    int TenantId { get; set; }
+    string Name { get; set; }
+}
