@@ -6,10 +6,6 @@
  */
 using Freedom.Utility.Bindable;
 using Freedom.Frontend.Models.AllPurpose;
-using Freedom.Frontend.Helpers;
-using Freedom.Frontend.Models.StandardRequest;
-using Freedom.Utility.Helpers;
-using Freedom.Utility.Converter;
 
 namespace Freedom.Frontend.Models.BindableRequestModels { 
 	public class BankStatementRequestBind: BindableBase

@@ -6,10 +6,6 @@
 using Freedom.Utility.Bindable;
 using System;
 using Freedom.Frontend.Models.BaseEntitySqlite;
-using Freedom.Frontend.Models.ModelFrontend;
-using Freedom.Utility.Helpers;
-using Freedom.Utility.BaseEntity;
-using Freedom.Utility.Converter;
 
 namespace Freedom.Frontend.Models.BindableSqlite { 
 	public class PreSaleStoreBind : BindableBase

@@ -5,10 +5,6 @@
  */
 using Freedom.Utility.Bindable;
 using System;
-using Freedom.Frontend.Models.ModelFrontend;
-using Freedom.Utility.Helpers;
-using Freedom.Utility.BaseEntity;
-using Freedom.Utility.Converter;
 using Freedom.Frontend.Models.BaseEntitySqlite;
 using Freedom.Utility.Models.InterfaceEntity;
 

@@ -1,0 +1,18 @@
+/*
+ * The sale settings for a currency: the default customer and account, the cash and credit sale
+ * operation types and the number of item rows an invoice form holds.
+ */
+namespace Freedom.Utility.Models.EntityRTO;
+
+public class SaleSettingRTO
+{
+    public int CustomerId { get; set; }
+    public int CustomerAccountId { get; set; }
+    public string CustomerName { get; set; }
+    public string CustomerRuc { get; set; }
+    public int PersonId { get; set; }
+    public int OperTypeIdCashSale { get; set; }
+    public string OperTypeCashSaleName { get; set; }
+    public int OperTypeIdCreditSale { get; set; }
+    public int MaxItemInSale { get; set; }
+}
