@@ -1,5 +1,5 @@
 /*
- * BoxBind: holds Id, IsSelected as a bindable object for the screens.
+ * BoxBind: holds Name, Id, IsSelected as a bindable object for the screens.
  */
 using Freedom.Utility.Bindable;
 
@@ -8,6 +8,19 @@ namespace Freedom.Frontend.Models.Bindable;
 [System.Serializable]
 public class BoxBind : BindableBase
 {
+    string _name;
+    public string Name
+    {
+        get
+        {
+            return _name;
+        }
+        set
+        {
+            SetProperty(ref _name, value, "Name");
+        }
+    }
+
     int _id;
     public int Id
     {

@@ -1,6 +1,6 @@
 /*
- * MoneyBind: holds Id, IsSelected, Exchange, DecimalPlaces, Name, Symbol as a bindable object for the
- * screens.
+ * MoneyBind: holds InterestRate, Id, IsSelected, Exchange, DecimalPlaces, Name, Symbol as a bindable
+ * object for the screens.
  */
 using Freedom.Utility.Bindable;
 
@@ -9,6 +9,19 @@ namespace Freedom.Frontend.Models.Bindable;
 [System.Serializable]
 public class MoneyBind : BindableBase
 {
+    decimal _interestRate;
+    public decimal InterestRate
+    {
+        get
+        {
+            return _interestRate;
+        }
+        set
+        {
+            SetProperty(ref _interestRate, value, "InterestRate");
+        }
+    }
+
     int _id;
     public int Id
     {
