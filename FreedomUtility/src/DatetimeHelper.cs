@@ -20,7 +20,7 @@ public static class DatetimeHelper
     /// <summary>
     /// The date as a request path writes it: "2024-03-05T14:07:00".
     /// </summary>
-    public static string ToUrlDatetime(DateTime value)
+    public static string ToUrlDatetime(this DateTime value)
     {
         return value.ToString("yyyy-MM-ddTHH:mm:ss", CultureInfo.InvariantCulture);
     }
@@ -36,7 +36,7 @@ public static class DatetimeHelper
     /// <summary>
     /// The date that the text gives in the current culture, taken as local time, in UTC.
     /// </summary>
-    public static DateTime ToDateTimeUtcNow(string value)
+    public static DateTime ToDateTimeUtcNow(this string value)
     {
         return DateTime.Parse(value, CultureInfo.CurrentCulture, DateTimeStyles.AssumeLocal).ToUniversalTime();
     }

@@ -35,7 +35,7 @@ public static class NumericHelper
     /// <summary>
     /// The number the text holds in the current culture, or 0 when it holds none.
     /// </summary>
-    public static decimal ToDecimal(string value)
+    public static decimal ToDecimal(this string value)
     {
         return decimal.TryParse(value, NumberStyles.Number, CultureInfo.CurrentCulture, out decimal result) ? result : 0;
     }
@@ -44,7 +44,7 @@ public static class NumericHelper
     /// The digits of the text read as one number, whatever separates them: "001-002-0000345" gives
     /// 10020000345. A text without digits gives 0.
     /// </summary>
-    public static long ExtractLongFromString(string value)
+    public static long ExtractLongFromString(this string value)
     {
         string digits = new((value ?? string.Empty).Where(char.IsDigit).ToArray());
         return long.TryParse(digits, out long result) ? result : 0;

@@ -1,7 +1,8 @@
 /*
  * One loan to a customer as the loan screen builds it: customer, account and person, capital, rate,
- * number of instalments, term and interest type codes, transaction and start dates, the shop, box,
- * user, employee and currency it is given in, and the interest and total the schedule works out.
+ * number of instalments, term and interest type codes, transaction and start dates, the operation
+ * type, shop, box, user, employee and currency it is given in, and the capital, interest and total
+ * the schedule works out.
  */
 using Freedom.Utility.Bindable;
 using System;
@@ -153,6 +154,19 @@ namespace Freedom.Frontend.Models.Bindable {
 			}
 		}
 
+		int _operationTypeId;
+		public int OperationTypeId
+		{
+			get
+			{
+				return _operationTypeId;
+			}
+			set
+			{
+				SetProperty(ref _operationTypeId, value, "OperationTypeId");
+			}
+		}
+
 		int _tenantId;
 		public int TenantId
 		{
@@ -254,6 +268,19 @@ namespace Freedom.Frontend.Models.Bindable {
 			set
 			{
 				SetProperty(ref _exchange, value, "Exchange");
+			}
+		}
+
+		decimal _totalCapital;
+		public decimal TotalCapital
+		{
+			get
+			{
+				return _totalCapital;
+			}
+			set
+			{
+				SetProperty(ref _totalCapital, value, "TotalCapital");
 			}
 		}
 
