@@ -14,6 +14,7 @@ public class AlterStockValidator : AbstractValidator<IAlterStock>
     public AlterStockValidator()
     {
         RuleFor(x => x.TenantId).TenantID();
+        RuleFor(x => x.UserId).UserID();
         RuleFor(x => x.ProductId).Generic(1, int.MaxValue, Lang.ProductIsInvalid, nameof(Lang.ProductIsInvalid));
         RuleFor(x => x.ShopId).Generic(1, int.MaxValue, Lang.ShopIsInvalid, nameof(Lang.ShopIsInvalid));
         RuleFor(x => x.Increase).Generic(0, decimal.MaxValue, Lang.QuantityIsNotValid, nameof(Lang.QuantityIsNotValid));

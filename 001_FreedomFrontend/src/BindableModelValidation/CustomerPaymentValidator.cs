@@ -14,6 +14,7 @@ public class CustomerPaymentValidator : AbstractValidator<ICustomerPayment>
     public CustomerPaymentValidator()
     {
         RuleFor(x => x.TenantId).TenantID();
+        RuleFor(x => x.UserId).UserID();
         RuleFor(x => x.CustomerId).Generic(1, int.MaxValue, Lang.CustomerIsNotValid, nameof(Lang.CustomerIsNotValid));
         RuleFor(x => x.MoneyId).Generic(1, int.MaxValue, Lang.moneyIsInvalid, nameof(Lang.moneyIsInvalid));
         RuleFor(x => x.BoxId).Generic(1, int.MaxValue, Lang.BoxIsInvalid, nameof(Lang.BoxIsInvalid));

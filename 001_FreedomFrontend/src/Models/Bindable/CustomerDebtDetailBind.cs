@@ -48,8 +48,8 @@ public class CustomerDebtDetailBind : BindableBase
         }
     }
 
-    int? _invoice;
-    public int? Invoice
+    long? _invoice;
+    public long? Invoice
     {
         get
         {

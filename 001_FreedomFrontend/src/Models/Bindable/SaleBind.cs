@@ -282,8 +282,8 @@ public class SaleBind : BindableBase
         }
     }
 
-    int _serialId;
-    public int SerialId
+    Guid _serialId;
+    public Guid SerialId
     {
         get
         {
@@ -308,8 +308,8 @@ public class SaleBind : BindableBase
         }
     }
 
-    int _invoice;
-    public int Invoice
+    long? _invoice;
+    public long? Invoice
     {
         get
         {

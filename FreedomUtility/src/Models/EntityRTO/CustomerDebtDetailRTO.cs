@@ -9,6 +9,6 @@ public class CustomerDebtDetailRTO
     public decimal ImputValue { get; set; }
     public decimal Balance { get; set; }
     public decimal InterestOnArrears { get; set; }
-    public int? Invoice { get; set; }
+    public long? Invoice { get; set; }
     public int Id { get; set; }
 }

@@ -26,7 +26,7 @@ public class SaleRTO
     public string MoneyReference2 { get; set; }
     public string MoneyReference3 { get; set; }
     public int Id { get; set; }
-    public int SerialId { get; set; }
+    public Guid SerialId { get; set; }
     public decimal TotalNet { get; set; }
-    public int Invoice { get; set; }
+    public long? Invoice { get; set; }
 }

@@ -1,6 +1,6 @@
 /*
- * IAlterStock: holds TenantId, ProductId, ShopId, Increase, Decrease, SettingType as the members the
- * validators and screens use.
+ * IAlterStock: holds TenantId, ProductId, ShopId, Increase, Decrease, SettingType, UserId as the
+ * members the validators and screens use.
  */
 namespace Freedom.Utility.Models.InterfaceEntity;
 
@@ -12,4 +12,5 @@ public interface IAlterStock
     decimal Increase { get; set; }
     decimal Decrease { get; set; }
     string SettingType { get; set; }
+    Guid UserId { get; set; }
 }

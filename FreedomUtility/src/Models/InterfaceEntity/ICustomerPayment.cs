@@ -1,6 +1,6 @@
 /*
- * ICustomerPayment: holds TenantId, CustomerId, MoneyId, BoxId, PayValue, Concept as the members the
- * validators and screens use.
+ * ICustomerPayment: holds TenantId, CustomerId, MoneyId, BoxId, PayValue, Concept, UserId as the
+ * members the validators and screens use.
  */
 namespace Freedom.Utility.Models.InterfaceEntity;
 
@@ -12,4 +12,5 @@ public interface ICustomerPayment
     int BoxId { get; set; }
     decimal PayValue { get; set; }
     string Concept { get; set; }
+    Guid UserId { get; set; }
 }

@@ -1,6 +1,6 @@
 /*
- * ISale: holds TenantId, CustomerId, MoneyId, BoxId, ShopId, OperationTypeId, TotalNet as the members
- * the validators and screens use.
+ * ISale: holds TenantId, CustomerId, MoneyId, BoxId, ShopId, OperationTypeId, TotalNet, UserId as the
+ * members the validators and screens use.
  */
 namespace Freedom.Utility.Models.InterfaceEntity;
 
@@ -13,4 +13,5 @@ public interface ISale
     int ShopId { get; set; }
     int OperationTypeId { get; set; }
     decimal TotalNet { get; set; }
+    Guid UserId { get; set; }
 }
