@@ -1,7 +1,6 @@
 using Freedom.Core.CoreInterface;
 using Freedom.Report.BaseReport;
 using Freedom.Utility;
-using Freedom.Utility.Extensions;
 using Freedom.Utility.Langs;
 using Freedom.Utility.Models.EntityDto;
 using Freedom.Utility.Models.EntityRPT;
