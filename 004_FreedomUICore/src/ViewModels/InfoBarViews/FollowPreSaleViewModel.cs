@@ -51,7 +51,7 @@ namespace Freedom.UICore.ViewModels.InfoBarViews
         private void DeleteRow(PreSaleStoreBind obj)
         {
             var result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete);
-            if (result == MessageBoxResult.Yes)
+            if (result == MessageBoxResult.OK)
             {
                 int resultado = _preSaleRepository.Delete(obj.Id);
                 if (resultado > 0)

@@ -47,7 +47,7 @@ namespace Freedom.UICore.ViewModels.InfoBarViews
         private void DeleteRow(SaleStoreBind obj)
         {
             var result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete);
-            if (result == MessageBoxResult.Yes)
+            if (result == MessageBoxResult.OK)
             {
                 int resultado = _saleRepository.Delete(obj.Id);
                 if (resultado > 0)

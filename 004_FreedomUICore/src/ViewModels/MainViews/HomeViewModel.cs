@@ -3,12 +3,11 @@ using CommunityToolkit.Mvvm.Messaging;
 using Freedom.Frontend.FontIcons;
 using Freedom.UICore.BaseClass;
 using Freedom.UICore.Builder;
-using Freedom.UICore.Converters;
 using Freedom.UICore.Models;
 using Freedom.UICore.Models.NavigatorModel;
 using Freedom.UICore.SendingMessages;
-using Freedom.UICore.ViewModels.FilesViewModels;
-using Freedom.UICore.ViewModels.ProcessViewModels;
+using Freedom.UICore.ViewModels.FilesViews;
+using Freedom.UICore.ViewModels.ProcessViews;
 using Freedom.UICore.Views.FilesViews;
 using Freedom.UICore.Views.ProcessViews;
 using Freedom.Utility;
@@ -72,16 +71,16 @@ public class HomeViewModel : BaseViewModel
         // The carousel keeps the order it is written in, since it is never sorted. Some entries
         // also appear among the tiles, pointing to the same view types, such as Customer and
         // Product. The Expence entry opens the placeholder page.
-        CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.PreSale, MaterialDesignIcons.Cart, typeof(PreSaleView), description));
+        CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.PreSale, MaterialDesignIcons.Cart, typeof(PageInConstructionView), description));
         CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Sales, MaterialDesignIcons.CartVariant, typeof(SalesView), description));
-        CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Purchase, MaterialDesignIcons.TruckDeliveryOutline, typeof(PurchaseView), description));
+        CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Purchase, MaterialDesignIcons.TruckDeliveryOutline, typeof(PageInConstructionView), description));
 
         CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Product, MaterialDesignIcons.LightbulbOnOutline, typeof(ProductView), description));
-        CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Price, MaterialDesignIcons.TagTextOutline, typeof(SalePriceView), description));
+        CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Price, MaterialDesignIcons.TagTextOutline, typeof(PageInConstructionView), description));
 
-        CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Customer, MaterialDesignIcons.AccountMultiple, typeof(CustomerView), description));
-        CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Provider, MaterialDesignIcons.AccountTie, typeof(ProviderView), description));
-        CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Employee, MaterialDesignIcons.AccountHardHat, typeof(EmployeeView), description));
+        CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Customer, MaterialDesignIcons.AccountMultiple, typeof(PageInConstructionView), description));
+        CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Provider, MaterialDesignIcons.AccountTie, typeof(PageInConstructionView), description));
+        CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Employee, MaterialDesignIcons.AccountHardHat, typeof(PageInConstructionView), description));
 
         CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Expence, MaterialDesignIcons.Coffee, typeof(PageInConstructionView), description));
     }
@@ -96,40 +95,40 @@ public class HomeViewModel : BaseViewModel
         {
             new NavigationHomeItem(Lang.Apply, MaterialDesignIcons.ApplicationImport, typeof(ApplyView), description),
             new NavigationHomeItem(Lang.BanknotesDenomination, MaterialDesignIcons.Cash100, typeof(PageInConstructionView), description),
-            new NavigationHomeItem(Lang.Box, MaterialDesignIcons.CashRegister , typeof(BoxView), description),
-            new NavigationHomeItem(Lang.Branch, MaterialDesignIcons.AccountTieHat, typeof(BranchView), description),
-            new NavigationHomeItem(Lang.Brand, MaterialDesignIcons.RegisteredTrademark, typeof(BrandView), description),
-            new NavigationHomeItem(Lang.Carrier, MaterialDesignIcons.TruckFast, typeof(CarrierView), description),
-            new NavigationHomeItem(Lang.Category, MaterialDesignIcons.AccountGroup, typeof(CategoryView), description),
-            new NavigationHomeItem(Lang.Cities, MaterialDesignIcons.City, typeof(CityView), description),
+            new NavigationHomeItem(Lang.Box, MaterialDesignIcons.CashRegister , typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.Branch, MaterialDesignIcons.AccountTieHat, typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.Brand, MaterialDesignIcons.RegisteredTrademark, typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.Carrier, MaterialDesignIcons.TruckFast, typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.Category, MaterialDesignIcons.AccountGroup, typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.Cities, MaterialDesignIcons.City, typeof(PageInConstructionView), description),
             new NavigationHomeItem(Lang.Company, MaterialDesignIcons.OfficeBuildingCogOutline , typeof(PageInConstructionView), description),
-            new NavigationHomeItem(Lang.Countries, MaterialDesignIcons.Flag , typeof(CountryView), description),
-            new NavigationHomeItem(Lang.Customer, MaterialDesignIcons.AccountMultiple , typeof(CustomerView), description),
-            new NavigationHomeItem(Lang.CustomerAccount, MaterialDesignIcons.BadgeAccountHorizontalOutline, typeof(CustomerAccountView), description),
+            new NavigationHomeItem(Lang.Countries, MaterialDesignIcons.Flag , typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.Customer, MaterialDesignIcons.AccountMultiple , typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.CustomerAccount, MaterialDesignIcons.BadgeAccountHorizontalOutline, typeof(PageInConstructionView), description),
             new NavigationHomeItem(Lang.Group, MaterialDesignIcons.Group, typeof(GroupView), description),
-            new NavigationHomeItem(Lang.Measure, MaterialDesignIcons.WeightKilogram, typeof(MeasureView), description),
-            new NavigationHomeItem(Lang.Money, MaterialDesignIcons.CashMultiple, typeof(MoneyView), description),
-            new NavigationHomeItem(Lang.OperationType, MaterialDesignIcons.Gavel, typeof(OperationTypeView), description),
+            new NavigationHomeItem(Lang.Measure, MaterialDesignIcons.WeightKilogram, typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.Money, MaterialDesignIcons.CashMultiple, typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.OperationType, MaterialDesignIcons.Gavel, typeof(PageInConstructionView), description),
             new NavigationHomeItem(Lang.Package, MaterialDesignIcons.BottleSodaClassic , typeof(PackageView), description),
-            new NavigationHomeItem(Lang.PaymentType, MaterialDesignIcons.CreditCardMarkerOutline, typeof(PaymentTypeView), description),
-            new NavigationHomeItem(Lang.Priority, MaterialDesignIcons.AlertBoxOutline, typeof(PriorityView), description),
+            new NavigationHomeItem(Lang.PaymentType, MaterialDesignIcons.CreditCardMarkerOutline, typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.Priority, MaterialDesignIcons.AlertBoxOutline, typeof(PageInConstructionView), description),
             new NavigationHomeItem(Lang.Product, MaterialDesignIcons.LightbulbOnOutline, typeof(ProductView), description),
-            new NavigationHomeItem(Lang.Drug, MaterialDesignIcons.Pill, typeof(DrugView), description),
-            new NavigationHomeItem(Lang.WayAdmin, MaterialDesignIcons.Needle, typeof(WayAdminView), description),
-            new NavigationHomeItem(Lang.Provider, MaterialDesignIcons.AccountTie, typeof(ProviderView), description),
-            new NavigationHomeItem(Lang.ProviderType, MaterialDesignIcons.BriefcaseAccount, typeof(ProviderTypeView), description),
+            new NavigationHomeItem(Lang.Drug, MaterialDesignIcons.Pill, typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.WayAdmin, MaterialDesignIcons.Needle, typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.Provider, MaterialDesignIcons.AccountTie, typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.ProviderType, MaterialDesignIcons.BriefcaseAccount, typeof(PageInConstructionView), description),
             new NavigationHomeItem(Lang.ReturnReason, MaterialDesignIcons.ClockEnd, typeof(ReasonReturnView), description),
-            new NavigationHomeItem(Lang.Route, MaterialDesignIcons.Highway, typeof(RouteView), description),
-            new NavigationHomeItem(Lang.Sector, MaterialDesignIcons.VectorIntersection, typeof(SectorProductView), description),
-            new NavigationHomeItem(Lang.Shop, MaterialDesignIcons.Store, typeof(ShopView), description),
-            new NavigationHomeItem(Lang.SourceProduct, MaterialDesignIcons.AirplaneLanding, typeof(SourceProductView), description),
+            new NavigationHomeItem(Lang.Route, MaterialDesignIcons.Highway, typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.Sector, MaterialDesignIcons.VectorIntersection, typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.Shop, MaterialDesignIcons.Store, typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.SourceProduct, MaterialDesignIcons.AirplaneLanding, typeof(PageInConstructionView), description),
             new NavigationHomeItem(Lang.State, MaterialDesignIcons.FileImageMarker, typeof(StateView), description),
             new NavigationHomeItem(Lang.SubGroup, MaterialDesignIcons.SelectGroup, typeof(SubGroupView), description),
-            new NavigationHomeItem(Lang.Town, MaterialDesignIcons.HomeCity, typeof(TownView), description),
-            new NavigationHomeItem(Lang.TypeOfExpenses, MaterialDesignIcons.CreditCardClockOutline, typeof(ExpenceTypeView), description),
-            new NavigationHomeItem(Lang.Vehicle, MaterialDesignIcons.TruckCargoContainer, typeof(VehicleView), description),
-            new NavigationHomeItem(Lang.Zone, MaterialDesignIcons.Lan, typeof(ZoneView), description),
-            new NavigationHomeItem(Lang.Person, MaterialDesignIcons.Account, typeof(PersonView), description),
+            new NavigationHomeItem(Lang.Town, MaterialDesignIcons.HomeCity, typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.TypeOfExpenses, MaterialDesignIcons.CreditCardClockOutline, typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.Vehicle, MaterialDesignIcons.TruckCargoContainer, typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.Zone, MaterialDesignIcons.Lan, typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.Person, MaterialDesignIcons.Account, typeof(PageInConstructionView), description),
 
         };
 
@@ -151,7 +150,7 @@ public class HomeViewModel : BaseViewModel
             new NavigationHomeItem(Lang.Inventory, MaterialDesignIcons.PackageVariantClosed, typeof(PageInConstructionView), description),
             new NavigationHomeItem(Lang.PriceTag, MaterialDesignIcons.Tag, typeof(PageInConstructionView), description),
             new NavigationHomeItem(Lang.ProductPrice, MaterialDesignIcons.CurrencyUsd, typeof(PageInConstructionView), description),
-            new NavigationHomeItem(Lang.Purchase, MaterialDesignIcons.TruckDeliveryOutline, typeof(PurchaseView), description),
+            new NavigationHomeItem(Lang.Purchase, MaterialDesignIcons.TruckDeliveryOutline, typeof(PageInConstructionView), description),
             new NavigationHomeItem(Lang.PurchaseOrder, MaterialDesignIcons.CartPlus, typeof(PageInConstructionView), description),
             new NavigationHomeItem(Lang.PurchaseWithHoldindTax, MaterialDesignIcons.ArchiveArrowDownOutline, typeof(PageInConstructionView), description),
             new NavigationHomeItem(Lang.ReturnPurchases, MaterialDesignIcons.BasketRemove, typeof(PageInConstructionView), description),

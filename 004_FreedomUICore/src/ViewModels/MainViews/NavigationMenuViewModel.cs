@@ -169,57 +169,57 @@ namespace Freedom.UICore.ViewModels.MainViews
             // This entry and several below share PageInConstructionView. Choosing any of them
             // opens that same view type, whatever name was clicked.
             this.MenuItems.Add(new NavigationMenuItem(Lang.BanknotesDenomination, MaterialDesignIcons.Cash100, typeof(PageInConstructionView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Box, MaterialDesignIcons.CashRegister, typeof(BoxView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Branch, MaterialDesignIcons.AccountTieHat, typeof(BranchView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Brand, MaterialDesignIcons.RegisteredTrademark, typeof(BrandView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Carrier, MaterialDesignIcons.TruckFast, typeof(CarrierView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Category, MaterialDesignIcons.AccountGroup, typeof(CategoryView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Cities, MaterialDesignIcons.City, typeof(CityView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Company, MaterialDesignIcons.OfficeBuildingCogOutline, typeof(CompanyView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Countries, MaterialDesignIcons.Flag, typeof(CountryView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Customer, MaterialDesignIcons.AccountMultiple, typeof(CustomerView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.CustomerAccount, MaterialDesignIcons.BadgeAccountHorizontalOutline, typeof(CustomerAccountView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Box, MaterialDesignIcons.CashRegister, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Branch, MaterialDesignIcons.AccountTieHat, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Brand, MaterialDesignIcons.RegisteredTrademark, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Carrier, MaterialDesignIcons.TruckFast, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Category, MaterialDesignIcons.AccountGroup, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Cities, MaterialDesignIcons.City, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Company, MaterialDesignIcons.OfficeBuildingCogOutline, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Countries, MaterialDesignIcons.Flag, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Customer, MaterialDesignIcons.AccountMultiple, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.CustomerAccount, MaterialDesignIcons.BadgeAccountHorizontalOutline, typeof(PageInConstructionView), SidebarTypeEnum.files));
             this.MenuItems.Add(new NavigationMenuItem(Lang.Group, MaterialDesignIcons.Group, typeof(GroupView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Measure, MaterialDesignIcons.WeightKilogram, typeof(MeasureView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Money, MaterialDesignIcons.CashMultiple, typeof(MoneyView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.OperationType, MaterialDesignIcons.Gavel, typeof(OperationTypeView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Measure, MaterialDesignIcons.WeightKilogram, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Money, MaterialDesignIcons.CashMultiple, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.OperationType, MaterialDesignIcons.Gavel, typeof(PageInConstructionView), SidebarTypeEnum.files));
             this.MenuItems.Add(new NavigationMenuItem(Lang.Package, MaterialDesignIcons.BottleSodaClassic, typeof(PackageView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.PaymentType, MaterialDesignIcons.CreditCardMarkerOutline, typeof(PaymentTypeView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Priority, MaterialDesignIcons.AlertBoxOutline, typeof(PriorityView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.PaymentType, MaterialDesignIcons.CreditCardMarkerOutline, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Priority, MaterialDesignIcons.AlertBoxOutline, typeof(PageInConstructionView), SidebarTypeEnum.files));
             this.MenuItems.Add(new NavigationMenuItem(Lang.Product, MaterialDesignIcons.LightbulbOnOutline, typeof(ProductView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Drug, MaterialDesignIcons.Pill, typeof(DrugView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.WayAdmin, MaterialDesignIcons.Needle, typeof(WayAdminView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Provider, MaterialDesignIcons.AccountTie, typeof(ProviderView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.ProviderType, MaterialDesignIcons.BriefcaseAccount, typeof(ProviderTypeView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Drug, MaterialDesignIcons.Pill, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.WayAdmin, MaterialDesignIcons.Needle, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Provider, MaterialDesignIcons.AccountTie, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.ProviderType, MaterialDesignIcons.BriefcaseAccount, typeof(PageInConstructionView), SidebarTypeEnum.files));
             this.MenuItems.Add(new NavigationMenuItem(Lang.ReturnReason, MaterialDesignIcons.ClockEnd, typeof(ReasonReturnView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Route, MaterialDesignIcons.Highway, typeof(RouteView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Sector, MaterialDesignIcons.VectorIntersection, typeof(SectorProductView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Shop, MaterialDesignIcons.Store, typeof(ShopView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.SourceProduct, MaterialDesignIcons.AirplaneLanding, typeof(SourceProductView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Route, MaterialDesignIcons.Highway, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Sector, MaterialDesignIcons.VectorIntersection, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Shop, MaterialDesignIcons.Store, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.SourceProduct, MaterialDesignIcons.AirplaneLanding, typeof(PageInConstructionView), SidebarTypeEnum.files));
             this.MenuItems.Add(new NavigationMenuItem(Lang.State, MaterialDesignIcons.FileImageMarker, typeof(StateView), SidebarTypeEnum.files));
             this.MenuItems.Add(new NavigationMenuItem(Lang.SubGroup, MaterialDesignIcons.SelectGroup, typeof(SubGroupView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Town, MaterialDesignIcons.HomeCity, typeof(TownView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.TypeOfExpenses, MaterialDesignIcons.CreditCardClockOutline, typeof(ExpenceTypeView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Vehicle, MaterialDesignIcons.TruckCargoContainer, typeof(VehicleView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Zone, MaterialDesignIcons.Lan, typeof(ZoneView), SidebarTypeEnum.files));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Person, MaterialDesignIcons.Account, typeof(PersonView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Town, MaterialDesignIcons.HomeCity, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.TypeOfExpenses, MaterialDesignIcons.CreditCardClockOutline, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Vehicle, MaterialDesignIcons.TruckCargoContainer, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Zone, MaterialDesignIcons.Lan, typeof(PageInConstructionView), SidebarTypeEnum.files));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Person, MaterialDesignIcons.Account, typeof(PageInConstructionView), SidebarTypeEnum.files));
 
             // Process entries form the default list shown by the constructor, by ClearText and by
             // the home case.
             this.MenuItems.Add(new NavigationMenuItem(Lang.Consumption, MaterialDesignIcons.FoodForkDrink, typeof(PageInConstructionView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.Expence, MaterialDesignIcons.Coffee, typeof(PageInConstructionView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.Inventory, MaterialDesignIcons.PackageVariantClosed, typeof(PageInConstructionView), SidebarTypeEnum.process));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.PriceTag, MaterialDesignIcons.Tag, typeof(PriceTagView), SidebarTypeEnum.process));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.ModifyProductPrice, MaterialDesignIcons.TagTextOutline, typeof(SalePriceView), SidebarTypeEnum.process));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Purchase, MaterialDesignIcons.TruckDeliveryOutline, typeof(PurchaseView), SidebarTypeEnum.process));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.PriceTag, MaterialDesignIcons.Tag, typeof(PageInConstructionView), SidebarTypeEnum.process));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.ModifyProductPrice, MaterialDesignIcons.TagTextOutline, typeof(PageInConstructionView), SidebarTypeEnum.process));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Purchase, MaterialDesignIcons.TruckDeliveryOutline, typeof(PageInConstructionView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.PurchaseOrder, MaterialDesignIcons.CartPlus, typeof(PageInConstructionView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.TaxWithholding, MaterialDesignIcons.NewspaperPlus, typeof(PurchaseWithholdingTaxView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.ProviderCreditNote, MaterialDesignIcons.TruckRemoveOutline, typeof(PurchaseReturnView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.Sales, MaterialDesignIcons.CartVariant, typeof(SalesView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.SalesOrder, MaterialDesignIcons.NoteEditOutline, typeof(SaleOrderView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.SaleExpress, MaterialDesignIcons.CartOutline, typeof(SaleExpressView), SidebarTypeEnum.process));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.PreSale, MaterialDesignIcons.Cart, typeof(PreSaleView), SidebarTypeEnum.process));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.CustomerCreditNote, MaterialDesignIcons.CartRemove, typeof(SaleReturnView), SidebarTypeEnum.process));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.PreSale, MaterialDesignIcons.Cart, typeof(PageInConstructionView), SidebarTypeEnum.process));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.CustomerCreditNote, MaterialDesignIcons.CartRemove, typeof(PageInConstructionView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.TransferProduct, MaterialDesignIcons.Transfer, typeof(PageInConstructionView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.StockModification, MaterialDesignIcons.ViewGridPlus, typeof(AlterStockView), SidebarTypeEnum.process));
             // These four entries belong to administration even though they sit after the process
@@ -261,9 +261,9 @@ namespace Freedom.UICore.ViewModels.MainViews
             this.MenuItems.Add(new NavigationMenuItem(Lang.ReleaseCheck, MaterialDesignIcons.UploadMultiple, typeof(PageInConstructionView), SidebarTypeEnum.banks));
             this.MenuItems.Add(new NavigationMenuItem(Lang.Transfers, MaterialDesignIcons.BankTransfer, typeof(PageInConstructionView), SidebarTypeEnum.banks));
 
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Employee, MaterialDesignIcons.AccountHardHat, typeof(EmployeeView), SidebarTypeEnum.employees));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Job_Position, MaterialDesignIcons.BadgeAccount, typeof(JobPostView), SidebarTypeEnum.employees));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.job_Sectors, MaterialDesignIcons.AccountSwitch, typeof(JobSectorView), SidebarTypeEnum.employees));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Employee, MaterialDesignIcons.AccountHardHat, typeof(PageInConstructionView), SidebarTypeEnum.employees));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Job_Position, MaterialDesignIcons.BadgeAccount, typeof(PageInConstructionView), SidebarTypeEnum.employees));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.job_Sectors, MaterialDesignIcons.AccountSwitch, typeof(PageInConstructionView), SidebarTypeEnum.employees));
 
             this.MenuItems.Add(new NavigationMenuItem(Lang.User, MaterialDesignIcons.Account, typeof(PageInConstructionView), SidebarTypeEnum.users));
             this.MenuItems.Add(new NavigationMenuItem(Lang.UserSetting, MaterialDesignIcons.AccountCog, typeof(PageInConstructionView), SidebarTypeEnum.users));
@@ -271,7 +271,7 @@ namespace Freedom.UICore.ViewModels.MainViews
             // No entry uses the production or services groups. Selecting either group therefore
             // shows an empty list unless MenuItems is changed elsewhere.
             this.MenuItems.Add(new NavigationMenuItem(Lang.PointOfSaleSetup, MaterialDesignIcons.MonitorAccount, typeof(PosSettingView), SidebarTypeEnum.settings));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.POSdocument, MaterialDesignIcons.CloudPrintOutline, typeof(PosDocumentsView), SidebarTypeEnum.settings));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.POSdocument, MaterialDesignIcons.CloudPrintOutline, typeof(PageInConstructionView), SidebarTypeEnum.settings));
             this.MenuItems.Add(new NavigationMenuItem(Lang.BoxSetting, MaterialDesignIcons.StoreClockOutline, typeof(BoxSettingView), SidebarTypeEnum.settings));
             this.MenuItems.Add(new NavigationMenuItem(Lang.ShopRule, MaterialDesignIcons.StoreCog, typeof(PageInConstructionView), SidebarTypeEnum.settings));
         }

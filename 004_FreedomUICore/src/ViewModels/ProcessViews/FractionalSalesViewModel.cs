@@ -1,3 +1,5 @@
+using System.Windows.Media;
+
 namespace Freedom.UICore.ViewModels.ProcessViews;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using Freedom.UICore.ViewModels.MasterViews;
 using Freedom.Utility;
 using Freedom.Utility.Enums;
 using System;

@@ -67,7 +67,7 @@ namespace Freedom.UICore.ViewModels.ProcessViews
 
         private void GoToPurchase()
         {
-            _navigationService.Navigate<PurchaseView>();
+            _navigationService.Navigate<Views.FilesViews.PageInConstructionView>();
         }
 
         public ICommand SearchInvoiceCommand { get; private set; }

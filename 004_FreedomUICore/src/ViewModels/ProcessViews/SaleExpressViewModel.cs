@@ -24,7 +24,6 @@ using Freedom.UICore.Models;
 using Freedom.UICore.SendingMessages;
 using Freedom.UICore.Views.InfoBarViews;
 using Freedom.UICore.Views.ProcessViews;
-using Freedom.UICore.ViewWrapper;
 using SQLite;
 using System;
 using System.Collections.Generic;

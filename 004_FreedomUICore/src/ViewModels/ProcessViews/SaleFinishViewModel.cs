@@ -8,11 +8,9 @@ using Freedom.UICore.BaseClass;
 using Freedom.UICore.Enums;
 using Freedom.UICore.Models;
 using Freedom.UICore.SendingMessages;
-using Freedom.UICore.ViewModels.OtherViews;
 using Freedom.UICore.ViewModels.ReportViews;
 using Freedom.Utility.Contracts;
 using Freedom.Utility.Services;
-using Freedom.ViewModels;
 using System.Windows;
 using System.Windows.Controls;
 

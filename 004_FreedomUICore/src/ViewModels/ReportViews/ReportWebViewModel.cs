@@ -4,7 +4,7 @@ using Freedom.SWForms;
 using Freedom.UICore.BaseClass;
 using Freedom.UICore.Builder;
 using Freedom.UICore.Models;
-using Freedom.UICore.Views.ReportView;
+using Freedom.UICore.Views.ReportViews;
 using Freedom.Utility.Global;
 
 using Freedom.Frontend.FontIcons;

@@ -5,7 +5,7 @@ using Freedom.Frontend.Models.Bindable;
 using Freedom.Report.ReportInterface;
 using Freedom.SWForms.Inteface;
 using Freedom.UICore.BaseClass;
-using Freedom.UICore.Emuns;
+using Freedom.UICore.Enums;
 using Freedom.UICore.Helper;
 using Freedom.UICore.Models;
 using Freedom.UICore.Models.RequestCondition;

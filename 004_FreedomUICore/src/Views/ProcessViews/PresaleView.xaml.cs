@@ -4,7 +4,6 @@ using Freedom.Frontend.Models.Bindable;
 using Freedom.Frontend.Models.ProcessData;
 using Freedom.UICore.BaseClass;
 using Freedom.UICore.Commands;
-using Freedom.UICore.Models.CustomValidations;
 using Freedom.UICore.Models.GeneralPurpose;
 using Freedom.UICore.ViewModels.ProcessViews;
 using Microsoft.Extensions.DependencyInjection;

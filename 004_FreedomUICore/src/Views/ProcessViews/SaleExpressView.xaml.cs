@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Freedom.UICore.BaseClass;
 using Freedom.UICore.Commands;
-using Freedom.UICore.ViewModels.EntityControls;
 using Freedom.UICore.ViewModels.ProcessViews;
 using Microsoft.Extensions.DependencyInjection;
 

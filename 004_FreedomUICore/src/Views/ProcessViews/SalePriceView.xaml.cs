@@ -1,6 +1,6 @@
 using Freedom.UICore.BaseClass;
 using Freedom.UICore.Commands;
-using Freedom.UICore.HelperClasses;
+using Freedom.UICore.Helper;
 using Freedom.UICore.ViewModels.ProcessViews;
 using Microsoft.Extensions.DependencyInjection;
 using System.Windows;

@@ -4,7 +4,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Web.WebView2.Core;
 using System.IO;
 using System.Windows;
-using Freedom.Core.Utility;
+using Freedom.Utility;
 using System.Threading.Tasks;
 
 namespace Freedom.UICore.Views.ReportViews;
