@@ -37,7 +37,7 @@ namespace Freedom.SWForms.Implement
             string hourString = DateTime.Now.ToLocalTime().ToString("HH:mm");
             _reportHeader = new ReportHeader(customerDebt.CompanyName, customerDebt.CompanyRuc, customerDebt.CompanyAddress,
                 dateString, hourString, Lang.CustomerDebtsReport, "");
-            if (reportParam.IsDateRangue)
+            if (reportParam.IsDateRange)
                 _reportHeader.DateInfoTitle = $"{Lang.DateSince}: {reportParam.DateSince.ToShortDateString()}  {Lang.DateUntil}: {reportParam.DateUntil.ToShortDateString()} ";
             // The decimal places of the first account found are applied to every row of the
             // report; with no accounts at all the sequence is empty and FirstOrDefault returns 0,
@@ -114,7 +114,7 @@ namespace Freedom.SWForms.Implement
             string hourString = DateTime.Now.ToLocalTime().ToString("HH:mm");
             _reportHeader = new ReportHeader(customerDebt.CompanyName, customerDebt.CompanyRuc, customerDebt.CompanyAddress,
                 dateString, hourString, Lang.CreditPreSaleReport, "");
-            if (reportParam.IsDateRangue)
+            if (reportParam.IsDateRange)
                 _reportHeader.DateInfoTitle = $"{Lang.DateSince}: {reportParam.DateSince.ToShortDateString()}  {Lang.DateUntil}: {reportParam.DateUntil.ToShortDateString()} ";
             int decimalPlaces = reportParam.Collection.SelectMany(x => x.CustomerAccounts).Select(c => c.DecimalPlaces)?.FirstOrDefault() ?? 2;
             _rptItems = new List<RptItem>();
@@ -193,7 +193,7 @@ namespace Freedom.SWForms.Implement
             string hourString = DateTime.Now.ToLocalTime().ToString("HH:mm");
             _reportHeader = new ReportHeader(customerDebt.CompanyName, customerDebt.CompanyRuc, customerDebt.CompanyAddress,
                 dateString, hourString, Lang.AccountsReceivableReportWithDeliveryNote, "");
-            if (reportParam.IsDateRangue)
+            if (reportParam.IsDateRange)
                 _reportHeader.DateInfoTitle = $"{Lang.DateSince}: {reportParam.DateSince.ToShortDateString()}  {Lang.DateUntil}: {reportParam.DateUntil.ToShortDateString()} ";
             int decimalPlaces = reportParam.Collection.SelectMany(x => x.CustomerAccounts).Select(c => c.DecimalPlaces)?.FirstOrDefault() ?? 2;
             _rptItems = new List<RptItem>();
@@ -443,12 +443,12 @@ namespace Freedom.SWForms.Implement
                 // left margin.
                 if (row.TypeRow == typeof(ReportLine) && row.Valueobject is Tuple<int, Totales, decimal> footer)
                 {
-                    var totales = footer.Item2;
+                    var grandTotales = footer.Item2;
                     // Item3 is decimal in the tuple, so it is cast back to int for the N format.
                     var decimals = (int)footer.Item3;
                     hPosition += 600;
-                    var balance = totales.Balance.EmptyIfZero($"N{decimals}");
-                    e.Graphics.DrawString($"{Lang.Total} {totales.Money.ToLowerInvariant()}: {balance} ", _fontSmallBold, Brushes.Black, hPosition, vPosition);
+                    var balance = grandTotales.Balance.EmptyIfZero($"N{decimals}");
+                    e.Graphics.DrawString($"{Lang.Total} {grandTotales.Money.ToLowerInvariant()}: {balance} ", _fontSmallBold, Brushes.Black, hPosition, vPosition);
                     vPosition += fh.Small;
                     hPosition = marginBounds.X;
                 }
@@ -606,11 +606,11 @@ namespace Freedom.SWForms.Implement
                 }
                 if (row.TypeRow == typeof(ReportLine) && row.Valueobject is Tuple<int, Totales, decimal> footer)
                 {
-                    var totales = footer.Item2;
+                    var grandTotales = footer.Item2;
                     var decimals = (int)footer.Item3;
                     hPosition += 600;
-                    var balance = totales.Balance.EmptyIfZero($"N{decimals}");
-                    e.Graphics.DrawString($"{Lang.Total} {totales.Money.ToLowerInvariant()}: {balance} ", _fontSmallBold, Brushes.Black, hPosition, vPosition);
+                    var balance = grandTotales.Balance.EmptyIfZero($"N{decimals}");
+                    e.Graphics.DrawString($"{Lang.Total} {grandTotales.Money.ToLowerInvariant()}: {balance} ", _fontSmallBold, Brushes.Black, hPosition, vPosition);
                     vPosition += fh.Small;
                     hPosition = marginBounds.X;
                 }
@@ -910,11 +910,11 @@ namespace Freedom.SWForms.Implement
                 }
                 if (row.TypeRow == typeof(ReportLine) && row.Valueobject is Tuple<int, Totales, decimal> footer)
                 {
-                    var totales = footer.Item2;
+                    var grandTotales = footer.Item2;
                     var decimals = (int)footer.Item3;
                     hPosition += 575;
-                    var balance = totales.Balance.EmptyIfZero($"N{decimals}");
-                    e.Graphics.DrawString($"{Lang.Total} {totales.Money.ToLowerInvariant()}: {balance}", _fontSmallBold, Brushes.Black, hPosition, vPosition);
+                    var balance = grandTotales.Balance.EmptyIfZero($"N{decimals}");
+                    e.Graphics.DrawString($"{Lang.Total} {grandTotales.Money.ToLowerInvariant()}: {balance}", _fontSmallBold, Brushes.Black, hPosition, vPosition);
                     vPosition += fh.Small;
                     hPosition = marginBounds.X;
                 }

@@ -4,7 +4,6 @@ using Freedom.SWForms.ReportHelper;
 using Freedom.Utility;
 using Freedom.Utility.ConstantVariable;
 using Freedom.Utility.Enums;
-using Freedom.Utility.Helpers;
 using Freedom.Utility.Langs;
 using Freedom.Utility.Models.EntityDto;
 using Freedom.Utility.Models.EntityRPT;
