@@ -351,7 +351,7 @@ public class SaleReport : BasePdfReports, ReportInterface.ISaleReport
                 switch (detail.TaxRate)
                 {
                     case 0:
-                        aliquot = "".RepeatStr(0);
+                        aliquot = " ".RepeatStr(0);
                         lenghtAliquot = 10;
                         break;
                     case 5:
