@@ -7,6 +7,8 @@ using Xunit;
 namespace Freedom.Tests.Report;
 
 /// <summary>The PDF reports, read back from the files they write.</summary>
+// The variable service reads the local store, whose file the local store tests switch while they run.
+[Collection("LocalStoreTests")]
 public sealed class PdfReportTests
 {
     private static readonly DateTime Day = new(2025, 3, 10);

@@ -11,6 +11,8 @@ using Xunit;
 namespace Freedom.Tests.Report;
 
 /// <summary>The raw-print reports (ESC/P text, ZPL, TSPL), read back from what the printer stand-ins spooled.</summary>
+// The variable service reads the local store, whose file the local store tests switch while they run.
+[Collection("LocalStoreTests")]
 public sealed class RawPrintReportTests
 {
     private const int CashSale = 1, CreditSale = 2, MaxItemInSale = 10;
