@@ -7,7 +7,7 @@ public class PageSize : Rectangle
 {
     public static readonly PageSize A4 = new(595, 842);
 
-    public PageSize(float width, float height) : base(0, 0, width, height) { }
+    private PageSize(float width, float height) : base(0, 0, width, height) { }
 
     internal iTextSharp.text.Rectangle Target => new(GetWidth(), GetHeight());
 }

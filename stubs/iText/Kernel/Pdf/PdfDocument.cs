@@ -47,7 +47,7 @@ public class PdfDocument : IDisposable
         if (!Target.IsOpen()) Target.Open();
     }
 
-    public void Close()
+    internal void Close()
     {
         if (_closed) return;
         _closed = true;

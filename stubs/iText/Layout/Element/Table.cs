@@ -4,7 +4,7 @@
  * repeat on every page (HeaderRows); SkipFirstHeader(false) keeps them on the first page too. Two differences of
  * iTextSharp are evened out here: a row that no cell starts in (covered wholly by cells spanning rows from above, or
  * past the last row) is dropped from those cells' row spans, as iText would give it no height while iTextSharp fails
- * on it; and an unfinished last row is completed with empty space instead of being left out. Table borders, margins
+ * on it; and an unfinished last row is completed with empty, borderless space instead of being left out. Table borders, margins
  * and border collapsing change nothing: the cells draw their own borders. Large-table mode is ignored, because the
  * whole table is built when it is added.
  */
@@ -112,6 +112,7 @@ public class Table : IBlockElement
             int rowspan = Enumerable.Range(startRow[i], cells[i].Rowspan).Count(rowsWithCells.Contains);
             table.AddCell(cells[i].ToTarget(rowspan));
         }
+        table.DefaultCell.Border = iTextSharp.text.Rectangle.NO_BORDER;
         table.CompleteRow();
         return table;
     }
