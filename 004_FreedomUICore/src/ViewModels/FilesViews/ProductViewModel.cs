@@ -8,7 +8,6 @@ using FluentValidation;
 using Freedom.Core.Selector;
 using Freedom.Frontend.FontIcons;
 using Freedom.Frontend.Models.Bindable;
-using Freedom.Frontend.Models.ResponseResult;
 using Freedom.SWForms.Inteface;
 using Freedom.UICore.BaseClass;
 using Freedom.UICore.Builder;
@@ -24,7 +23,6 @@ using Freedom.Utility.Langs;
 using Freedom.Utility.Models.EntityDto;
 using Freedom.Utility.Models.EntityRPT;
 using Freedom.Utility.Models.EntityRTO;
-using Freedom.Utility.Models.RequestModels;
 
 using System.Collections.ObjectModel;
 using System.Windows;

@@ -26,7 +26,7 @@ using Freedom.UICore.SendingMessages;
 using Freedom.UICore.Views.FilesViews;
 using Freedom.UICore.Views.SearchViews;
 using Freedom.Utility;
-using Freedom.Utility.Extensions.Validations;
+using Freedom.Utility.ValidatorExtension;
 using Freedom.Utility.Langs;
 using Freedom.Utility.Models.EntityDto;
 using Freedom.Utility.Models.InterfaceEntity;

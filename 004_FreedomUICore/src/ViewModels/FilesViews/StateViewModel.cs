@@ -15,7 +15,6 @@ using CommunityToolkit.Mvvm.Messaging;
 using FluentValidation;
 using Freedom.Frontend.FontIcons;
 using Freedom.Frontend.Models.Bindable;
-using Freedom.Frontend.Services.IServices;
 using Freedom.UICore.BaseClass;
 using Freedom.UICore.Helper;
 using Freedom.UICore.Models;

@@ -11,7 +11,7 @@ using Freedom.UICore.Views.SearchViews;
 using Freedom.Utility;
 using Freedom.Utility.Langs;
 using Freedom.Utility.Models;
-using Freedom.Utility.Models.EntityDTO;
+using Freedom.Utility.Models.EntityDto;
 using Freedom.Utility.Models.EntityRTO;
 using System.Collections.ObjectModel;
 using System.Windows;

@@ -10,7 +10,6 @@ using Freedom.Utility;
 using Freedom.Utility.Langs;
 using Freedom.Utility.Models;
 using Freedom.Utility.Models.EntityRTO;
-using Freedom.Utility.Statics;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Input;

@@ -17,7 +17,7 @@ using Freedom.UICore.SendingMessages;
 using Freedom.Utility;
 using MessageBox = System.Windows.MessageBox;
 using System.Windows.Threading;
-using Freedom.Utility.Constants;
+using Freedom.Utility.ConstantVariable;
 using Freedom.Utility.Models.EntityRTO;
 
 namespace Freedom.UICore.ViewModels.SearchViews

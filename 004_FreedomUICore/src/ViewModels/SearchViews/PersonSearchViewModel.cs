@@ -13,7 +13,6 @@ using CommunityToolkit.Mvvm.Messaging;
 using Freedom.Frontend.FontIcons;
 using Freedom.Frontend.Models.Bindable;
 using Freedom.Utility;
-using Freedom.Utility.Exceptions;
 using Freedom.Utility.Langs;
 using Freedom.Utility.Models.EntityRTO;
 using System.Collections.ObjectModel;

@@ -7,7 +7,7 @@ using Freedom.UICore.BaseClass;
 using Freedom.UICore.Models;
 using Freedom.UICore.SendingMessages;
 using Freedom.Utility;
-using Freedom.Utility.Constants;
+using Freedom.Utility.ConstantVariable;
 using Freedom.Utility.Langs;
 using Freedom.Utility.Models.EntityRTO;
 using System;

@@ -1,4 +1,3 @@
-using Freedom.Core.Models;
 using Freedom.UICore.ViewModels.ImagesViews;
 using System.Windows.Controls;
 
