@@ -6,7 +6,6 @@ using Freedom.Core.CoreImplement;
 using Freedom.Core.Selector;
 using Freedom.Frontend.FontIcons;
 using Freedom.Frontend.Models.Bindable;
-using Freedom.Frontend.Models.BindableINFO;
 using Freedom.Report.ReportInterface;
 using Freedom.SWForms.Builder;
 using Freedom.SWForms.Inteface;

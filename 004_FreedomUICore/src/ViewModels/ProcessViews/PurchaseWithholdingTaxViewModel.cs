@@ -1,5 +1,4 @@
 using CommunityToolkit.Mvvm.Input;
-using Freedom.Core.Models;
 using Freedom.Frontend.FontIcons;
 using Freedom.Frontend.Models.Bindable;
 using Freedom.UICore.BaseClass;
@@ -9,11 +8,9 @@ using Freedom.UICore.Views.ProcessViews;
 using Freedom.UICore.Views.ReportViews;
 using Freedom.Utility;
 using Freedom.Utility.Langs;
-using Freedom.Utility.Models.EntityBase;
 using Freedom.Utility.Models.EntityDto;
 using Freedom.Utility.Models.EntityRPT;
 using Freedom.Utility.Models.EntityRTO;
-using Freedom.Utility.ModelsDao;
 using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Collections.Generic;

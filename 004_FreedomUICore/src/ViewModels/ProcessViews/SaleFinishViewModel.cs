@@ -3,14 +3,11 @@ using CommunityToolkit.Mvvm.Messaging;
 using Freedom.Core.Selector;
 using Freedom.Frontend.Models.AllPurpose;
 using Freedom.Frontend.Models.Bindable;
-using Freedom.Report.Utility.HtmlToPdf;
 using Freedom.UICore.BaseClass;
 using Freedom.UICore.Enums;
 using Freedom.UICore.Models;
 using Freedom.UICore.SendingMessages;
 using Freedom.UICore.ViewModels.ReportViews;
-using Freedom.Utility.Contracts;
-using Freedom.Utility.Services;
 using System.Windows;
 using System.Windows.Controls;
 

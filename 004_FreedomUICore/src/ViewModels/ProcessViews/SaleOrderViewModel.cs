@@ -303,7 +303,7 @@ public class SaleOrderViewModel : BaseViewModel
             }
             await Task.Delay(200);
             SelectFreeCellCommand?.Execute(null);
-            _keysService.SetViewType<PreSaleViewModel>();
+            _keysService.SetViewType<SaleOrderViewModel>();
         });
 
         //// Send current MoneyBind

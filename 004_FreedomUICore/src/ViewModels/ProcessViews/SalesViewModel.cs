@@ -18,7 +18,6 @@ using Freedom.UICore.Views.FilesViews;
 using Freedom.UICore.Views.ProcessViews;
 using Freedom.UICore.Views.InfoBarViews;
 using Freedom.Utility.Langs;
-using Freedom.Utility.Models.EntityBase;
 using Freedom.Utility.Models.EntityDto;
 using Freedom.Utility.Models.EntityRTO;
 using Freedom.SWForms.Inteface;

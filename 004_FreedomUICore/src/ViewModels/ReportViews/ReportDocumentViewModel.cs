@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
-using Freedom.Core.Entities;
 using Freedom.SWForms;
 using Freedom.UICore.BaseClass;
 using Freedom.UICore.Builder;
@@ -8,7 +7,6 @@ using Freedom.UICore.Interface;
 using Freedom.UICore.Models;
 using Freedom.UICore.SendingMessages;
 using Freedom.UICore.Views.ReportViews;
-using Freedom.Utility.Global;
 using System.Drawing.Printing;
 using System.Windows.Input;
 using Freedom.Frontend.FontIcons;

@@ -1,11 +1,9 @@
 using CommunityToolkit.Mvvm.Input;
-using Freedom.Core.Entities;
 using Freedom.SWForms;
 using Freedom.UICore.BaseClass;
 using Freedom.UICore.Builder;
 using Freedom.UICore.Models;
 using Freedom.UICore.Views.ReportViews;
-using Freedom.Utility.Global;
 
 using Freedom.Frontend.FontIcons;
 

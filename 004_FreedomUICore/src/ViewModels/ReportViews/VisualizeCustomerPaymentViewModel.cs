@@ -16,7 +16,6 @@ using Freedom.Utility;
 using Freedom.Utility.Langs;
 using Freedom.Utility.Models.EntityRPT;
 using Freedom.Utility.Models.EntityRTO;
-using Freedom.Utility.Models.EntityRTO.Balances;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -722,7 +721,7 @@ namespace Freedom.UICore.ViewModels.ReportViews
                 {
                     string path = $"{_prefix}{_version}/{_customerpayments}/{customerPayment.Id}/{_cancelReceiptNumber}";
                     IsBusy = true;
-                    var response = await _apiService.PutAsync<string>(path, _variableService.Token, _cancelTokenSource.Token);
+                    var response = await _apiService.PutAsync<string>(path, "", _variableService.Token, _cancelTokenSource.Token);
                     foreach(var item in CustomerPaymentCollection)
                     {
                         if(item.Id == customerPayment.Id)

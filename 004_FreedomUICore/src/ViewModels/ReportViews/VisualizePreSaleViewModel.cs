@@ -235,10 +235,10 @@ public class VisualizePreSaleViewModel : BaseViewModel
             var enumPrint = (EnumPrintFormatInternalControl)_variableService.PosSetting.PrintFormatControlInternoId;
             switch (enumPrint)
             {
-                case EnumPrintFormatInternalControl.FORMTO_CARTA:
+                case EnumPrintFormatInternalControl.Matrix24Row:
                     _statusNotifyService.ShowError("formato de impresion en construccion");
                     break;
-                case EnumPrintFormatInternalControl.MARISQUERA:
+                case EnumPrintFormatInternalControl.Matrix24DualRow:
                     PrintDocument printDocument = _sWFSalePrintService.InternalControlDual(
                     printerName,
                     saleRPTs.ToList(),
@@ -249,10 +249,10 @@ public class VisualizePreSaleViewModel : BaseViewModel
                     printDocument.PrinterSettings.PrinterName = printerName;
                     printDocument.Print();
                     break;
-                case EnumPrintFormatInternalControl.TERMICA_48_COL:
+                case EnumPrintFormatInternalControl.Thermal48Col:
                     _saleReport.PrintSaleTicketThermal48Col(printerName, saleRPTs.ToList());
                     break;
-                case EnumPrintFormatInternalControl.MATRICIAL_40_COL:
+                case EnumPrintFormatInternalControl.Matrix40Col:
                     _saleReport.PrintSaleTicketMatrix40Col(printerName, saleRPTs.ToList());
                     break;
                 default:
@@ -298,16 +298,16 @@ public class VisualizePreSaleViewModel : BaseViewModel
             var enumPrint = (EnumPrintFormatInvoice)_variableService.PosSetting.PrintFormatInvoiceId;
             switch (enumPrint)
             {
-                case EnumPrintFormatInvoice.FORMTO_CARTA:
+                case EnumPrintFormatInvoice.Matrix24Row:
                     _saleReport.PrintSaleMatrixInvoice(printerName, collection.ToList());
                     break;
-                case EnumPrintFormatInvoice.TERMICA_72_COL:
+                case EnumPrintFormatInvoice.Matrix24RowSimulator:
                     _statusNotifyService.ShowError("formato de impresion en construccion");
                     break;
-                case EnumPrintFormatInvoice.TERMICA_48_COL:
+                case EnumPrintFormatInvoice.Thermal48Col:
                     _saleReport.PrintSaleTicketThermal48Col(printerName, collection.ToList());
                     break;
-                case EnumPrintFormatInvoice.MATRICIAL_40_COL:
+                case EnumPrintFormatInvoice.Matrix40Col:
                     _saleReport.PrintSaleTicketMatrix40Col(printerName, collection.ToList());
                     break;
                 default:

@@ -13,7 +13,6 @@ using Freedom.UICore.SendingMessages;
 using Freedom.UICore.Views.ReportViews;
 using Freedom.UICore.Views.SearchViews;
 using Freedom.Utility;
-using Freedom.Utility.Exceptions;
 using Freedom.Utility.Langs;
 using Freedom.Utility.Models.EntityDto;
 using Freedom.Utility.Models.EntityRPT;

@@ -599,7 +599,7 @@ namespace Freedom.UICore.ViewModels.ReportViews
                     IsBusy = true;
                     // The returned value is not checked. The local rows are cleared whenever the
                     // call does not throw.
-                    var isSuccess = await _apiService.PutAsync<string>(path, _variableService.Token, _cancelTokenSource.Token);
+                    var isSuccess = await _apiService.PutAsync<string>(path, "", _variableService.Token, _cancelTokenSource.Token);
                     foreach (var item in SalesCollection)
                     {
                         if (item.Id == obj.Id)

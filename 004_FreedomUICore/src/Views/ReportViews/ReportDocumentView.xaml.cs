@@ -6,7 +6,6 @@ using Freedom.UICore.ViewModels.ReportViews;
 using Microsoft.Extensions.DependencyInjection;
 using System.Drawing.Printing;
 using System.Windows;
-using Freedom.Core.Extensions;
 
 namespace Freedom.UICore.Views.ReportViews;
 /// <summary>
