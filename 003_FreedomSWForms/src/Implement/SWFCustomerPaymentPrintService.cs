@@ -148,7 +148,7 @@ namespace Freedom.SWForms.Implement
                 yPos += smallFonsHight;
                 e.Graphics.DrawLine(_penBlack, rect.X, yPos, rect.Right, yPos);
                 yPos += 5;
-                e.Graphics.DrawString($"{StringHelper.Truncate($"{Lang.Concept}: {head.Concept}", 110)}", _fontSmall, Brushes.Black, rect.X + 10, yPos);
+                e.Graphics.DrawString($"{StringHelper.Truncate($"{Lang.Concept}: {head.Concept}", 95)}", _fontSmall, Brushes.Black, rect.X + 10, yPos);
 
                 //5. Signature of whoever receives the payment, on the right half of the copy
                 yPos += smallFonsHight * 5;
