@@ -1,5 +1,5 @@
 /*
- * Code-behind for the pre-sale follow-up panel, whose markup holds one list view, _lstSales, and
+ * Code-behind for the pre-sale follow-up panel, whose markup holds the list view _lstSales and
  * no event handlers.
  */
 using System.Windows;

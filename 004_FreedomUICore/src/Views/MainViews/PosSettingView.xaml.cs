@@ -1,6 +1,6 @@
 /*
- * Code-behind for the till settings screen; the constructor only loads markup that declares no
- * child controls.
+ * Code-behind for the till settings screen; the constructor only loads its markup, which binds
+ * to the view model and has no event handlers.
  */
 using System.Windows;
 using System.Windows.Controls;

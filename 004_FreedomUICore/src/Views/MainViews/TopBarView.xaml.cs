@@ -1,6 +1,6 @@
 /*
- * Code-behind for the top bar; the constructor only loads markup that declares no child controls
- * or handlers.
+ * Code-behind for the top bar; the constructor only loads markup that binds to the view model
+ * and declares no handlers.
  */
 using System.Windows;
 using System.Windows.Controls;

@@ -12,8 +12,7 @@ namespace Freedom.UICore.Views.ProcessViews
     {
         public ProviderPaymentView()
         {
-            // Loads the markup, whose root element is named _purchaseWithholdingTaxView, around an
-            // empty grid.
+            // Loads the markup, whose root element is named _purchaseWithholdingTaxView.
             InitializeComponent();
         }
     }

@@ -1,6 +1,6 @@
 /*
- * Code-behind for the sale-finishing screen, whose markup holds a single amount text box,
- * txtAmount, and no event handlers.
+ * Code-behind for the sale-finishing screen, whose markup holds the amount text box, txtAmount,
+ * and no event handlers.
  */
 using System.Windows;
 using System.Windows.Controls;
