@@ -5,6 +5,16 @@ namespace Freedom.UICore.Models;
 /// </summary>
 public class EnumItemBind
 {
+    public EnumItemBind()
+    {
+    }
+
+    public EnumItemBind(int id, string description)
+    {
+        Id = id;
+        Description = description;
+    }
+
     public int Id { get; set; }
 
     public string Description { get; set; } = string.Empty;
