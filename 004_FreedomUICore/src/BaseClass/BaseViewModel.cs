@@ -67,6 +67,9 @@ public class BaseViewModel : ObservableObject
         _mapper = provider.GetRequiredService<IMapper>();
 
         CloseModalCommand = new RelayCommand(_modalNavigationService.CloseModal);
+        GoBackCommand = new RelayCommand(GoBack);
+        // The check box bound to IsCheckedAll has already changed it when its command runs.
+        SelectAllCommand = new RelayCommand(() => SelectAllItems(IsCheckedAll));
     }
 
     public bool IsBusy
@@ -120,6 +123,10 @@ public class BaseViewModel : ObservableObject
     }
 
     public ICommand CloseModalCommand { get; }
+
+    public ICommand GoBackCommand { get; }
+
+    public ICommand SelectAllCommand { get; }
 
     protected void FocusInitialize(string controlName)
     {
