@@ -49,8 +49,8 @@ public class PosSettingBind : BindableBase
         }
     }
 
-    int _id;
-    public int Id
+    Guid _id;
+    public Guid Id
     {
         get
         {

@@ -35,8 +35,8 @@ public class SaleStoreBind : BindableBase
         }
     }
 
-    int _id;
-    public int Id
+    Guid _id;
+    public Guid Id
     {
         get
         {
