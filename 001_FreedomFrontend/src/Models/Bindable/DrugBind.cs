@@ -1,5 +1,5 @@
 /*
- * DrugBind: holds IsSelected, Id as a bindable object for the screens.
+ * DrugBind: holds IsSelected, Id, Name as a bindable object for the screens.
  */
 using Freedom.Utility.Bindable;
 
@@ -31,6 +31,19 @@ public class DrugBind : BindableBase
         set
         {
             SetProperty(ref _id, value, "Id");
+        }
+    }
+
+    string _name;
+    public string Name
+    {
+        get
+        {
+            return _name;
+        }
+        set
+        {
+            SetProperty(ref _name, value, "Name");
         }
     }
 }

@@ -1,9 +1,10 @@
 /*
- * CustomerRTO: holds Id as the backend sends or receives it in JSON.
+ * CustomerRTO: holds Id, Name as the backend sends or receives it in JSON.
  */
 namespace Freedom.Utility.Models.EntityRTO;
 
 public class CustomerRTO
 {
     public int Id { get; set; }
+    public string Name { get; set; }
 }

@@ -1,9 +1,10 @@
 /*
- * DrugRTO: holds Id as the backend sends or receives it in JSON.
+ * DrugRTO: holds Id, Name as the backend sends or receives it in JSON.
  */
 namespace Freedom.Utility.Models.EntityRTO;
 
 public class DrugRTO
 {
     public int Id { get; set; }
+    public string Name { get; set; }
 }

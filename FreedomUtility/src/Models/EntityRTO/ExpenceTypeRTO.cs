@@ -1,9 +1,10 @@
 /*
- * ExpenceTypeRTO: holds Id as the backend sends or receives it in JSON.
+ * ExpenceTypeRTO: holds Id, Name as the backend sends or receives it in JSON.
  */
 namespace Freedom.Utility.Models.EntityRTO;
 
 public class ExpenceTypeRTO
 {
     public int Id { get; set; }
+    public string Name { get; set; }
 }

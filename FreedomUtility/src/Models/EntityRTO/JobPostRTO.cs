@@ -1,9 +1,10 @@
 /*
- * JobPostRTO: holds Id as the backend sends or receives it in JSON.
+ * JobPostRTO: holds Id, Name as the backend sends or receives it in JSON.
  */
 namespace Freedom.Utility.Models.EntityRTO;
 
 public class JobPostRTO
 {
     public int Id { get; set; }
+    public string Name { get; set; }
 }

@@ -1,9 +1,10 @@
 /*
- * JobSectorRTO: holds Id as the backend sends or receives it in JSON.
+ * JobSectorRTO: holds Id, Name as the backend sends or receives it in JSON.
  */
 namespace Freedom.Utility.Models.EntityRTO;
 
 public class JobSectorRTO
 {
     public int Id { get; set; }
+    public string Name { get; set; }
 }

@@ -1,9 +1,10 @@
 /*
- * PaymentTypeRTO: holds Id as the backend sends or receives it in JSON.
+ * PaymentTypeRTO: holds Id, Name as the backend sends or receives it in JSON.
  */
 namespace Freedom.Utility.Models.EntityRTO;
 
 public class PaymentTypeRTO
 {
     public int Id { get; set; }
+    public string Name { get; set; }
 }

@@ -1,9 +1,10 @@
 /*
- * WayAdminRTO: holds Id as the backend sends or receives it in JSON.
+ * WayAdminRTO: holds Id, Name as the backend sends or receives it in JSON.
  */
 namespace Freedom.Utility.Models.EntityRTO;
 
 public class WayAdminRTO
 {
     public int Id { get; set; }
+    public string Name { get; set; }
 }
