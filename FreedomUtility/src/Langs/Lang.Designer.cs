@@ -2882,5 +2882,23 @@ namespace Freedom.Utility.Langs {
                 return ResourceManager.GetString("Zone", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Correo o contraseña incorrectos.
+        /// </summary>
+        public static string IncorrectEmailOrPassword {
+            get {
+                return ResourceManager.GetString("IncorrectEmailOrPassword", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to No se pudo conectar con el servidor.
+        /// </summary>
+        public static string ServerUnreachable {
+            get {
+                return ResourceManager.GetString("ServerUnreachable", resourceCulture);
+            }
+        }
     }
 }

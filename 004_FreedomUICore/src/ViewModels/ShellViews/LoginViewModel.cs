@@ -9,6 +9,8 @@ using Freedom.UICore.Views.ShellViews;
 using Freedom.Utility;
 using Freedom.Utility.Langs;
 using System.Collections.ObjectModel;
+using System.Net;
+using System.Net.Http;
 using System.Reflection;
 using System.Windows.Input;
 
@@ -133,6 +135,11 @@ public class LoginViewModel : BaseViewModel
                 EmployeeName = session.EmployeeRTO?.Name,
                 MoneyName = session.MoneyRTO?.Name
             });
+        }
+        catch (HttpRequestException ex)
+        {
+            IsBusy = false;
+            _statusNotifyService.ShowError(ex.StatusCode is HttpStatusCode.Unauthorized or HttpStatusCode.Forbidden ? Lang.IncorrectEmailOrPassword : Lang.ServerUnreachable);
         }
         catch (Exception ex)
         {
