@@ -1,5 +1,5 @@
 /*
- * PosDocumentBind: holds Name as a bindable object for the screens.
+ * PosDocumentBind: holds Name, Id as a bindable object for the screens.
  */
 using Freedom.Utility.Bindable;
 
@@ -18,6 +18,19 @@ public class PosDocumentBind : BindableBase
         set
         {
             SetProperty(ref _name, value, "Name");
+        }
+    }
+
+    int _id;
+    public int Id
+    {
+        get
+        {
+            return _id;
+        }
+        set
+        {
+            SetProperty(ref _id, value, "Id");
         }
     }
 }

@@ -1,5 +1,5 @@
 /*
- * SectorProductBind: holds Id, IsSelected as a bindable object for the screens.
+ * SectorProductBind: holds Id, IsSelected, Name as a bindable object for the screens.
  */
 using Freedom.Utility.Bindable;
 
@@ -31,6 +31,19 @@ public class SectorProductBind : BindableBase
         set
         {
             SetProperty(ref _isSelected, value, "IsSelected");
+        }
+    }
+
+    string _name;
+    public string Name
+    {
+        get
+        {
+            return _name;
+        }
+        set
+        {
+            SetProperty(ref _name, value, "Name");
         }
     }
 }

@@ -1,9 +1,10 @@
 /*
- * CategoryRTO: holds Id as the backend sends or receives it in JSON.
+ * CategoryRTO: holds Id, Name as the backend sends or receives it in JSON.
  */
 namespace Freedom.Utility.Models.EntityRTO;
 
 public class CategoryRTO
 {
     public int Id { get; set; }
+    public string Name { get; set; }
 }

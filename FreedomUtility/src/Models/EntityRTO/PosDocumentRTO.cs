@@ -1,5 +1,5 @@
 /*
- * PosDocumentRTO: holds Name, ReceiptLastCreated as the backend sends or receives it in JSON.
+ * PosDocumentRTO: holds Name, ReceiptLastCreated, Id as the backend sends or receives it in JSON.
  */
 namespace Freedom.Utility.Models.EntityRTO;
 
@@ -7,4 +7,5 @@ public class PosDocumentRTO
 {
     public string Name { get; set; }
     public long ReceiptLastCreated { get; set; }
+    public int Id { get; set; }
 }

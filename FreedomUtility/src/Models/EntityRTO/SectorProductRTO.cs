@@ -1,9 +1,10 @@
 /*
- * SectorProductRTO: holds Id as the backend sends or receives it in JSON.
+ * SectorProductRTO: holds Id, Name as the backend sends or receives it in JSON.
  */
 namespace Freedom.Utility.Models.EntityRTO;
 
 public class SectorProductRTO
 {
     public int Id { get; set; }
+    public string Name { get; set; }
 }
