@@ -410,6 +410,18 @@ public class SaleOrderViewModel : BaseViewModel
 
         var entity = new SaleOrderStore
         {
+            Id = Guid.NewGuid(),
+            CustomerName = SaleOrderBind.CustomerName,
+            Ruc = SaleOrderBind.CustomerRuc,
+            MoneyId = SaleOrderBind.MoneyId,
+            MoneyName = SaleOrderBind.MoneyName,
+            SaleDate = DateTime.Now,
+            Total = SaleOrderBind.TotalNet,
+            UserId = _variableService.UserRTO.Id,
+            BoxId = _variableService.BoxRTO.Id,
+            BoxName = _variableService.BoxRTO.Name,
+            JsonModel = jsonCaseModel,
+            JsonDetails = jsonDetailsModel,
         };
 
         _saleOrderRepository.Insert(entity);
