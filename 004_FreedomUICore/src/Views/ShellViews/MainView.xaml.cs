@@ -36,14 +36,14 @@ namespace Freedom.UICore.Views.ShellViews
             _menuNavigationService = AppEssential.ServiceProvider.GetRequiredService<IMenuNavigationService>();
             _menuNavigationService.SetContentControl(NavigationMenuContentControl).Navigate<NavigationMenuView>();
 
+            _topBarNavigateService = AppEssential.ServiceProvider.GetRequiredService<ITopBarNavigateService>();
+            _topBarNavigateService.SetContentControl(TopBarContentControl).Navigate<TopBarView>();
+
             _navigationService = AppEssential.ServiceProvider.GetRequiredService<INavigationService>();
             _navigationService.SetContentControl(MainViewsContentControl).Navigate<HomeView>();
 
             _statusNavigateService = AppEssential.ServiceProvider.GetRequiredService<IStatusNavigateService>();
             _statusNavigateService.SetContentControl(StatusBarContentControl).Navigate<StatusBarView>();
-
-            _topBarNavigateService = AppEssential.ServiceProvider.GetRequiredService<ITopBarNavigateService>();
-            _topBarNavigateService.SetContentControl(TopBarContentControl).Navigate<TopBarView>();
         }
     }
 }
