@@ -1,6 +1,7 @@
 /*
  * SaleItemBind: holds OriginalSalePrice, Quantity, SalePrice, ProductId, DiscountPercent, IsPopulate,
- * MaximumDiscount, UserId and more as a bindable object for the screens.
+ * MaximumDiscount, UserId and more as a bindable object for the screens; it works out its own
+ * Discount, SubTotal and TaxIvaValue when Quantity, SalePrice, DiscountPercent or TaxRate change.
  */
 using Freedom.Utility.Bindable;
 
@@ -31,7 +32,7 @@ public class SaleItemBind : BindableBase
         }
         set
         {
-            SetProperty(ref _quantity, value, "Quantity");
+            if (SetProperty(ref _quantity, value, "Quantity")) CalculateAmounts();
         }
     }
 
@@ -44,7 +45,7 @@ public class SaleItemBind : BindableBase
         }
         set
         {
-            SetProperty(ref _salePrice, value, "SalePrice");
+            if (SetProperty(ref _salePrice, value, "SalePrice")) CalculateAmounts();
         }
     }
 
@@ -70,7 +71,7 @@ public class SaleItemBind : BindableBase
         }
         set
         {
-            SetProperty(ref _discountPercent, value, "DiscountPercent");
+            if (SetProperty(ref _discountPercent, value, "DiscountPercent")) CalculateAmounts();
         }
     }
 
@@ -187,7 +188,7 @@ public class SaleItemBind : BindableBase
         }
         set
         {
-            SetProperty(ref _taxRate, value, "TaxRate");
+            if (SetProperty(ref _taxRate, value, "TaxRate")) CalculateAmounts();
         }
     }
 
@@ -241,6 +242,17 @@ public class SaleItemBind : BindableBase
         {
             SetProperty(ref _taxIvaValue, value, "TaxIvaValue");
         }
+    }
+
+    /// <summary>
+    /// Works out the line's amounts: Discount per unit, SubTotal the line total after discount, and
+    /// TaxIvaValue the VAT that the line total includes (rate 10: SubTotal / 11, rate 5: SubTotal / 21).
+    /// </summary>
+    private void CalculateAmounts()
+    {
+        Discount = SalePrice * DiscountPercent / 100;
+        SubTotal = (SalePrice - Discount) * Quantity;
+        TaxIvaValue = SubTotal * TaxRate / (100 + TaxRate);
     }
 
     public void SetOriginalSalePrice(decimal salePrice)
