@@ -46,7 +46,7 @@ public class BankExtractionReport : BasePdfReports, IBankExtractionReport
             // two-column field on the right, so 3 + 2 fills one row; the title spans all five.
             Table rptHeaderTable = new Table(5).UseAllAvailableWidth();
             rptHeaderTable.AddCell(
-                CellCenter(1, 5, Lang.BankDepositReport, FontSize14, 10)
+                CellCenter(1, 5, Lang.BankExtractionReport, FontSize14, 10)
                 .SetBorderBottom(new SolidBorder(1))
                 .SetMargin(0).SetPadding(0));
 

@@ -108,13 +108,11 @@ namespace Freedom.Report.ReportImplement
                 }
                 if (i == 11)
                 {
-                    // Slices start at 31 and 75, so the characters at index 30 and 74 are not
-                    // printed.
-                    line.Append($"{" ",10}{leyenda2[31..74]}");
+                    line.Append($"{" ",10}{leyenda2[30..74]}");
                 }
                 if (i == 12)
                 {
-                    line.Append($"{" ",10}{leyenda2[75..118]}");
+                    line.Append($"{" ",10}{leyenda2[74..118]}");
                 }
                 if (i == 15)
                 {

@@ -34,7 +34,8 @@ namespace Freedom.UICore.Implement
                 return;
             }
 
-            e.Handled = true;
+            // Esc stays unhandled, so the views' own Escape key bindings (closing a modal, back to a text box) still run.
+            e.Handled = keys != Keys.Esc;
             keypress(keys.Value);
         }
 

@@ -10,10 +10,11 @@ namespace Freedom.Core.Selector;
 
 public static class ExpressionCustomerPayment
 {
-    // The payment date is shown as a short date; a text that does not parse pays today.
+    // The payment is new (Id 0); the bind's Id is the customer account it pays. The payment date is shown
+    // as a short date; a text that does not parse pays today.
     public static Func<CustomerDebtBind, CustomerPaymentDto> ToCustomerDebtDto = b => new CustomerPaymentDto
     {
-        Id = b.Id, TenantId = b.TenantId, CustomerId = b.CustomerId, BoxId = b.BoxId, ShopId = b.ShopId,
+        CustomerAccountId = b.Id, TenantId = b.TenantId, CustomerId = b.CustomerId, BoxId = b.BoxId, ShopId = b.ShopId,
         EmployeeId = b.EmployeeId, UserId = b.UserId, MoneyId = b.MoneyId, Exchange = b.Exchange,
         SerialId = b.SerialId, Concept = b.Concept, PayValue = b.TotalAmountImput,
         PaymentDate = DateTime.TryParse(b.PaymentDate, out var date) ? date : DateTime.Now

@@ -1543,7 +1543,7 @@ namespace Freedom.Utility.Langs {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to F. de emisión.
+        ///   Looks up a localized string similar to F. emisión.
         /// </summary>
         public static string PostedDate {
             get {

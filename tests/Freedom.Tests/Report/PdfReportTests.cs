@@ -32,7 +32,8 @@ public sealed class PdfReportTests
         Assert.True(new BankExtractionReport().PrintBankExtractionReport(out var path, model));
 
         var lines = Assert.Single(ReportSetup.PdfPages(path));
-        Assert.Equal(Lang.BankDepositReport, lines[0]);
+        Assert.Equal(Lang.BankExtractionReport, lines[0]);
+        Assert.Contains(lines, l => l.StartsWith(Lang.PostedDate + " " + Lang.PaymentDate));
         Assert.Contains($"{Lang.Company}: Comercial Ñandutí", lines[1]);
         Assert.Contains(lines, l => l.Contains("1001") && l.Contains("Proveedor Alfa") && l.EndsWith($"{1234.5m:N2}"));
         Assert.Contains(lines, l => l.Contains("1002") && l.Contains("Proveedor Beta") && l.EndsWith($"{100m:N2}"));

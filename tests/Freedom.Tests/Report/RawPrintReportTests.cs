@@ -189,7 +189,7 @@ public sealed class RawPrintReportTests
         {
             ReceiptNum = 10010000077, CustomerId = 12, CustomerName = "Juan Pérez", CustomerAccountId = 5, AccountName = "Cuenta corriente",
             CustomerRuc = "1234567-8", DecimalPlaces = 0, PayValue = 250000, MoneyName = "Guaranies", MoneySymbol = "Gs",
-            Concept = "Pago de cuotas", DatePayment = new DateTime(2025, 3, 10), ShopName = "Depósito Central", BoxName = "Caja 3",
+            Concept = "Pago de cuotas de enero y febrero del préstamo personal de la cuenta corriente número 77", DatePayment = new DateTime(2025, 3, 10), ShopName = "Depósito Central", BoxName = "Caja 3",
             CustomerPaymentDetails =
             [
                 new() { Invoice = 10010000123, SalesDate = new DateTime(2025, 1, 5), ValuePayment = 200000 },
@@ -209,7 +209,8 @@ public sealed class RawPrintReportTests
         Assert.StartsWith("   001-001-0000124   ", lines[firstRow + 1]);
         Assert.Contains("Son Guaranies: doscientos cincuenta mil", lines[firstRow + 1]);
         Assert.Equal(new string(' ', 3 + 43), lines[firstRow + 4]);
-        Assert.Contains("Pago de cuotas", lines[firstRow + 10]);
+        string legend = lines[firstRow + 10][^30..] + lines[firstRow + 11][^44..] + lines[firstRow + 12][^44..];
+        Assert.StartsWith(receipt.Concept + " -", legend);
         Assert.EndsWith("marzo del 2025", lines[firstRow + 15]);
         Assert.Equal(firstRow + 25 + 5, lines.Length);
         Assert.Equal(("Gs " + $"{250000m:N0}").PadLeft(45), lines[firstRow + 26]);

@@ -1,6 +1,7 @@
 /*
  * SaleCashFinishBind: holds BoxName, CashAmount, CashChange, CompanyName, CustomerName, MoneyName,
- * MoneySymbol, Remark and more as a bindable object for the screens.
+ * MoneySymbol, Remark and more as a bindable object for the screens. CashChange is the amount handed
+ * over less the total, worked out when either changes.
  */
 using Freedom.Frontend.Models.AllPurpose;
 using Freedom.Utility.Bindable;
@@ -32,7 +33,7 @@ public class SaleCashFinishBind : BindableBase
         }
         set
         {
-            SetProperty(ref _cashAmount, value, "CashAmount");
+            if (SetProperty(ref _cashAmount, value, "CashAmount")) CashChange = (CashAmount - TotalNet).ToString("N2");
         }
     }
 
@@ -188,7 +189,7 @@ public class SaleCashFinishBind : BindableBase
         }
         set
         {
-            SetProperty(ref _totalNet, value, "TotalNet");
+            if (SetProperty(ref _totalNet, value, "TotalNet")) CashChange = (CashAmount - TotalNet).ToString("N2");
         }
     }
 

@@ -11,6 +11,7 @@ public class CustomerPaymentDto : ICustomerPayment
     public int Id { get; set; }
     public int TenantId { get; set; }
     public int CustomerId { get; set; }
+    public int CustomerAccountId { get; set; }
     public int BoxId { get; set; }
     public int ShopId { get; set; }
     public int EmployeeId { get; set; }
