@@ -25,6 +25,8 @@ namespace Freedom.UICore.Views.SearchViews
         {
             if (e.Key == Key.Enter)
             {
+                // Enter picks the highlighted account, as its row's select button does.
+                ((CustomerAccountSearchViewModel)DataContext).SelectCommand.Execute(_lstCustomers.SelectedItem);
             }
 
         }
