@@ -77,9 +77,8 @@ namespace Freedom.UICore.ViewModels.ProcessViews
         private void SearchProvider()
         {
             // The search screen is told to come back to ProviderPaymentView and to hand the chosen
-            // supplier to onProviderCallBack. The supplier search has no screen yet, so the page in
-            // construction opens.
-            _navigationService.HavingParameter(x => x.SetViewGoBack(typeof(ProviderPaymentView)).SetCallBack(onProviderCallBack)).Navigate<Views.FilesViews.PageInConstructionView>();
+            // supplier to onProviderCallBack.
+            _navigationService.HavingParameter(x => x.SetViewGoBack(typeof(ProviderPaymentView)).SetCallBack(onProviderCallBack)).Navigate<ProviderSearchView>();
         }
         private void onProviderCallBack(object obj)
         {

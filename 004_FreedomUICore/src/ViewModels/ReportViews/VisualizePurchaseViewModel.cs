@@ -338,9 +338,8 @@ namespace Freedom.UICore.ViewModels.ReportViews
                 _focusService.SetTextboxFocus("txtProvider");
             });
             // The search view receives this token and the current NavParameter so it can send the
-            // choice back and return here. The supplier search has no screen yet, so the page in
-            // construction opens.
-            _navigationService.HavingParameter(x => x.SetViewGoBack(typeof(VisualizePurchaseView)).SetPassObject(NavParameter).SetMessageToken(_sendProviderMessageToken)).Navigate<Views.FilesViews.PageInConstructionView>();
+            // choice back and return here.
+            _navigationService.HavingParameter(x => x.SetViewGoBack(typeof(VisualizePurchaseView)).SetPassObject(NavParameter).SetMessageToken(_sendProviderMessageToken)).Navigate<ProviderSearchView>();
         }
 
         private void Calculate()

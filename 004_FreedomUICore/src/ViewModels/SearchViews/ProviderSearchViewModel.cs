@@ -1,0 +1,207 @@
+/*
+ * Loads pages of providers from the remote service into Collection, narrows them by text and passes
+ * the picked provider back to the opening screen, both on NavParameter.SendMessageToken and to
+ * NavParameter.CallBack. Every list request goes through LoadCollection. Search, Reload and the
+ * navigation entry set OffSetStatus to zero and replace the list, while LoadMore advances
+ * OffSetStatus and appends to it.
+ */
+using CommunityToolkit.Mvvm.Input;
+using CommunityToolkit.Mvvm.Messaging;
+using Freedom.Frontend.FontIcons;
+using Freedom.Frontend.Models.Bindable;
+using Freedom.UICore.BaseClass;
+using Freedom.UICore.Enums;
+using Freedom.UICore.Models;
+using Freedom.UICore.SendingMessages;
+using Freedom.Utility;
+using Freedom.Utility.Langs;
+using Freedom.Utility.Models.EntityRTO;
+using System.Collections.ObjectModel;
+using System.Windows.Input;
+
+namespace Freedom.UICore.ViewModels.SearchViews;
+
+public class ProviderSearchViewModel : BaseViewModel
+{
+    private string _searhText;
+    private ObservableCollection<ProviderBind> _collection;
+
+    /// <summary>
+    /// Every request path puts this segment after the prefix and version.
+    /// </summary>
+    private readonly string _controller = "/Providers";
+
+    public ProviderSearchViewModel()
+    {
+        PageTitle = new PageTitle(Lang.SearchOfProviders, MaterialDesignIcons.AccountTie);
+
+        SearchCommand = new RelayCommand(Search);
+        ReloadCommand = new RelayCommand(Reload);
+        LoadMoreCommand = new RelayCommand(LoadMore);
+        SelectCommand = new RelayCommand<ProviderBind>(SelectItem);
+
+        Collection = new ObservableCollection<ProviderBind>();
+
+        _keysService.Subscribe<ProviderSearchViewModel>(KeysService_KeyPress);
+    }
+
+    private void KeysService_KeyPress(Keys keys)
+    {
+        switch (keys)
+        {
+            // Alt with the left arrow runs the same back navigation as GoBack, and other keys are
+            // ignored.
+            case Keys.Alt_LeftArrow:
+
+                GoBack();
+                break;
+        }
+    }
+
+    #region Commands
+    public ICommand SearchCommand { get; private set; }
+    public ICommand ReloadCommand { get; private set; }
+    public ICommand LoadMoreCommand { get; private set; }
+    public ICommand SelectCommand { get; private set; }
+
+    /// <summary>
+    /// OffSetStatus is raised before the path is built. When search text is present, the filter
+    /// segment is kept so that the extra pages stay inside the same search.
+    /// </summary>
+    private void LoadMore()
+    {
+        OffSetStatus += _variableService.LimitItem;
+        var path = $@"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
+        if (!string.IsNullOrEmpty(SearhText))
+            path += $@"{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+
+        LoadCollection(path, false);
+    }
+
+    /// <summary>
+    /// Drops any text filter and replaces the items with the first unfiltered page.
+    /// </summary>
+    private void Reload()
+    {
+        OffSetStatus = 0;
+        LoadCollection($@"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}", true);
+    }
+
+    private void Search()
+    {
+        // Empty text does nothing, and an earlier filter stays in effect until Reload.
+        if (string.IsNullOrEmpty(SearhText)) return;
+
+        OffSetStatus = 0;
+        // The text is trimmed, upper-cased and URL-encoded, so " ab " is sent as AB.
+        var path = $@"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+        LoadCollection(path, true);
+    }
+
+    /// <summary>
+    /// Sends only this provider on the caller's token and to its callback, then returns to the
+    /// caller.
+    /// </summary>
+    private void SelectItem(ProviderBind? entity)
+    {
+        if (entity == null) return;
+
+        WeakReferenceMessenger.Default.Send(new VMSendMessage<ProviderBind>(new List<ProviderBind> { entity }), NavParameter!.SendMessageToken);
+        NavParameter.CallBack?.Invoke(entity);
+
+        NavigateBack();
+    }
+    #endregion
+
+    #region Instance Properties
+    public string SearhText
+    {
+        get => _searhText;
+        set => SetProperty(ref _searhText, value);
+    }
+
+    public ObservableCollection<ProviderBind> Collection
+    {
+        get => _collection;
+        set => SetProperty(ref _collection, value);
+    }
+    #endregion
+
+    #region Instance Methods
+    /// <summary>
+    /// Because the method is async void, callers go on at once, and any failure only shows an error
+    /// notice. The list is cleared only after a response arrives, so a failed request leaves the
+    /// current items in place.
+    /// </summary>
+    private async void LoadCollection(string path, bool clearBeforeLoading)
+    {
+        _cancelTokenSource = new CancellationTokenSource();
+        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        try
+        {
+            IsBusy = true;
+
+            var response = await _apiService.GetListAsync<ProviderRTO>(path,
+                                                        _variableService.Token,
+                                                        _cancelTokenSource.Token);
+
+            if (clearBeforeLoading)
+            {
+                OffSetStatus = 0;
+                Collection.Clear();
+            }
+
+            Collection.AddRange(_mapper.Map<List<ProviderBind>>(response));
+
+            IsBusy = false;
+        }
+        catch (Exception ex)
+        {
+            IsBusy = false;
+            _statusNotifyService.ShowError(ex.Message);
+        }
+        finally
+        {
+            _cancelTokenSource.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Returns to the caller with the parameter it passed out, so a caller that passed its own
+    /// NavigationParameter gets it back.
+    /// </summary>
+    private void NavigateBack()
+    {
+        _navigationService.HavingParameter(x => x.SetPassObject(NavParameter!.ObjectModel)).Navigate(NavParameter!.ViewGoBack);
+    }
+    #endregion
+
+    #region Overrides
+    public override void OnNavigateToAsync(object? parameter)
+    {
+        base.OnNavigateToAsync(parameter);
+
+        // If the parameter has any other type, the previous NavParameter stays in place.
+        if (parameter is NavigationParameter p)
+        {
+            NavParameter = p;
+        }
+
+        OffSetStatus = 0;
+        LoadCollection($@"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}", true);
+
+        _topBarService.SetPageTitle(PageTitle);
+        _keysService.SetViewType<ProviderSearchViewModel>();
+        _focusService.SetTextboxFocus("searchTextbox");
+    }
+
+    public override void GoBack()
+    {
+        base.GoBack();
+
+        // Goes back without sending any provider.
+        NavigateBack();
+    }
+
+    #endregion
+}
