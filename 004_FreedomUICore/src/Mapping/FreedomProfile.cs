@@ -31,6 +31,7 @@ public class FreedomProfile : Profile
         CreateMap<CategoryRTO, CategoryBind>();
         CreateMap<CityRTO, CityBind>();
         CreateMap<CountryRTO, CountryBind>();
+        CreateMap<CustomerAccountRTO, CustomerAccountBind>();
         CreateMap<CustomerDebtDetailRTO, CustomerDebtDetailBind>();
         CreateMap<CustomerPaymentRTO, CustomerPaymentBind>();
         CreateMap<CustomerRTO, CustomerBind>();
@@ -58,6 +59,7 @@ public class FreedomProfile : Profile
         CreateMap<ProductHistoryRTO, ProductHistoryBind>();
         CreateMap<ProductMin, ProductMinBind>();
         CreateMap<ProductRPT, ProductBind>();
+        CreateMap<ProviderRTO, ProviderBind>();
         CreateMap<ProviderTypeRTO, ProviderTypeBind>();
         CreateMap<PurchaseRTO, PurchaseBind>();
         CreateMap<ReasonBind, ReasonDto>();

@@ -2173,6 +2173,15 @@ namespace Freedom.Utility.Langs {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Búsqueda de cuentas de clientes.
+        /// </summary>
+        public static string SearchOfCustomerAccounts {
+            get {
+                return ResourceManager.GetString("SearchOfCustomerAccounts", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Búsqueda de clientes.
         /// </summary>
         public static string SearchOfCustomers {
@@ -2295,6 +2304,15 @@ namespace Freedom.Utility.Langs {
         public static string SearchOfProviderType {
             get {
                 return ResourceManager.GetString("SearchOfProviderType", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Búsqueda de proveedores.
+        /// </summary>
+        public static string SearchOfProviders {
+            get {
+                return ResourceManager.GetString("SearchOfProviders", resourceCulture);
             }
         }
         
