@@ -625,7 +625,7 @@ public class SaleOrderViewModel : BaseViewModel
         SaleOrderBind.TotalTax =
             Math.Round(SaleOrdersCollection
             .Where(x => x.IsPopulate)
-            .Sum(s => s.TaxIvaValue * s.Quantity),
+            .Sum(s => s.TaxIvaValue),
             SaleOrderBind.DecimalPlaces);
     }
 
