@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Freedom.Frontend.Models.Bindable;
-using Freedom.Frontend.Models.ProcessData;
 using Freedom.UICore.BaseClass;
 using Freedom.UICore.Commands;
 using Freedom.UICore.Models.GeneralPurpose;
@@ -14,11 +13,11 @@ namespace Freedom.UICore.Views.ProcessViews;
 /// <summary> 
 /// Interaction logic for PreSaleView.xaml 
 /// </summary> 
-public partial class PreSaleView : UserControl, IView<PreSaleViewModel>
+public partial class PreSaleView : UserControl, IView<SaleOrderViewModel>
 {
     #region Properties
 
-    public PreSaleViewModel ViewModel { get; set; }
+    public SaleOrderViewModel ViewModel { get; set; }
 
     #endregion
 
@@ -30,7 +29,7 @@ public partial class PreSaleView : UserControl, IView<PreSaleViewModel>
         InitializeComponent();
         // The view model is resolved before any grid event is wired, because the handlers below
         // are its methods.
-        ViewModel = AppEssential.ServiceProvider.GetRequiredService<PreSaleViewModel>();
+        ViewModel = AppEssential.ServiceProvider.GetRequiredService<SaleOrderViewModel>();
         DataContext = ViewModel;
         PreSaleGrid.BeginningEdit += ViewModel.DataGrid_BeginningEdit;
         PreSaleGrid.CellEditEnding += ViewModel.DataGrid_CellEditEnding;
