@@ -463,4 +463,43 @@ public class SaleOrderBind : BindableBase
             SetProperty(ref _totalTax, value, "TotalTax");
         }
     }
+
+    int _boxId;
+    public int BoxId
+    {
+        get
+        {
+            return _boxId;
+        }
+        set
+        {
+            SetProperty(ref _boxId, value, "BoxId");
+        }
+    }
+
+    int _operationTypeId;
+    public int OperationTypeId
+    {
+        get
+        {
+            return _operationTypeId;
+        }
+        set
+        {
+            SetProperty(ref _operationTypeId, value, "OperationTypeId");
+        }
+    }
+
+    string _operationTypeName;
+    public string OperationTypeName
+    {
+        get
+        {
+            return _operationTypeName;
+        }
+        set
+        {
+            SetProperty(ref _operationTypeName, value, "OperationTypeName");
+        }
+    }
 }
