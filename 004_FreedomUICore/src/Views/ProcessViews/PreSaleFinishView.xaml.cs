@@ -12,7 +12,7 @@ namespace Freedom.UICore.Views.ProcessViews
     {
         public PreSaleFinishView()
         {
-            // Creates the control's content from its markup, which is an empty grid.
+            // Creates the control's content from its markup.
             InitializeComponent();
         }
     }
