@@ -2,6 +2,7 @@ using AutoMapper;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using Freedom.Core.AdvancedMethod;
+using Freedom.Core.Enums;
 using Freedom.Core.SQLiteRepositoryInterface;
 using Freedom.Frontend.FontIcons;
 using Freedom.Frontend.Models.Bindable;
@@ -10,10 +11,12 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Freedom.Utility;
 using Freedom.Frontend.Models.SqliteModels;
+using Freedom.SWForms.Inteface;
 using Freedom.UICore.BaseClass;
 using Freedom.UICore.Builder;
 using Freedom.UICore.Enums;
 using Freedom.UICore.Helper;
+using Freedom.UICore.Interface;
 using Freedom.UICore.Models;
 using Freedom.UICore.Models.GeneralPurpose;
 using Freedom.UICore.Models.RequestCondition;
@@ -21,8 +24,11 @@ using Freedom.UICore.SendingMessages;
 using Freedom.UICore.Views.InfoBarViews;
 using Freedom.UICore.Views.ProcessViews;
 using Freedom.UICore.Views.SearchViews;
+using System.Drawing.Printing;
 using System.Text.Json;
 using Freedom.Utility.Langs;
+using Freedom.Utility.Models.EntityDto;
+using Freedom.Utility.Models.EntityRPT;
 
 
 namespace Freedom.UICore.ViewModels.ProcessViews;
@@ -31,6 +37,7 @@ public class SaleOrderViewModel : BaseViewModel
 {
     #region Endpoints
     private readonly string _products = "products";
+    private readonly string _presale = "presale";
     #endregion
 
     #region private readonly Strings
@@ -47,6 +54,8 @@ public class SaleOrderViewModel : BaseViewModel
 
     #region private readonly Services
     private readonly ISaleOrderRepository _saleOrderRepository;
+    private readonly IComponentNavigationService _componentNavigationService;
+    private readonly ISWFPreSalePrintService _sWFPreSalePrintService;
     #endregion
 
     #region private readonly Strings
@@ -54,6 +63,8 @@ public class SaleOrderViewModel : BaseViewModel
     private string _customerToken = Guid.NewGuid().ToString();
     private string _settingToken = Guid.NewGuid().ToString();
     private string _followToken = Guid.NewGuid().ToString();
+    private string _finishToken = Guid.NewGuid().ToString();
+    private string _printToken = Guid.NewGuid().ToString();
     #endregion
 
     #region Bool
@@ -75,7 +86,10 @@ public class SaleOrderViewModel : BaseViewModel
     #endregion
 
     #region Ctor.
-    public SaleOrderViewModel(ISaleOrderRepository saleOrderRepository)
+    public SaleOrderViewModel(
+        ISaleOrderRepository saleOrderRepository,
+        IComponentNavigationService componentNavigationService,
+        ISWFPreSalePrintService sWFPreSalePrintService)
     {
         PageTitle = new(Lang.SalesOrder, MaterialDesignIcons.NoteEditOutline);
 
@@ -97,6 +111,8 @@ public class SaleOrderViewModel : BaseViewModel
 
         /***** Services *****/
         _saleOrderRepository = saleOrderRepository;
+        _componentNavigationService = componentNavigationService;
+        _sWFPreSalePrintService = sWFPreSalePrintService;
 
         /***** Models *****/
         CustomerAccountBind = new CustomerAccountBind();
@@ -168,8 +184,204 @@ public class SaleOrderViewModel : BaseViewModel
 
     #region Methods
 
+    /// <summary>
+    /// With at least one populated line, shows the order as a pre-sale summary. Its confirmation
+    /// posts the pre-sale; only a successful post clears the grid and offers the print menu.
+    /// </summary>
     private void FinalizeSaleOrder()
     {
+        if (!SaleOrdersCollection.Any(x => x.IsPopulate)) return;
+
+        WeakMessengerPlus.RegisterPlus<SingleSendMessage, string>(WeakReferenceMessenger.Default, this,
+        _finishToken, async (r, m) =>
+        {
+            if (!m.Value) return;
+
+            PreSaleDto preSaleDto = CreatePreSaleDto();
+            if (await SavePreSale(preSaleDto))
+            {
+                ClearSaleOrders();
+                _statusNotifyService.ShowSuccess(Lang.ProcessCompletedSuccessfully);
+                // The delay lets the success notice show before the print menu.
+                await Task.Delay(500);
+                ShowPrintMenu(preSaleDto.SerialId);
+            }
+        });
+
+        _navigationService
+            .HavingParameter(x => x
+            .SetViewGoBack(typeof(SaleOrderView))
+            .SetMessageToken(_finishToken)
+            .SetPassObject(CreatePreSaleBind())
+            )
+            .Navigate<PreSaleFinishView>();
+    }
+
+    /// <summary>
+    /// The order as the summary screen shows it.
+    /// </summary>
+    private PreSaleBind CreatePreSaleBind() => new()
+    {
+        PresaleDate = DateTime.Now,
+        CustomerName = SaleOrderBind.CustomerName,
+        CustomerRuc = SaleOrderBind.CustomerRuc,
+        CustomerAddress = SaleOrderBind.CustomerAddress,
+        CustomerPhone = SaleOrderBind.CustomerPhone,
+        CustomerAccount = SaleOrderBind.CustomerAccount,
+        OperationTypeId = SaleOrderBind.OperationTypeId,
+        OperationTypeName = SaleOrderBind.OperationTypeName,
+        MoneyName = SaleOrderBind.MoneyName,
+        TotalGross = SaleOrderBind.TotalGross,
+        TotalDiscount = SaleOrderBind.TotalDiscount,
+        TotalNet = SaleOrderBind.TotalNet,
+        ShopName = SaleOrderBind.ShopName,
+        BoxName = _variableService.BoxRTO.Name,
+        UserName = SaleOrderBind.UserName,
+    };
+
+    /// <summary>
+    /// The pre-sale posted to the server, with the populated lines only. Date is UTC, and the
+    /// serial is a new Guid per call; the print step finds the pre-sale by it.
+    /// </summary>
+    private PreSaleDto CreatePreSaleDto() => new()
+    {
+        Id = 0,
+        TenantId = _variableService.CompanyRTO.Id,
+        ShopId = SaleOrderBind.ShopId,
+        BoxId = SaleOrderBind.BoxId,
+        MoneyId = SaleOrderBind.MoneyId,
+        Exchange = SaleOrderBind.Exchange,
+        EmployeeId = SaleOrderBind.EmployeeId,
+        OperationTypeId = SaleOrderBind.OperationTypeId,
+        CustomerAccountId = SaleOrderBind.CustomerAccountId,
+        CustomerId = SaleOrderBind.CustomerId,
+        PresaleDate = DateTime.UtcNow,
+        DeliveryDate = SaleOrderBind.DeliveryDate,
+        SerialId = Guid.NewGuid(),
+        UserId = _variableService.UserRTO.Id,
+        Status = true,
+        TotalCost = SaleOrderBind.TotalCost,
+        TotalDiscount = SaleOrderBind.TotalDiscount,
+        TotalGross = SaleOrderBind.TotalGross,
+        TotalNet = SaleOrderBind.TotalNet,
+        TotalTax = SaleOrderBind.TotalTax,
+        PreSaleDetailsDtos = [.. SaleOrdersCollection
+            .Where(x => x.IsPopulate)
+            .Select(x => new PreSaleDetailDto
+            {
+                ProductId = x.ProductId,
+                Quantity = x.Quantity,
+                CostPrice = x.CostPrice,
+                GrossPrice = x.SalePrice,
+                Discount = x.Discount,
+                DiscountRate = x.DiscountPercent,
+                NetPrice = x.SalePrice - x.Discount,
+                TaxRate = x.TaxRate,
+                TaxValue = x.TaxIvaValue,
+            })],
+    };
+
+    /// <summary>
+    /// Posts the pre-sale to the pre-sale root. Returns false when offline or on any error, after
+    /// notifying the user.
+    /// </summary>
+    private async Task<bool> SavePreSale(PreSaleDto preSaleDto)
+    {
+        if (!_networkService.CheckIfInternet())
+        {
+            _statusNotifyService.ShowWarning(Lang.CheckInternetConnection);
+            return false;
+        }
+
+        try
+        {
+            IsBusy = true;
+            _cancelTokenSource = new();
+            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            string path = $"{_prefix}{_version}/{_presale}";
+            var response = await _apiService.PostAsync<PreSaleDto>(path, preSaleDto, _variableService.Token, _cancelTokenSource.Token);
+            IsBusy = false;
+            return response;
+        }
+        catch (Exception ex)
+        {
+            IsBusy = false;
+            _statusNotifyService.ShowError(ex.Message);
+            return false;
+        }
+        finally
+        {
+            _cancelTokenSource.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Shows the pre-sale print menu in the top info bar. The handler is registered before
+    /// navigating, so the menu's reply on _printToken is not missed.
+    /// </summary>
+    private async void ShowPrintMenu(Guid serialId)
+    {
+        WeakMessengerPlus.RegisterPlus<InfoBarSendMessage, string>(WeakReferenceMessenger.Default, this, _printToken, (r, m) =>
+        {
+            InfoBarTopContentControl.Content = null;
+            // "InternalControl" is the only choice that prints; a null reply only closes the menu.
+            if (m.Value is Tuple<string> tuple && tuple.Item1 == "InternalControl")
+            {
+                PrintInternalControl(serialId);
+            }
+            _keysService.SetViewType<SaleOrderViewModel>();
+        });
+
+        await Task.Delay(300);
+
+        _componentNavigationService.SetContentControlName("InfoBarTopContentControl")
+        .HavingParameter(x => x.SetMessageToken(_printToken).SetViewGoBack(typeof(SaleOrderView)))
+        .Navigate<PreSalePrintMenuView>();
+    }
+
+    /// <summary>
+    /// Prints the internal control of a posted pre-sale, fetched by its serial, on the POS
+    /// setting's pre-sale printer in its PrintFormatPreSaleId format, where 0 means none chosen.
+    /// </summary>
+    private async void PrintInternalControl(Guid serialId)
+    {
+        if (!_networkService.CheckIfInternet())
+        {
+            _statusNotifyService.ShowWarning(Lang.CheckInternetConnection);
+            return;
+        }
+
+        try
+        {
+            IsBusy = true;
+            _cancelTokenSource = new();
+            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var path = $"{_prefix}{_version}/{_presale}/{_serial}/{serialId}";
+            var preSaleRpt = await _apiService.GetEntityAsync<PreSaleRPT>(path, _variableService.Token, _cancelTokenSource.Token);
+            IsBusy = false;
+
+            if (preSaleRpt is null) return;
+
+            if (_variableService.PosSetting.PrintFormatPreSaleId == 0)
+            {
+                _statusNotifyService.ShowError(Lang.PreSalePrintFormatIsNotSet);
+                return;
+            }
+
+            var printerName = _variableService.PosSetting.PreSaleNotePrinter;
+            switch ((EnumPrintFormatPreSale)_variableService.PosSetting.PrintFormatPreSaleId)
+            {
+                case EnumPrintFormatPreSale.Matrix24DualRow:
+                    PrintDocument printDocument = _sWFPreSalePrintService.InternalControlDual(printerName, [preSaleRpt], _variableService.ShopRuleRTO, _variableService.SaleSettingRTO);
+                    printDocument.PrinterSettings.PrinterName = printerName;
+                    printDocument.Print();
+                    break;
+                default:
+                    break;
+            }
+        }
+        catch (Exception ex) { IsBusy = false; _statusNotifyService.ShowError(ex.Message); }
+        finally { _cancelTokenSource.Dispose(); }
     }
 
     /// <summary>
@@ -298,8 +510,24 @@ public class SaleOrderViewModel : BaseViewModel
             var money = m.Value.FirstOrDefault();
             if (money != null)
             {
+                // For a credit order the currency must stay the one already on the order. A
+                // different selection is rejected and nothing is changed.
+                if (SaleOrderBind.OperationTypeId == _variableService.SaleSettingRTO.OperTypeIdCreditSale)
+                {
+                    if (SaleOrderBind.MoneyId != money.Id)
+                    {
+                        _statusNotifyService.ShowError(Lang.CustomerCurrencyIsInvalid);
+                        return;
+                    }
+                }
 
-
+                SaleOrderBind.MoneyName = money.Name;
+                SaleOrderBind.MoneyId = money.Id;
+                SaleOrderBind.MoneySymbol = money.Symbol;
+                SaleOrderBind.Exchange = money.Exchange;
+                SaleOrderBind.DecimalPlaces = money.DecimalPlaces;
+                SaleOrderBind.ShopId = _variableService.ShopRTO.Id;
+                SaleOrderBind.BoxId = _variableService.BoxRTO.Id;
             }
             await Task.Delay(200);
             SelectFreeCellCommand?.Execute(null);
@@ -490,6 +718,8 @@ public class SaleOrderViewModel : BaseViewModel
             SaleOrderBind.CustomerAccount = salesetting.AccountNum.ToString();
             SaleOrderBind.CustomerPhone = salesetting.CustomerPhone;
             SaleOrderBind.CreditLimit = salesetting.CreditLimit.ToString("N2");
+            SaleOrderBind.OperationTypeName = salesetting.OperTypeCashSaleName;
+            SaleOrderBind.OperationTypeId = salesetting.OperTypeIdCashSale;
 
 
 
@@ -511,6 +741,7 @@ public class SaleOrderViewModel : BaseViewModel
         SaleOrderBind = new SaleOrderBind
         {
             ShopId = _variableService.ShopRTO.Id,
+            BoxId = _variableService.BoxRTO.Id,
             MoneySymbol = _variableService.MoneyRTO.Symbol,
             MoneyId = _variableService.MoneyRTO.Id,
             Exchange = _variableService.MoneyRTO.Exchange,
@@ -579,12 +810,14 @@ public class SaleOrderViewModel : BaseViewModel
 
     private void ClearSaleOrders()
     {
-        // Resets the customer to the defaults from the sale settings, then rebuilds the 200 blank
-        // rows and zeroes the totals.
+        // Resets the customer and the cash operation type to the defaults from the sale settings,
+        // then rebuilds the 200 blank rows and zeroes the totals.
         SaleOrderBind.CustomerAccountId = _variableService.SaleSettingRTO.CustomerAccountId;
         SaleOrderBind.CustomerId = _variableService.SaleSettingRTO.CustomerId;
         SaleOrderBind.CustomerName = _variableService.SaleSettingRTO.CustomerName;
         SaleOrderBind.CustomerRuc = _variableService.SaleSettingRTO.CustomerRuc;
+        SaleOrderBind.OperationTypeName = _variableService.SaleSettingRTO.OperTypeCashSaleName;
+        SaleOrderBind.OperationTypeId = _variableService.SaleSettingRTO.OperTypeIdCashSale;
         SaleOrdersCollection.Clear();
         AddInitialRows();
         SumSaleOrders();
@@ -740,6 +973,8 @@ public class SaleOrderViewModel : BaseViewModel
 
             var entity = await _apiService.GetEntityAsync<Utility.Models.EntityDto.OperationTypeDto>(path, _variableService.Token, _cancelTokenSource.Token);
             var operationTypeBind = _mapper.Map<OperationTypeBind>(entity);
+            SaleOrderBind.OperationTypeName = operationTypeBind.Name;
+            SaleOrderBind.OperationTypeId = operationTypeBind.Id;
             IsBusy = false;
         }
         catch (Exception ex)
