@@ -1570,6 +1570,15 @@ namespace Freedom.Utility.Langs {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Elija el formato de impresión de la preventa en la configuración del punto de venta.
+        /// </summary>
+        public static string PreSalePrintFormatIsNotSet {
+            get {
+                return ResourceManager.GetString("PreSalePrintFormatIsNotSet", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Total preventas.
         /// </summary>
         public static string PreSaleTotal {

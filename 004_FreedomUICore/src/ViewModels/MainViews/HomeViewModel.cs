@@ -71,7 +71,7 @@ public class HomeViewModel : BaseViewModel
         // The carousel keeps the order it is written in, since it is never sorted. Some entries
         // also appear among the tiles, pointing to the same view types, such as Customer and
         // Product. The Expence entry opens the placeholder page.
-        CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.PreSale, MaterialDesignIcons.Cart, typeof(PageInConstructionView), description));
+        CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.PreSale, MaterialDesignIcons.Cart, typeof(SaleOrderView), description));
         CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Sales, MaterialDesignIcons.CartVariant, typeof(SalesView), description));
         CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Purchase, MaterialDesignIcons.TruckDeliveryOutline, typeof(PageInConstructionView), description));
 

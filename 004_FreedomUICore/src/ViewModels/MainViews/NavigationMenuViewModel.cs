@@ -218,7 +218,7 @@ namespace Freedom.UICore.ViewModels.MainViews
             this.MenuItems.Add(new NavigationMenuItem(Lang.Sales, MaterialDesignIcons.CartVariant, typeof(SalesView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.SalesOrder, MaterialDesignIcons.NoteEditOutline, typeof(SaleOrderView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.SaleExpress, MaterialDesignIcons.CartOutline, typeof(SaleExpressView), SidebarTypeEnum.process));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.PreSale, MaterialDesignIcons.Cart, typeof(PageInConstructionView), SidebarTypeEnum.process));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.PreSale, MaterialDesignIcons.Cart, typeof(SaleOrderView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.CustomerCreditNote, MaterialDesignIcons.CartRemove, typeof(PageInConstructionView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.TransferProduct, MaterialDesignIcons.Transfer, typeof(PageInConstructionView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.StockModification, MaterialDesignIcons.ViewGridPlus, typeof(AlterStockView), SidebarTypeEnum.process));
