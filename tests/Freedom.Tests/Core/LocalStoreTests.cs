@@ -1,7 +1,9 @@
 using Freedom.Core.CoreImplement;
 using Freedom.Core.SQLiteGenericRepository;
 using Freedom.Core.SQLiteRepositoryInterface;
+using Freedom.Frontend.Models.Bindable;
 using Freedom.Frontend.Models.SqliteModels;
+using System.Text.Json;
 using Xunit;
 
 namespace Freedom.Tests.Core;
@@ -75,6 +77,21 @@ public sealed class LocalStoreTests : IDisposable
         Assert.Equal(order.Id, Assert.Single(new PreSaleRepository().GetAll()).Id);
         Assert.Equal(1, new SaleOrderRepository().Delete(order.Id));
         Assert.Empty(new PreSaleRepository().GetAll());
+    }
+
+    [Fact]
+    public void PriceTagList_KeptComesBackWithItsTags_AndIsDeleted()
+    {
+        List<PriceTagBind> tags = [new() { RowId = Guid.NewGuid(), Code = "A1", Name = "Arroz 1 kg", MoneySymbol = "Gs", SalePrice = 12500m, Quantity = 3 }, new() { RowId = Guid.NewGuid(), Code = "B2", Name = "Yerba", MoneySymbol = "Gs", SalePrice = 18000m, Quantity = 1 }];
+        var list = new PriceTagStore { Id = Guid.NewGuid(), TenantId = 1, ShopId = 2, StoreDate = new DateTime(2026, 12, 1, 9, 30, 0), UserName = "Ana", JsonModel = JsonSerializer.Serialize(tags) };
+        new PriceTagRepository().Insert(list);
+
+        var stored = Assert.Single(new PriceTagRepository().GetAll());
+        Assert.Equivalent(list, stored, strict: true);
+        Assert.Equivalent(tags, JsonSerializer.Deserialize<List<PriceTagBind>>(stored.JsonModel), strict: true);
+
+        Assert.Equal(1, new PriceTagRepository().Delete(list.Id));
+        Assert.Empty(new PriceTagRepository().GetAll());
     }
 
     [Fact]
