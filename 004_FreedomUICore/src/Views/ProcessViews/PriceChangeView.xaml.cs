@@ -10,13 +10,13 @@ namespace Freedom.UICore.Views.ProcessViews;
 /// Interaction logic for PriceChangeView.xaml 
 /// </summary> 
 
-public partial class PriceChangeView : UserControl, IView<PriceChangeViewModel>
+public partial class PriceChangeView : UserControl, IView<SalePriceViewModel>
 {
     public PriceChangeView()
     {
         InitializeComponent();
 
-        ViewModel = AppEssential.ServiceProvider.GetRequiredService<PriceChangeViewModel>();
+        ViewModel = AppEssential.ServiceProvider.GetRequiredService<SalePriceViewModel>();
         DataContext = ViewModel;
 
         // Lets the view model ask for a cell by row and column index without knowing which grid it
@@ -38,6 +38,6 @@ public partial class PriceChangeView : UserControl, IView<PriceChangeViewModel>
     }
 
     #region Properties
-    public PriceChangeViewModel ViewModel { get; set; }
+    public SalePriceViewModel ViewModel { get; set; }
     #endregion
 }
