@@ -81,6 +81,7 @@ public partial class App : Application
         services.AddSingleton<ISaleRepository, SaleRepository>();
         services.AddSingleton<IPreSaleRepository, PreSaleRepository>();
         services.AddSingleton<ISaleOrderRepository, SaleOrderRepository>();
+        services.AddSingleton<IPriceTagRepository, PriceTagRepository>();
 
         services.AddSingleton<IFileService, FileService>();
         services.AddTransient<ISaleReport, SaleReport>();

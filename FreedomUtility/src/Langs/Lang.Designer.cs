@@ -1363,6 +1363,15 @@ namespace Freedom.Utility.Langs {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Nuevo precio de venta.
+        /// </summary>
+        public static string NewSalePrice {
+            get {
+                return ResourceManager.GetString("NewSalePrice", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to No.
         /// </summary>
         public static string No {

@@ -76,7 +76,7 @@ public class HomeViewModel : BaseViewModel
         CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Purchase, MaterialDesignIcons.TruckDeliveryOutline, typeof(PageInConstructionView), description));
 
         CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Product, MaterialDesignIcons.LightbulbOnOutline, typeof(ProductView), description));
-        CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Price, MaterialDesignIcons.TagTextOutline, typeof(PageInConstructionView), description));
+        CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Price, MaterialDesignIcons.TagTextOutline, typeof(SalePriceView), description));
 
         CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Customer, MaterialDesignIcons.AccountMultiple, typeof(PageInConstructionView), description));
         CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Provider, MaterialDesignIcons.AccountTie, typeof(PageInConstructionView), description));
