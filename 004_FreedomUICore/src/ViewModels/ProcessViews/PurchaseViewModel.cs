@@ -217,13 +217,14 @@ public class PurchaseViewModel : BaseViewModel
 
             var item = PurchaseCollection.FirstOrDefault(x => x.RowId == rowId);
             if (item is null) return false;
+            // IsPopulate is set first, so the totals that follow the amounts already count the line.
+            item.IsPopulate = true;
             item.ProductId = product.Id;
             item.Code = product.Code;
             item.Name = product.Name;
             item.TaxRate = product.TaxRate;
             item.CostPrice = product.CostPrice;
             item.Quantity = 1;
-            item.IsPopulate = true;
             return true;
         }
         catch (Exception ex)
@@ -324,12 +325,13 @@ public class PurchaseViewModel : BaseViewModel
     }
 
     /// <summary>
-    /// The purchase totals are the sums of the lines' totals and of the VAT they include.
+    /// The purchase totals are the sums of the populated lines' totals and of the VAT they include,
+    /// so they match the lines that are posted.
     /// </summary>
     private void SumPurchase()
     {
-        TotalPurchase = PurchaseCollection.Sum(x => x.SubTotal);
-        TotalTax = PurchaseCollection.Sum(x => x.TaxIvaValue);
+        TotalPurchase = PurchaseCollection.Where(x => x.IsPopulate).Sum(x => x.SubTotal);
+        TotalTax = PurchaseCollection.Where(x => x.IsPopulate).Sum(x => x.TaxIvaValue);
     }
 
     private void PurchaseCollection_ItemChanged(object? sender, PropertyChangedEventArgs e)
