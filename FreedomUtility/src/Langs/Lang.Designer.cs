@@ -2936,5 +2936,14 @@ namespace Freedom.Utility.Langs {
                 return ResourceManager.GetString("ServerUnreachable", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to IVA.
+        /// </summary>
+        public static string Vat {
+            get {
+                return ResourceManager.GetString("Vat", resourceCulture);
+            }
+        }
     }
 }

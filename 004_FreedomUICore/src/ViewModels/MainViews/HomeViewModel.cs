@@ -73,7 +73,7 @@ public class HomeViewModel : BaseViewModel
         // Product. The Expence entry opens the placeholder page.
         CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.PreSale, MaterialDesignIcons.Cart, typeof(SaleOrderView), description));
         CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Sales, MaterialDesignIcons.CartVariant, typeof(SalesView), description));
-        CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Purchase, MaterialDesignIcons.TruckDeliveryOutline, typeof(PageInConstructionView), description));
+        CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Purchase, MaterialDesignIcons.TruckDeliveryOutline, typeof(PurchaseView), description));
 
         CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Product, MaterialDesignIcons.LightbulbOnOutline, typeof(ProductView), description));
         CarouselItems.Add(new NavigationHomeItem(Utility.Langs.Lang.Price, MaterialDesignIcons.TagTextOutline, typeof(SalePriceView), description));
@@ -150,7 +150,7 @@ public class HomeViewModel : BaseViewModel
             new NavigationHomeItem(Lang.Inventory, MaterialDesignIcons.PackageVariantClosed, typeof(PageInConstructionView), description),
             new NavigationHomeItem(Lang.PriceTag, MaterialDesignIcons.Tag, typeof(PageInConstructionView), description),
             new NavigationHomeItem(Lang.ProductPrice, MaterialDesignIcons.CurrencyUsd, typeof(PageInConstructionView), description),
-            new NavigationHomeItem(Lang.Purchase, MaterialDesignIcons.TruckDeliveryOutline, typeof(PageInConstructionView), description),
+            new NavigationHomeItem(Lang.Purchase, MaterialDesignIcons.TruckDeliveryOutline, typeof(PurchaseView), description),
             new NavigationHomeItem(Lang.PurchaseOrder, MaterialDesignIcons.CartPlus, typeof(PageInConstructionView), description),
             new NavigationHomeItem(Lang.PurchaseWithHoldindTax, MaterialDesignIcons.ArchiveArrowDownOutline, typeof(PageInConstructionView), description),
             new NavigationHomeItem(Lang.ReturnPurchases, MaterialDesignIcons.BasketRemove, typeof(PageInConstructionView), description),

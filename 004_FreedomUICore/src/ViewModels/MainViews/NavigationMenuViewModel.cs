@@ -211,7 +211,7 @@ namespace Freedom.UICore.ViewModels.MainViews
             this.MenuItems.Add(new NavigationMenuItem(Lang.Inventory, MaterialDesignIcons.PackageVariantClosed, typeof(PageInConstructionView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.PriceTag, MaterialDesignIcons.Tag, typeof(PriceTagView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.ModifyProductPrice, MaterialDesignIcons.TagTextOutline, typeof(SalePriceView), SidebarTypeEnum.process));
-            this.MenuItems.Add(new NavigationMenuItem(Lang.Purchase, MaterialDesignIcons.TruckDeliveryOutline, typeof(PageInConstructionView), SidebarTypeEnum.process));
+            this.MenuItems.Add(new NavigationMenuItem(Lang.Purchase, MaterialDesignIcons.TruckDeliveryOutline, typeof(PurchaseView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.PurchaseOrder, MaterialDesignIcons.CartPlus, typeof(PageInConstructionView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.TaxWithholding, MaterialDesignIcons.NewspaperPlus, typeof(PurchaseWithholdingTaxView), SidebarTypeEnum.process));
             this.MenuItems.Add(new NavigationMenuItem(Lang.ProviderCreditNote, MaterialDesignIcons.TruckRemoveOutline, typeof(PurchaseReturnView), SidebarTypeEnum.process));
