@@ -2945,5 +2945,14 @@ namespace Freedom.Utility.Langs {
                 return ResourceManager.GetString("Vat", resourceCulture);
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Interfaz web.
+        /// </summary>
+        public static string WebUI {
+            get {
+                return ResourceManager.GetString("WebUI", resourceCulture);
+            }
+        }
     }
 }

@@ -429,9 +429,6 @@ public class ProductViewModel : BaseViewModel
             productDto.Stocks = GetStock(Product);
             productDto.CostPrices = GetCostPrices(Product);
             productDto.SalePrices = GetSalePrices(Product);
-            productDto.ProductWayAdmins = new List<ProductWayAdminDto>();
-            productDto.ProductDrugs = new List<ProductDrugDto>();
-            productDto.ProductApplies = new List<ProductApplyDto>();
             // Validation runs before any network call. Only the first message collected is shown,
             // and nothing is sent while any message exists.
             var rets = ValidateProduct(productDto);

@@ -62,8 +62,8 @@ namespace Freedom.UICore.ViewModels.MainViews
         public ICommand ActivateMenuCommand { get; set; }
         private void InitializeCollection()
         {
-            // The order here fixes the row indexes: Menu is 0, Home is 1 and the settings entry is
-            // 11. Each entry takes an icon, a label (localized except the literal "Menu") and a
+            // The order here fixes the row indexes: Menu is 0, Home is 1, the settings entry is 11
+            // and the backend's web UI 12. Each entry takes an icon, a label (localized except the literal "Menu") and a
             // lowercase key.
             SidebarItems = new ObservableCollection<SidebarItem>()
             {
@@ -79,6 +79,7 @@ namespace Freedom.UICore.ViewModels.MainViews
                 new(MaterialDesignIcons.HammerWrench, Lang.Service, "services"),
                 new(MaterialDesignIcons.AccountCircle, Lang.Users, "users"),
                 new(MaterialDesignIcons.Cog, Lang.Setting, "settings"),
+                new(MaterialDesignIcons.MonitorAccount, Lang.WebUI, "webUI"),
             };
         }
 	}

@@ -156,8 +156,8 @@ public class BoxSettingViewModel : BaseViewModel
 
         MoneyRTO moneyRTO = _mapper.Map<MoneyRTO>(money);
 
-        // Only the currency is stored in the variable service. The box is only shown in the status
-        // bar, so _variableService.BoxRTO does not change here.
+        // The chosen box and currency are kept in the variable service, where sales and payments read them.
+        _variableService.BoxRTO = boxRTO;
         _variableService.SetMoney(moneyRTO);
         _statusBarService.DisplayBoxName(boxRTO.Name);
         _statusBarService.DisplayMoney(moneyRTO.Name);

@@ -261,7 +261,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
         private void Confirm()
         {
-
+            SendProduct(SelectedItem);
         }
 
         private void Search()

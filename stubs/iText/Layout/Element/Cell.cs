@@ -127,6 +127,7 @@ public class Cell
             BorderWidthLeft = _borderLeft?.Width ?? 0,
             BorderWidthRight = _borderRight?.Width ?? 0,
             UseAscender = true,
+            UseDescender = true,
         };
         if (_height.HasValue) cell.MinimumHeight = _height.Value;
         if (_background is not null) cell.BackgroundColor = _background.Target;
