@@ -24,6 +24,19 @@ public sealed class SaleAmountsTests
     }
 
     [Fact]
+    public void AmountsAreReadyWhenTheEditIsRaised()
+    {
+        // The sale screens sum the lines when Quantity, SalePrice or DiscountPercent is raised.
+        var line = new SaleItemBind { SalePrice = 11000, TaxRate = 10, Quantity = 1 };
+        decimal seen = 0;
+        line.PropertyChanged += (_, e) => { if (e.PropertyName == nameof(SaleItemBind.Quantity)) seen = line.SubTotal; };
+
+        line.Quantity = 2;
+
+        Assert.Equal(22000, seen);
+    }
+
+    [Fact]
     public void CashChangeIsTheAmountHandedOverLessTheTotal()
     {
         var finish = new SaleCashFinishBind { TotalNet = 27500 };

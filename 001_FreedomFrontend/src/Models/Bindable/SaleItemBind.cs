@@ -32,7 +32,8 @@ public class SaleItemBind : BindableBase
         }
         set
         {
-            if (SetProperty(ref _quantity, value, "Quantity")) CalculateAmounts();
+            CalculateAmounts(value, SalePrice, DiscountPercent, TaxRate);
+            SetProperty(ref _quantity, value, "Quantity");
         }
     }
 
@@ -45,7 +46,8 @@ public class SaleItemBind : BindableBase
         }
         set
         {
-            if (SetProperty(ref _salePrice, value, "SalePrice")) CalculateAmounts();
+            CalculateAmounts(Quantity, value, DiscountPercent, TaxRate);
+            SetProperty(ref _salePrice, value, "SalePrice");
         }
     }
 
@@ -71,7 +73,8 @@ public class SaleItemBind : BindableBase
         }
         set
         {
-            if (SetProperty(ref _discountPercent, value, "DiscountPercent")) CalculateAmounts();
+            CalculateAmounts(Quantity, SalePrice, value, TaxRate);
+            SetProperty(ref _discountPercent, value, "DiscountPercent");
         }
     }
 
@@ -188,7 +191,8 @@ public class SaleItemBind : BindableBase
         }
         set
         {
-            if (SetProperty(ref _taxRate, value, "TaxRate")) CalculateAmounts();
+            CalculateAmounts(Quantity, SalePrice, DiscountPercent, value);
+            SetProperty(ref _taxRate, value, "TaxRate");
         }
     }
 
@@ -245,14 +249,16 @@ public class SaleItemBind : BindableBase
     }
 
     /// <summary>
-    /// Works out the line's amounts: Discount per unit, SubTotal the line total after discount, and
-    /// TaxIvaValue the VAT that the line total includes (rate 10: SubTotal / 11, rate 5: SubTotal / 21).
+    /// Works out the line's amounts from the new values before the edited property is raised, so the
+    /// screens that sum the lines on that change read them: Discount per unit, SubTotal the line total
+    /// after discount, and TaxIvaValue the VAT that the line total includes (rate 10: SubTotal / 11,
+    /// rate 5: SubTotal / 21).
     /// </summary>
-    private void CalculateAmounts()
+    private void CalculateAmounts(decimal quantity, decimal salePrice, decimal discountPercent, decimal taxRate)
     {
-        Discount = SalePrice * DiscountPercent / 100;
-        SubTotal = (SalePrice - Discount) * Quantity;
-        TaxIvaValue = SubTotal * TaxRate / (100 + TaxRate);
+        Discount = salePrice * discountPercent / 100;
+        SubTotal = (salePrice - Discount) * quantity;
+        TaxIvaValue = SubTotal * taxRate / (100 + taxRate);
     }
 
     public void SetOriginalSalePrice(decimal salePrice)
