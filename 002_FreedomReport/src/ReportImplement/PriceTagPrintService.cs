@@ -7,6 +7,7 @@ using iText.Kernel.Geom;
 using iText.Kernel.Pdf;
 using iText.Layout;
 using iText.Layout.Element;
+using iText.Layout.Properties;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,42 +22,68 @@ namespace Freedom.Report.ReportImplement
 
         public byte[] PrintTagProductPdf45x15(List<PriceTagBind> priceTags)
         {
+            return PrintTagsPdf(priceTags, 45, 15, 7, 6, 9);
+        }
+
+        public byte[] PrintTagProductPdf1450x350(List<PriceTagBind> priceTags)
+        {
+            return PrintTagsPdf(priceTags, 145, 35, 14, 12, 18);
+        }
+
+        public byte[] PrintTagProductPdf950x350(List<PriceTagBind> priceTags)
+        {
+            return PrintTagsPdf(priceTags, 95, 35, 12, 10, 16);
+        }
+
+        public byte[] PrintTagShelvesPdf1450x350(List<PriceTagBind> priceTags)
+        {
+            return PrintTagsPdf(priceTags, 145, 35, 12, 10, 36);
+        }
+
+        public byte[] PrintTagShelvesPdf950x350(List<PriceTagBind> priceTags)
+        {
+            return PrintTagsPdf(priceTags, 95, 35, 10, 8, 28);
+        }
+
+        /// <summary>
+        /// A4 sheets of tags of widthMm x heightMm millimetres, as many across as fit, one per unit of Quantity (none
+        /// for 0), each with the product's name, its code and its sale price in the given font sizes.
+        /// </summary>
+        private static byte[] PrintTagsPdf(List<PriceTagBind> priceTags, float widthMm, float heightMm, float nameSize, float codeSize, float priceSize)
+        {
+            List<PriceTagBind> priceTagCollection = [.. priceTags.SelectMany(priceTag => Enumerable.Repeat(priceTag, priceTag.Quantity))];
+            float tagWidth = widthMm * 72f / 25.4f, tagHeight = heightMm * 72f / 25.4f;
+            // The side margins centre the columns, so each column is exactly one tag wide.
+            int columns = (int)((PageSize.A4.GetWidth() - 40f) / tagWidth);
+            float sideMargin = (PageSize.A4.GetWidth() - columns * tagWidth) / 2;
+            // The name is cut to what fits on one line even in capitals (about 0.7 of the font size a character), so
+            // no tag grows past its height.
+            int nameLength = (int)((tagWidth - 4f) / (nameSize * 0.7f));
+
             using var ms = new MemoryStream();
             using (var writer = new PdfWriter(ms))
             {
                 using var pdfDoc = new PdfDocument(writer);
                 Document doc = new(pdfDoc, PageSize.A4);
+                doc.SetMargins(20f, sideMargin, 20f, sideMargin);
 
-                for (int i = 0; i < 50; i++)
+                Table table = new Table(UnitValue.CreatePercentArray(columns)).UseAllAvailableWidth();
+                foreach (PriceTagBind priceTag in priceTagCollection)
                 {
-                    string txt = "Documento pdf Opcion 3";
-                    doc.Add(new Paragraph(txt));
+                    string priceData = $"{priceTag.MoneySymbol}. {priceTag.SalePrice.ToString($"N{priceTag.DecimalPlaces}")}";
+                    table.AddCell(new Cell()
+                        .Add(new Paragraph(priceTag.Name.Truncate(nameLength)).SetFontSize(nameSize))
+                        .Add(new Paragraph(priceTag.Code).SetFontSize(codeSize))
+                        .Add(new Paragraph(priceData).SetFontSize(priceSize))
+                        .SetTextAlignment(TextAlignment.CENTER)
+                        .SetHeight(tagHeight));
                 }
-                
+                doc.Add(table);
+
                 doc.Close();
             }
 
             return ms.ToArray();
-        }
-
-        public byte[] PrintTagProductPdf1450x350(List<PriceTagBind> priceTags)
-        {
-            return [];
-        }
-
-        public byte[] PrintTagProductPdf950x350(List<PriceTagBind> priceTags)
-        {
-            return [];
-        }
-
-        public byte[] PrintTagShelvesPdf1450x350(List<PriceTagBind> priceTags)
-        {
-            return [];
-        }
-
-        public byte[] PrintTagShelvesPdf950x350(List<PriceTagBind> priceTags)
-        {
-            return [];
         }
 
         public void PrintTagProductZPL55x25(List<PriceTagBind> priceTags, string printerName)
@@ -85,7 +112,8 @@ namespace Freedom.Report.ReportImplement
 ^FO{startPos},30^A0N,30,20^FD{priceTag.Name.Truncate(37)}^FS
 ^FO{startPos},60^BY2^BCN,50,N,N,N^FD{priceTag.Code}^FS
 ^FO{startPos},115^A0N,30,20^FD{codeData}^FS
-^CF0,40                   
+^CF0,40
+^FO{startPos},145^FD{priceData}^FS
 ^CF0,18
 ^FO{startPos},180^FD{DateTime.Now:dd/MM/yyyy}^FS
 ^XZ";

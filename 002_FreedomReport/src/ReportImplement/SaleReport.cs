@@ -415,10 +415,36 @@ public class SaleReport : BasePdfReports, ReportInterface.ISaleReport
 
     private List<string> GenerateSaleMatrixInternalControl(SaleRPT rpt)
     {
+        var decimalPlaces = rpt.DecimalPlaces;
+        var lengthColumn = 80;
         var data = new List<string>();
         data.Add(ePrintInitialize);
+        data.Add(ePrintFontSize12Cpi);
 
-        data.Add("en desarrollo");
+        // The company fills the left 50 columns and the document's heading the right 30, as the PDF internal control
+        // puts them side by side.
+        data.Add($"{rpt.CompanyName.ChunkRight(50)}{"CONTROL INTERNO".CenterInRow(30)}");
+        data.Add($"{rpt.CompanyAddress.ChunkRight(50)}{("Nro." + rpt.Id.ToString("0000000000")).CenterInRow(30)}");
+        data.Add($"{(rpt.CompanyCity + " " + rpt.CompanyState).ChunkRight(50)}{("Condicion: " + rpt.OperationTypeName).CenterInRow(30)}");
+        data.Add($"{rpt.CompanyCountry.ChunkRight(50)}{("Moneda: " + rpt.MoneyName).CenterInRow(30)}");
+        data.Add($"{rpt.CompanyPhoneNumber.ChunkRight(50)}{("Usuario: " + rpt.UserName).CenterInRow(30)}");
+        data.Add("-".RepeatStr(lengthColumn));
+        data.Add($"Fecha: {rpt.SalesDate.ToDateTimeLocal().ToShortDateString()}  HORA: {rpt.SalesDate.ToDateTimeLocal():HH:mm}");
+        data.Add($"{("Cliente: " + rpt.CustomerName).ChunkRight(55)}{("Ruc: " + rpt.CustomerRuc).ChunkRight(25)}");
+        data.Add($"{("Direccion: " + rpt.CustomerAddress).ChunkRight(55)}{("Telefono: " + rpt.CustomerPhone).ChunkRight(25)}");
+        data.Add("-".RepeatStr(lengthColumn));
+
+        // The detail columns are 14 + 27 + 8 + 10 + 10 + 11 = 80 characters.
+        data.Add($"{"Codigo".ChunkRight(14)}{"Descripcion".ChunkRight(27)}{"Cantidad".ChunkLeft(8)}{"Precio".ChunkLeft(10)}{"Descuento".ChunkLeft(10)}{"SubTotal".ChunkLeft(11)}");
+        data.Add("-".RepeatStr(lengthColumn));
+        foreach (var detail in rpt.SaleDetails)
+        {
+            // As on the PDF internal control, the subtotal is net price times quantity and the discount is shown apart.
+            var totalRow = detail.NetPrice * detail.Quantity;
+            data.Add($"{detail.Code.ChunkRight(13)} {detail.Description.ChunkRight(26)} {detail.Quantity.ToString("N2").ChunkLeft(8)}{detail.NetPrice.ToString($"N{decimalPlaces}").ChunkLeft(10)}{detail.Discount.ToString($"N{decimalPlaces}").ChunkLeft(10)}{totalRow.ToString($"N{decimalPlaces}").ChunkLeft(11)}");
+        }
+        data.Add("-".RepeatStr(lengthColumn));
+        data.Add($"Total: {rpt.TotalNet.ToString($"N{decimalPlaces}")}".ChunkLeft(lengthColumn));
 
         return data;
     }

@@ -236,6 +236,7 @@ public sealed class RawPrintReportTests
         Assert.Contains("^FN1^FD1^FS", zpl);
         Assert.Contains($"^FO220,30^A0N,30,20^FD{tags[0].Name[..37]}^FS", zpl);
         Assert.Contains("^BCN,50,N,N,N^FD7840001^FS", zpl);
+        Assert.Equal(2, zpl.Split($"^FO220,145^FDGs. {15000m:N0}^FS").Length - 1);
         Assert.DoesNotContain("7840002", zpl);
     }
 
@@ -267,16 +268,63 @@ public sealed class RawPrintReportTests
         Assert.Equal(expected, commands.Select(c => System.Text.Encoding.UTF8.GetString(System.Text.Encoding.Latin1.GetBytes(c))));
     }
 
-    [Fact]
-    public void PdfTags45x15_WriteThePlaceholderDocument()
+    [Theory]
+    [InlineData(45f)]
+    [InlineData(950f)]
+    [InlineData(1450f)]
+    [InlineData(-950f)]
+    [InlineData(-1450f)]
+    public void PdfTags_DrawOneTagPerUnitWithItsNameCodeAndPrice(float format)
     {
-        var bytes = new PriceTagPrintService(Variables()).PrintTagProductPdf45x15([]);
-        var path = Path.Combine(Path.GetTempPath(), "freedom-tags-45x15.pdf");
+        var service = new PriceTagPrintService(Variables());
+        List<PriceTagBind> tags =
+        [
+            new() { Code = "7840001", Name = "Yerba mate 1kg", MoneySymbol = "Gs", SalePrice = 15000, DecimalPlaces = 0, Quantity = 3 },
+            new() { Code = "7840002", Name = "Azucar", MoneySymbol = "Gs", SalePrice = 8000, DecimalPlaces = 0, Quantity = 0 },
+            new() { Code = "7840003", Name = "Aceite", MoneySymbol = "US$", SalePrice = 2.5m, DecimalPlaces = 2, Quantity = 1 },
+        ];
+        // Negative: the shelf tag of that size.
+        byte[] bytes = format switch
+        {
+            45f => service.PrintTagProductPdf45x15(tags),
+            950f => service.PrintTagProductPdf950x350(tags),
+            1450f => service.PrintTagProductPdf1450x350(tags),
+            -950f => service.PrintTagShelvesPdf950x350(tags),
+            _ => service.PrintTagShelvesPdf1450x350(tags),
+        };
+        var path = Path.Combine(Path.GetTempPath(), $"freedom-tags-{format}.pdf");
         File.WriteAllBytes(path, bytes);
 
-        var lines = ReportSetup.PdfPages(path).SelectMany(p => p).ToList();
+        var text = string.Join("\n", ReportSetup.PdfPages(path).SelectMany(p => p));
 
-        Assert.Equal(50, lines.Count);
-        Assert.All(lines, l => Assert.Equal("Documento pdf Opcion 3", l));
+        Assert.Equal(3, text.Split("Yerba mate 1kg").Length - 1);
+        Assert.Equal(3, text.Split("7840001").Length - 1);
+        Assert.Equal(3, text.Split($"Gs. {15000m:N0}").Length - 1);
+        Assert.DoesNotContain("7840002", text);
+        Assert.DoesNotContain("Azucar", text);
+        Assert.Contains("Aceite", text);
+        Assert.Contains($"US$. {2.5m:N2}", text);
+    }
+
+    [Fact]
+    public void MatrixInternalControl_PrintsTheCustomerLinesAndTotal()
+    {
+        const string printer = "matrix-internal-control";
+        ReportSetup.ClearSpool(printer);
+        var sale = Sale(Detail("P-001", "Yerba mate 1kg", 2, 15000, 10), Detail("P-002", "Azúcar", 1, 8000, 5));
+        sale.SaleDetails[1].Discount = 500;
+
+        NewSaleReport().PrintSaleMatrixInternalControl(printer, [sale]);
+
+        var lines = ReportSetup.Spooled(printer).Split(Environment.NewLine);
+        Assert.Equal([BaseMatrix.ePrintInitialize, BaseMatrix.ePrintFontSize12Cpi], lines[..2]);
+        Assert.Contains(lines, l => l.StartsWith("Comercial Ñandutí S.A.") && l.Contains("CONTROL INTERNO"));
+        Assert.Contains(lines, l => l.Contains("Nro.0000000042"));
+        Assert.Contains(lines, l => l.StartsWith("Cliente: Juan Pérez") && l.Contains("Ruc: 1234567-8"));
+        Assert.Contains(lines, l => l.StartsWith("Direccion: Calle 1") && l.Contains("Telefono: 0981 000 000"));
+        Assert.Contains("P-001".PadRight(14) + "Yerba mate 1kg".PadRight(27) + $"{2m:N2}".PadLeft(8) + $"{15000m:N0}".PadLeft(10) + "0".PadLeft(10) + $"{30000m:N0}".PadLeft(11), lines);
+        Assert.Contains("P-002".PadRight(14) + "Azúcar".PadRight(27) + $"{1m:N2}".PadLeft(8) + $"{8000m:N0}".PadLeft(10) + "500".PadLeft(10) + $"{8000m:N0}".PadLeft(11), lines);
+        Assert.Contains($"Total: {38000m:N0}".PadLeft(80), lines);
+        Assert.All(lines[^17..], l => Assert.Equal("", l));
     }
 }
