@@ -86,6 +86,7 @@ namespace Freedom.UICore.ViewModels.ProcessViews
             // ignored.
             if (obj is ProviderBind _providerBind)
             {
+                ProviderBind = _providerBind;
             }
         }
         #endregion
