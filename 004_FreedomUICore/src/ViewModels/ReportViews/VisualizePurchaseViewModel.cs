@@ -546,9 +546,9 @@ namespace Freedom.UICore.ViewModels.ReportViews
                 PurchaseCollection.Clear();
                 var purchases = _mapper.Map<List<PurchaseBind>>(response);
                 PurchaseCollection.AddRange(purchases);
-                // TotalWithholdingTax is never set here, so it keeps whatever value it had before.
                 TotalPurchase = PurchaseCollection.Sum(x => x.Total); 
                 TotalVAT = PurchaseCollection.Sum(x => x.TotalTax);
+                TotalWithholdingTax = PurchaseCollection.Sum(x => x.TotalRetention);
                 IsBusy = false;
             }
             catch (Exception ex)
