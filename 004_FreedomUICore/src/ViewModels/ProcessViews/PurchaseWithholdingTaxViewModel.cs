@@ -806,9 +806,21 @@ namespace Freedom.UICore.ViewModels.ProcessViews
         private void ViewPurchase()
         {
             // Passes this view as the go-back target so that the purchase viewer returns to this
-            // screen.
-            _navigationService.HavingParameter(x => x.SetViewGoBack(typeof(PurchaseWithholdingTaxView)).SetPassObject(NavParameter))
+            // screen, and hands the purchase picked there to PurchaseCallBack.
+            _navigationService.HavingParameter(x => x.SetViewGoBack(typeof(PurchaseWithholdingTaxView)).SetPassObject(NavParameter).SetCallBack(PurchaseCallBack))
                             .Navigate<VisualizePurchaseView>();
+        }
+
+        /// <summary>
+        /// The picked purchase's number fills the invoice field and is searched, as typing it does.
+        /// </summary>
+        private void PurchaseCallBack(object? obj)
+        {
+            if (obj is PurchaseBind purchase)
+            {
+                InvoiceNumImput = purchase.InvoiceNum.ToString("000-000-0000000");
+                SearchInvoice();
+            }
         }
 
         /// <summary>
