@@ -1,6 +1,6 @@
 /*
  * CustomerAccountBind: holds MoneyId, CustomerFullName, Ruc, Name, CreditLimit, CustomerId, Id,
- * TenantId and more as a bindable object for the screens.
+ * TenantId, CustomerPhone, CustomerAddress and more as a bindable object for the screens.
  */
 using Freedom.Utility.Bindable;
 
@@ -214,6 +214,19 @@ public class CustomerAccountBind : BindableBase
         set
         {
             SetProperty(ref _customerCity, value, "CustomerCity");
+        }
+    }
+
+    string _customerAddress;
+    public string CustomerAddress
+    {
+        get
+        {
+            return _customerAddress;
+        }
+        set
+        {
+            SetProperty(ref _customerAddress, value, "CustomerAddress");
         }
     }
 }

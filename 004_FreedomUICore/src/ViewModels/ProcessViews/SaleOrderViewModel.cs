@@ -461,6 +461,9 @@ public class SaleOrderViewModel : BaseViewModel
                 SaleOrderBind.CreditLimit = CustomerAccountBind.CreditLimit.ToString("N2");
                 SaleOrderBind.CustomerId = CustomerAccountBind.CustomerId;
                 SaleOrderBind.CustomerAccountId = CustomerAccountBind.Id;
+                SaleOrderBind.CustomerAddress = CustomerAccountBind.CustomerAddress;
+                SaleOrderBind.CustomerPhone = CustomerAccountBind.CustomerPhone;
+                SaleOrderBind.CustomerAccount = CustomerAccountBind.AccountNum;
 
                 var cashSaleOperation = _variableService.SaleSettingRTO.OperTypeIdCashSale;
                 var creditSaleOperation = _variableService.SaleSettingRTO.OperTypeIdCreditSale;

@@ -1,6 +1,7 @@
 /*
  * CustomerAccountRTO: holds a customer's account (Id, AccountNum, Name, MoneyId, CreditLimit and the
- * customer, shop and employee it belongs to) as the backend sends it in JSON.
+ * customer, shop and employee it belongs to, with the customer's address and phone) as the backend
+ * sends it in JSON.
  */
 namespace Freedom.Utility.Models.EntityRTO;
 
@@ -17,6 +18,7 @@ public class CustomerAccountRTO
     public string CustomerFullName { get; set; }
     public string Ruc { get; set; }
     public string CustomerPhone { get; set; }
+    public string CustomerAddress { get; set; }
     public string CustomerCity { get; set; }
     public int ShopId { get; set; }
     public string ShopName { get; set; }
