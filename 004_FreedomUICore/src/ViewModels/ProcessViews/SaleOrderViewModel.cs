@@ -819,6 +819,9 @@ public class SaleOrderViewModel : BaseViewModel
         SaleOrderBind.CustomerId = _variableService.SaleSettingRTO.CustomerId;
         SaleOrderBind.CustomerName = _variableService.SaleSettingRTO.CustomerName;
         SaleOrderBind.CustomerRuc = _variableService.SaleSettingRTO.CustomerRuc;
+        SaleOrderBind.CustomerAddress = _variableService.SaleSettingRTO.CustomerAddress;
+        SaleOrderBind.CustomerPhone = _variableService.SaleSettingRTO.CustomerPhone;
+        SaleOrderBind.CustomerAccount = _variableService.SaleSettingRTO.AccountNum.ToString();
         SaleOrderBind.OperationTypeName = _variableService.SaleSettingRTO.OperTypeCashSaleName;
         SaleOrderBind.OperationTypeId = _variableService.SaleSettingRTO.OperTypeIdCashSale;
         SaleOrdersCollection.Clear();
