@@ -129,7 +129,7 @@ namespace Freedom.Report.ReportImplement
             byte[] errBuff = new byte[512];
             tspl_dll tspl = new();
             // A nonzero status from any open step is turned into text by FormatError and thrown;
-            // the port is only closed and the printer destroyed on the success path.
+            // whatever was opened or created is closed and destroyed before an exception leaves.
             status = tspl_dll.PrinterCreator(ref tspl.printer, "R42");
 
             if (status == 0)
@@ -140,6 +140,11 @@ namespace Freedom.Report.ReportImplement
                     status = tspl_dll.TSPL_GetPrinterStatus(tspl.printer, ref printerStatus);
                     // Printer status values 9, 12 and 32 abort before anything is sent; any other
                     // value goes on to print.
+                    if (9 == printerStatus || 12 == printerStatus || 32 == printerStatus)
+                    {
+                        tspl_dll.PortClose(tspl.printer);
+                        tspl_dll.PrinterDestroy(tspl.printer);
+                    }
                     if (9 == printerStatus)
                     {
                         throw new Exception("TSPL_Print - head opened and out of ribbon");
@@ -157,13 +162,16 @@ namespace Freedom.Report.ReportImplement
                         // The buffer is cleared per tag so fields from the previous label do not
                         // carry over.
                         status = tspl_dll.TSPL_ClearBuffer(tspl.printer);
+                        ThrowOnTsplError(tspl, status);
                         // Label size is set to 50 by 28 for every tag, before any text is drawn.
                         status = tspl_dll.TSPL_Setup(tspl.printer, 50, 28, 2, 6, 1, 1, 0);
+                        ThrowOnTsplError(tspl, status);
                         string companyName = _variableService.CompanyRTO.Name.Truncate(16);
                         byte[] companyNameb = System.Text.Encoding.UTF8.GetBytes(companyName);
                         // The last two text arguments are ASCII codes for the multipliers, so 49
                         // is a scale of 1 and 50 a scale of 2.
                         status = tspl_dll.TSPL_Text(tspl.printer, 400, 220, 7, 3, 49, 49, 0, companyNameb); //49 es igual a 1, 50 es igual a 2               
+                        ThrowOnTsplError(tspl, status);
                         // Only the first two wrapped lines of the name are printed; each is padded
                         // to 30 so a shorter second line overwrites leftover text.
                         List<string> productNames = priceTag.Name.WordWrap(30);
@@ -171,11 +179,14 @@ namespace Freedom.Report.ReportImplement
                         string productname1R = productname1.ChunkRight(30, ' ');
                         byte[] productname1b = System.Text.Encoding.UTF8.GetBytes(productname1R);
                         status = tspl_dll.TSPL_Text(tspl.printer, 10, 10, 7, 0, 49, 49, 0, productname1b);
+                        ThrowOnTsplError(tspl, status);
                         string productname2 = (productNames.Count() > 1 ? productNames[1] : "") ?? "";
                         string productname2R = productname2.ChunkRight(30, ' ');
                         byte[] productname2b = System.Text.Encoding.UTF8.GetBytes(productname2R);
                         status = tspl_dll.TSPL_Text(tspl.printer, 10, 35, 7, 0, 49, 49, 0, productname2b);
+                        ThrowOnTsplError(tspl, status);
                         status = tspl_dll.TSPL_BarCode(tspl.printer, 10, 70, 0, 65, 1, 0, 2, 2, priceTag.Code);
+                        ThrowOnTsplError(tspl, status);
                         if (printSalePrice)
                         {
                             string salePrice = priceTag.SalePrice.ToString($"N{priceTag.DecimalPlaces}");
@@ -184,10 +195,12 @@ namespace Freedom.Report.ReportImplement
                             string priceData = (priceTag.MoneySymbol + ": " + salePrice).CenterInRow(33, ' ');
                             byte[] priceDatab = System.Text.Encoding.UTF8.GetBytes(priceData);
                             status = tspl_dll.TSPL_Text(tspl.printer, 100, 170, 4, 0, 49, 50, 2, priceDatab); // (size horizontal, size vertical)                                
+                            ThrowOnTsplError(tspl, status);
                         }
                         // Quantity is given to the printer as the copy count, so each tag is sent
                         // once and printed Quantity times.
                         status = tspl_dll.TSPL_Print(tspl.printer, 1, priceTag.Quantity);
+                        ThrowOnTsplError(tspl, status);
                     }
                     status = tspl_dll.PortClose(tspl.printer);
                     status = tspl_dll.PrinterDestroy(tspl.printer);
@@ -195,12 +208,25 @@ namespace Freedom.Report.ReportImplement
                 else
                 {
                     status = tspl_dll.FormatError(status, 1, errBuff, 0, 512);
+                    tspl_dll.PrinterDestroy(tspl.printer);
                     throw new Exception(System.Text.Encoding.Default.GetString(errBuff));
                 }
             }
             else
             {
                 status = tspl_dll.FormatError(status, 1, errBuff, 0, 512);
+                throw new Exception(System.Text.Encoding.Default.GetString(errBuff));
+            }
+        }
+
+        private static void ThrowOnTsplError(tspl_dll tspl, int status)
+        {
+            if (status != 0)
+            {
+                byte[] errBuff = new byte[512];
+                tspl_dll.FormatError(status, 1, errBuff, 0, 512);
+                tspl_dll.PortClose(tspl.printer);
+                tspl_dll.PrinterDestroy(tspl.printer);
                 throw new Exception(System.Text.Encoding.Default.GetString(errBuff));
             }
         }
