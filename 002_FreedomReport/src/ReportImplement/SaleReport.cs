@@ -130,7 +130,8 @@ public class SaleReport : BasePdfReports, ReportInterface.ISaleReport
         // The file name is fixed, so each call replaces the previous PDF at the same path.
         _fileService.ResetFilePath(_fileName);
         var pdfDestination = _fileService.GetFullPath(_fileName);
-        var pdfDocument = new iText.Kernel.Pdf.PdfDocument(new iText.Kernel.Pdf.PdfWriter(pdfDestination));
+        using var pdfWriter = new iText.Kernel.Pdf.PdfWriter(pdfDestination);
+        var pdfDocument = new iText.Kernel.Pdf.PdfDocument(pdfWriter);
         var document = new Document(pdfDocument);
 
         var availableWidth = 20f;
