@@ -27,6 +27,7 @@ namespace Freedom.SWForms.Implement
         private ShopRuleRTO _shopRule;
         private SaleSettingRTO _saleSettingRTO;
         private readonly string _imagePath;
+        private bool _imagesInitialized;
 
         public SWFPreSalePrintService(INumaletService numaletService, IVariableService variableService)
         {
@@ -112,10 +113,13 @@ namespace Freedom.SWForms.Implement
             // Reset here as well as in InternalControlDual because the same PrintDocument can be
             // printed more than once, and each run raises BeginPrint.
             preSalesIndex = 0;
-            // Images load lazily, only on the first run. The check looks at Image1 alone, so when
-            // Image1.jpg is missing the folder is read again on every print.
-            if (Image1 == null)
+            // Images load lazily, only on the first run. A missing file leaves its field null and
+            // is not read again on later runs.
+            if (!_imagesInitialized)
+            {
                 InitializeImage();
+                _imagesInitialized = true;
+            }
         }
 
         private void PrintDocument_PrintPage(object sender, PrintPageEventArgs e)
@@ -148,11 +152,11 @@ namespace Freedom.SWForms.Implement
 
             //LINEA ENTRE TICKET
             int middleX = leftTicket.Left + (rightTicket.Right - leftTicket.Left) / 2;
-            Pen dashedPen = new(Color.Black, 0.7f);
+            using Pen dashedPen = new(Color.Black, 0.7f);
             dashedPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
             e.Graphics.DrawLine(dashedPen, middleX, leftTicket.Top + 10, middleX, leftTicket.Bottom);
 
-            Font wingdingsFont = new Font("Wingdings", 12);
+            using Font wingdingsFont = new Font("Wingdings", 12);
             // The glyph is placed 17 units left of the cut line and slightly above the frame so it
             // sits on the line.
             e.Graphics.DrawString("#", wingdingsFont, Brushes.Black, middleX - 17, leftTicket.Top - 5);
@@ -215,11 +219,11 @@ namespace Freedom.SWForms.Implement
             e.Graphics.DrawLine(_penBlack, rightTicket.X + 310, rightTicket.Top, rightTicket.X + 310, yPos);
 
             yPos += 5;
-            e.Graphics.DrawString($"{Lang.Date}: {model.PresaleDate.ToShortDateString()}", _fontSmall, Brushes.Black, leftTicket.X + 10, yPos);
-            e.Graphics.DrawString($"{Lang.Date}: {model.PresaleDate.ToShortDateString()}", _fontSmall, Brushes.Black, rightTicket.X + 10, yPos);
+            e.Graphics.DrawString($"{Lang.Date}: {model.PresaleDate.ToLocalTime().ToShortDateString()}", _fontSmall, Brushes.Black, leftTicket.X + 10, yPos);
+            e.Graphics.DrawString($"{Lang.Date}: {model.PresaleDate.ToLocalTime().ToShortDateString()}", _fontSmall, Brushes.Black, rightTicket.X + 10, yPos);
 
-            // The time is converted with ToLocalTime but the date above is not, so near midnight a
-            // UTC value can show a date different from the day of the time shown.
+            // The time and the date above are both converted with ToLocalTime, so they show the
+            // same day.
             e.Graphics.DrawString($"{Lang.Time}: {model.PresaleDate.ToLocalTime().ToString("HH:mm")}", _fontSmall, Brushes.Black, leftTicket.X + 95, yPos);
             e.Graphics.DrawString($"{Lang.Time}: {model.PresaleDate.ToLocalTime().ToString("HH:mm")}", _fontSmall, Brushes.Black, rightTicket.X + 95, yPos);
 
