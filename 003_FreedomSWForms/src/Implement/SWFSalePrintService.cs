@@ -40,6 +40,7 @@ namespace Freedom.SWForms.Implement
         Image Image8;
         private readonly string _imagePath;
         private readonly IVariableService _variableService;
+        private bool _imagesInitialized;
 
         #region Image
         /// <summary>
@@ -165,12 +166,12 @@ namespace Freedom.SWForms.Implement
         {
             invoiceIndex = 0;
             saleLoanIndex = 0;
-            // Logos are loaded at most once per instance, and Image1 alone decides whether to load
-            // them. If Image1.jpg is absent, the field stays null and all eight files are read
-            // again on the next job.
-            if (Image1 == null)
+            // Logos are loaded at most once per instance. A missing file leaves its field null and
+            // is not read again on later jobs.
+            if (!_imagesInitialized)
             {
                 InitializeImage();
+                _imagesInitialized = true;
             }
         }
 
@@ -195,7 +196,7 @@ namespace Freedom.SWForms.Implement
             // leaving a 45 px gutter after rect1.
             Rectangle rect2 = new Rectangle(doubleWidth + 65, marginBounds.Y, doubleWidth, marginBounds.Height);
 
-            StringFormat stringFormat = new StringFormat();
+            using StringFormat stringFormat = new StringFormat();
             stringFormat.Alignment = StringAlignment.Far;
 
             float leftMargin = e.MarginBounds.Left + 5;
@@ -209,12 +210,12 @@ namespace Freedom.SWForms.Implement
             // The halfway point between the outer edges of both copies: 20 + (1099 - 20) / 2 =
             // 559, which is where the dashed cut line goes.
             int middlePosition = rect1.Left + (rect2.Right - rect1.Left) / 2;
-            Pen dashedPen = new Pen(Color.Black, .7F);
+            using Pen dashedPen = new Pen(Color.Black, .7F);
             dashedPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
             e.Graphics.DrawLine(dashedPen, middlePosition, rect1.Top + 10, middlePosition, rect1.Bottom);
 
             //1. Header
-            Font wingdingsFont = new Font("Wingdings", 12); // Adjust the font size as needed
+            using Font wingdingsFont = new Font("Wingdings", 12); // Adjust the font size as needed
             // The glyph is centred on the cut line by hand (x - 17) and raised 5 px above the
             // frame. Changing the font size means adjusting this offset too.
             e.Graphics.DrawString("#", wingdingsFont, Brushes.Black, middlePosition - 17, rect1.Top - 5);
@@ -272,11 +273,10 @@ namespace Freedom.SWForms.Implement
             e.Graphics.DrawLine(_penBlack, rect2.X + 310, rect2.Top, rect2.X + 310, yPos);
             //2.
             yPos += 5;
-            e.Graphics.DrawString($"{Lang.Date}: {head.SalesDate.ToShortDateString()}", _fontSmall, Brushes.Black, rect1.X + 10, yPos);
-            e.Graphics.DrawString($"{Lang.Date}: {head.SalesDate.ToShortDateString()}", _fontSmall, Brushes.Black, rect2.X + 10, yPos);
-            // The date is printed as stored, while the time goes through ToLocalTime.
-            // DateTime.ToLocalTime treats an Unspecified kind as UTC, so the time shows as shifted
-            // in that case.
+            e.Graphics.DrawString($"{Lang.Date}: {head.SalesDate.ToLocalTime().ToShortDateString()}", _fontSmall, Brushes.Black, rect1.X + 10, yPos);
+            e.Graphics.DrawString($"{Lang.Date}: {head.SalesDate.ToLocalTime().ToShortDateString()}", _fontSmall, Brushes.Black, rect2.X + 10, yPos);
+            // The date and the time both go through ToLocalTime, so they show the same day.
+            // DateTime.ToLocalTime treats an Unspecified kind as UTC.
             e.Graphics.DrawString($"{Lang.Time}: {head.SalesDate.ToLocalTime().ToString("HH:mm")}", _fontSmall, Brushes.Black, rect1.X + 95, yPos);
             e.Graphics.DrawString($"{Lang.Time}: {head.SalesDate.ToLocalTime().ToString("HH:mm")}", _fontSmall, Brushes.Black, rect2.X + 95, yPos);
             // Truncate limits the combined label and value, so a longer label leaves fewer
@@ -471,7 +471,7 @@ namespace Freedom.SWForms.Implement
                 GetRectangle(rect2.X +widhtForText*2,(int)yPos, widhtForText, (int)smallFonsHight),
                 GetRectangle(rect2.X +widhtForText*3,(int)yPos, widhtForText, (int)smallFonsHight)
             };
-            StringFormat stringFormat1 = new StringFormat();
+            using StringFormat stringFormat1 = new StringFormat();
             stringFormat1.Alignment = StringAlignment.Center;
             stringFormat1.LineAlignment = StringAlignment.Center;
             for (int i = 0; i < 4; i++)
@@ -528,12 +528,12 @@ namespace Freedom.SWForms.Implement
             var largeFonstHight = _fontLarge.GetHeight(e.Graphics);
 
             int middlePosition = rect1.Left + (rect2.Right - rect1.Left) / 2;
-            Pen dashedPen = new Pen(Color.Black, .7F);
+            using Pen dashedPen = new Pen(Color.Black, .7F);
             dashedPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
             e.Graphics.DrawLine(dashedPen, middlePosition, rect1.Top + 10, middlePosition, rect1.Bottom);
 
             //1. Header
-            Font wingdingsFont = new Font("Wingdings", 12); // Adjust the font size as needed
+            using Font wingdingsFont = new Font("Wingdings", 12); // Adjust the font size as needed
             e.Graphics.DrawString("#", wingdingsFont, Brushes.Black, middlePosition - 17, rect1.Top - 5);
 
             Reporthelper.DrawRoundedRectangle(e.Graphics, _penBlack, rect1, 10);
@@ -597,8 +597,8 @@ namespace Freedom.SWForms.Implement
             e.Graphics.DrawLine(_penBlack, rect2.X + 310, rect2.Top, rect2.X + 310, yPos);
             //2.
             yPos += 5;
-            e.Graphics.DrawString($"{Lang.Date}: {head.SalesDate.ToShortDateString()}", _fontSmall, Brushes.Black, rect1.X + 10, yPos);
-            e.Graphics.DrawString($"{Lang.Date}: {head.SalesDate.ToShortDateString()}", _fontSmall, Brushes.Black, rect2.X + 10, yPos);
+            e.Graphics.DrawString($"{Lang.Date}: {head.SalesDate.ToLocalTime().ToShortDateString()}", _fontSmall, Brushes.Black, rect1.X + 10, yPos);
+            e.Graphics.DrawString($"{Lang.Date}: {head.SalesDate.ToLocalTime().ToShortDateString()}", _fontSmall, Brushes.Black, rect2.X + 10, yPos);
             e.Graphics.DrawString($"{Lang.Time}: {head.SalesDate.ToLocalTime().ToString("HH:mm")}", _fontSmall, Brushes.Black, rect1.X + 100, yPos);
             e.Graphics.DrawString($"{Lang.Time}: {head.SalesDate.ToLocalTime().ToString("HH:mm")}", _fontSmall, Brushes.Black, rect2.X + 100, yPos);
             e.Graphics.DrawString($"{StringHelper.Truncate($"{Lang.Shop}: {head.ShopName}", 30)}", _fontSmall, Brushes.Black, rect1.X + 175, yPos);
@@ -784,7 +784,7 @@ namespace Freedom.SWForms.Implement
                 GetRectangle(rect2.X +widhtForText1*2,(int)yPos, widhtForText1, (int)smallFonsHight),
                 GetRectangle(rect2.X +widhtForText1*3,(int)yPos, widhtForText1, (int)smallFonsHight)
             };
-            StringFormat stringFormat1 = new StringFormat();
+            using StringFormat stringFormat1 = new StringFormat();
             stringFormat1.Alignment = StringAlignment.Center;
             stringFormat1.LineAlignment = StringAlignment.Center;
             for (int i = 0; i < 4; i++)
