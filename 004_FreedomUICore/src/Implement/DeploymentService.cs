@@ -147,7 +147,7 @@ namespace Freedom.UICore.Implement
         {
             try
             {
-                var httpClient = new HttpClient();
+                using var httpClient = new HttpClient();
                 string basepath = GetVersionCheckEndPoint();
                 var path = basepath + _infoPath;
                 FreedomAppVersion? resp = await httpClient.GetFromJsonAsync<FreedomAppVersion>(path, cancellationToken);
