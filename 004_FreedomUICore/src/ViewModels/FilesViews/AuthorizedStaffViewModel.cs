@@ -87,12 +87,12 @@ namespace Freedom.UICore.ViewModels.FilesViews
         private void Create()
         {
             EnableControl = false;
-            // The default birth date is 20 years before today. BirtDate below is set to today, and
+            // The default birth date is 20 years before today. BirtDate below shows that date, and
             // that text is what gets saved unless the user edits it.
             AuthorizedStaffBind.BirthDate = DateTime.Now.AddYears(-20);
             AuthorizedStaffBind.EnrollmentDate = DateTime.UtcNow;
             AuthorizedStaffBind.TenantId = ((CompanyDto)_variableService.CompanyRTO).Id;
-            BirtDate = DateTime.UtcNow.ToShortDateString();
+            BirtDate = AuthorizedStaffBind.BirthDate.ToShortDateString();
             _focusService.SetTextboxFocus("txtName");
         }
 
