@@ -103,7 +103,7 @@ namespace Freedom.UICore.ViewModels.FilesViews
             AuthorizingOfficerBind.EnrollmentDate = DateTime.UtcNow;
             // The new officer is tied to the current company's Id as its tenant.
             AuthorizingOfficerBind.TenantId = _variableService.CompanyRTO.Id;
-            BirtDate = DateTime.UtcNow.ToShortDateString();
+            BirtDate = AuthorizingOfficerBind.BirthDate.ToShortDateString();
 
             _focusService.SetTextboxFocus("txtName");
         }
