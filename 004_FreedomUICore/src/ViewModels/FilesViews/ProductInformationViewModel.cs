@@ -185,8 +185,8 @@ public class ProductInformationViewModel : BaseViewModel
                     // page load token.
                     tokenSource.CancelAfter(15000);
 
-                    string url = await UploadImage(ProductBind.Id, EnumProducts.Primary, image, tokenSource.Token);
-                    ImagePrimary = new BitmapImage(new Uri(url));
+                    string? url = await UploadImage(ProductBind.Id, EnumProducts.Primary, image, tokenSource.Token);
+                    if (url != null) ImagePrimary = new BitmapImage(new Uri(url));
                     IsBusy = false;
                     break;
                 case "SECONDARY":
@@ -200,7 +200,7 @@ public class ProductInformationViewModel : BaseViewModel
                         // Reuses the url variable declared in the PRIMARY case; C# switch sections
                         // share one scope.
                         url = await UploadImage(ProductBind.Id, EnumProducts.Secondary, imageSec, tokenSourceSec.Token);
-                        ImageSecondary = new BitmapImage(new Uri(url));
+                        if (url != null) ImageSecondary = new BitmapImage(new Uri(url));
                         IsBusy = false;
                     }
                     break;
@@ -212,7 +212,7 @@ public class ProductInformationViewModel : BaseViewModel
             _statusNotifyService.ShowError(ex.Message);
         }
     }
-    private async Task<string> UploadImage(int productId, EnumProducts index, BitmapImage image, CancellationToken cancellationToken)
+    private async Task<string?> UploadImage(int productId, EnumProducts index, BitmapImage image, CancellationToken cancellationToken)
     {
         try
         {
@@ -227,10 +227,11 @@ public class ProductInformationViewModel : BaseViewModel
             };
 
             var path = _prefix + _version + _productController + _uploadimage;
-            // The boolean result is not checked; only an exception from the call stops the caller
-            // from showing the new URL.
+            // A false result (the service has already shown the error) returns null, and an
+            // exception from the call is rethrown; either way the caller does not show a new URL.
             bool resp = await _apiService.PostAsync(path, productImageDto, _variableService.Token, cancellationToken);
             IsBusy = false;
+            if (!resp) return null;
 
             // The returned URL is built locally from the bucket path and the generated PhotoId. It
             // is not read from the response, so it points at the new picture only if the service
@@ -261,8 +262,8 @@ public class ProductInformationViewModel : BaseViewModel
                     CancellationTokenSource tokenSource = new CancellationTokenSource();
                     tokenSource.CancelAfter(15000);
 
-                    string url = await UploadImage(ProductBind.Id, EnumProducts.Primary, image, tokenSource.Token);
-                    ImagePrimary = new BitmapImage(new Uri(url));
+                    string? url = await UploadImage(ProductBind.Id, EnumProducts.Primary, image, tokenSource.Token);
+                    if (url != null) ImagePrimary = new BitmapImage(new Uri(url));
                     IsBusy = false;
                     break;
                 case "SECONDARY":
@@ -274,7 +275,7 @@ public class ProductInformationViewModel : BaseViewModel
                         tokenSourceSec.CancelAfter(15000);
 
                         url = await UploadImage(ProductBind.Id, EnumProducts.Secondary, imageSec, tokenSourceSec.Token);
-                        ImageSecondary = new BitmapImage(new Uri(url));
+                        if (url != null) ImageSecondary = new BitmapImage(new Uri(url));
                         IsBusy = false;
                     }
                     break;
@@ -303,14 +304,13 @@ public class ProductInformationViewModel : BaseViewModel
             switch (option)
             {
                 case "PRIMARY":
-                    await DeleteImage(ProductBind.Id, (int)EnumProducts.Primary, tokenSource.Token);
-                    // The local image is cleared only after the delete call returns without
-                    // throwing.
-                    ImagePrimary = null;
+                    // The local image is cleared only after the delete call succeeds.
+                    if (await DeleteImage(ProductBind.Id, (int)EnumProducts.Primary, tokenSource.Token))
+                        ImagePrimary = null;
                     break;
                 case "SECONDARY":
-                    await DeleteImage(ProductBind.Id, (int)EnumProducts.Secondary, tokenSource.Token);
-                    ImageSecondary = null;
+                    if (await DeleteImage(ProductBind.Id, (int)EnumProducts.Secondary, tokenSource.Token))
+                        ImageSecondary = null;
                     break;
             }
 
@@ -326,12 +326,13 @@ public class ProductInformationViewModel : BaseViewModel
     /// The image index is the EnumProducts value cast to int and becomes part of the route, e.g.
     /// product 12 primary gives ".../Products/12/imageIndex/{primary value}/deleteimage".
     /// </summary>
-    private async Task DeleteImage(int productId, int imageIndex, CancellationToken cancellationToken)
+    private async Task<bool> DeleteImage(int productId, int imageIndex, CancellationToken cancellationToken)
     {
         try
         {
             var path = $"{_prefix}{_version}{_productController}/{productId}/imageIndex/{imageIndex}/deleteimage";
             bool resp = await _apiService.DeleteAsync(path, _variableService.Token, cancellationToken);
+            return resp;
         }
         catch (Exception ex)
         {
