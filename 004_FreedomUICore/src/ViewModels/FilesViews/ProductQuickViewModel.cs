@@ -58,6 +58,7 @@ public class ProductQuickViewModel : BaseViewModel
     {
         try
         {            
+            if (IsBusy) return;
             if (!_networkService.CheckIfInternet())
             {
                 _statusNotifyService.ShowWarning(Lang.CheckInternetConnection);
@@ -95,7 +96,7 @@ public class ProductQuickViewModel : BaseViewModel
                 productDto.Stocks = GetStock(Product);
                 productDto.CostPrices = GetCostPrices(Product);
                 productDto.SalePrices = GetSalePrices(Product);
-                await InsertProductAsync(productDto, _cancelTokenSource);
+                if (!await InsertProductAsync(productDto, _cancelTokenSource)) { IsBusy = false; return; }
                 // IsBusy is reset here and in the catch block. Any failure in the fetch or the
                 // insert skips the message send and the close, so the dialog stays open with its
                 // inputs intact.
@@ -115,10 +116,10 @@ public class ProductQuickViewModel : BaseViewModel
         }
     }
 
-    private async Task InsertProductAsync(ProductDto productDto, CancellationTokenSource cancellationTokenSource)
+    private async Task<bool> InsertProductAsync(ProductDto productDto, CancellationTokenSource cancellationTokenSource)
     {
         string path = $"{_prefix}{_version}/{_producturl}";
-        await _apiService.PostAsync(path, productDto, _variableService.Token, cancellationTokenSource.Token);
+        return await _apiService.PostAsync(path, productDto, _variableService.Token, cancellationTokenSource.Token);
     }
 
     private void ResetProduct()
