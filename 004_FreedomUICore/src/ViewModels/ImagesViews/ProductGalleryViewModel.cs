@@ -83,7 +83,10 @@ namespace Freedom.UICore.ViewModels.ImagesViews
             // Cleared before the request is sent, so a failed load leaves an empty gallery instead
             // of the old product's images.
             ImageCollection.Clear();
+            _cancelTokenSource?.Cancel();
+            _cancelTokenSource?.Dispose();
             _cancelTokenSource = new CancellationTokenSource();
+            var cancelTokenSource = _cancelTokenSource;
             _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             try
@@ -91,7 +94,8 @@ namespace Freedom.UICore.ViewModels.ImagesViews
                 IsBusy = true;
                 // Example: prefix + version + "/Products/42/images" for product id 42.
                 var path = $"{_prefix}{_version}{_productController}/{ProductBind.Id}{_images}";
-                IEnumerable<ProductImageDto> productImageDtos = await _apiService.GetListAsync<ProductImageDto>(path, _variableService.Token, _cancelTokenSource.Token);
+                IEnumerable<ProductImageDto> productImageDtos = await _apiService.GetListAsync<ProductImageDto>(path, _variableService.Token, cancelTokenSource.Token);
+                if (cancelTokenSource != _cancelTokenSource) return;
                 IsBusy = false;
 
                 // Always builds six slots. Images beyond the sixth are ignored. Missing images
@@ -121,6 +125,7 @@ namespace Freedom.UICore.ViewModels.ImagesViews
             }
             catch (Exception ex)
             {
+                if (cancelTokenSource != _cancelTokenSource) return;
                 IsBusy = false;
                 _statusNotifyService.ShowError(ex.Message);
             }
