@@ -130,7 +130,7 @@ namespace Freedom.UICore.ViewModels.InfoBarViews
             SaleStoreCollection.Clear();
             // The second tuple item names the calling view; only "SaleExpressView" lists express
             // sales, any other name lists the rest.
-            var isExpress = condition.Item2 == "SaleExpressView";
+            var isExpress = condition?.Item2 == "SaleExpressView";
             var saleStores = _saleRepository.GetAll().Where(x => x.IsExpress == isExpress).ToList();
             if (saleStores == null) return;
             SaleStoreCollection.AddRange(saleStores.Select(x => new SaleStoreBind
