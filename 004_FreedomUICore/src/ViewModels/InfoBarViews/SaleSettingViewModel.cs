@@ -90,7 +90,12 @@ namespace Freedom.UICore.ViewModels.InfoBarViews
                 _statusNotifyService.ShowWarning(Lang.moneyIsInvalid);
                 return;
             }
-            var moneyBind = MoneyCollection.Where(x => x.Id == MoneyId).FirstOrDefault();
+            var moneyBind = MoneyCollection?.Where(x => x.Id == MoneyId).FirstOrDefault();
+            if (moneyBind == null)
+            {
+                _statusNotifyService.ShowWarning(Lang.moneyIsInvalid);
+                return;
+            }
             // The chosen currency's decimal places apply globally from here on.
             VariableService.DecimalPlace = moneyBind.DecimalPlaces;
             // The caller is told both through the callback and over the messenger on its token.
