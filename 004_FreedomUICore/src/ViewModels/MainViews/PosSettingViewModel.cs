@@ -298,8 +298,8 @@ namespace Freedom.UICore.ViewModels.MainViews
         {
             // Each load gets a new token source that cancels itself after the configured interval.
             // If the request honours the token, a timeout ends up in the catch below.
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             try
             {
@@ -309,16 +309,18 @@ namespace Freedom.UICore.ViewModels.MainViews
 
                 // The result is mapped before the bound collection is touched, so a failed request
                 // or mapping leaves the previous list in place.
-                IEnumerable<PosDocumentRTO> resultCollection = await _apiService.GetListAsync<PosDocumentRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                IEnumerable<PosDocumentRTO> resultCollection = await _apiService.GetListAsync<PosDocumentRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 var collP = _mapper.Map<List<PosDocumentBind>>(resultCollection);
 
-                // The selected document is reset before the list is replaced, so any document id
-                // set earlier by Edit is lost here.
+                // The selected document is cleared while the list is replaced and restored
+                // afterwards, so any document id set earlier by Edit is kept and shown again.
+                var posDocumentId = PosSettingBind.PosDocumentId;
                 PosSettingBind.PosDocumentId = 0;
                 PosDocumentCollection.Clear();
 
                 // Documents are shown sorted by name.
                 PosDocumentCollection.AddRange(collP.OrderBy(x => x.Name));
+                PosSettingBind.PosDocumentId = posDocumentId;
 
                 IsBusy = false;
             }
@@ -331,7 +333,7 @@ namespace Freedom.UICore.ViewModels.MainViews
             {
                 // Runs on success and failure alike, so each load's token source is released
                 // before the next navigation creates another.
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
     }
