@@ -234,21 +234,20 @@ public class AlterStockViewModel : BaseViewModel
     public ICommand CancelCommand { get; private set; }
 
     /// <summary>
-    /// All three loaders and the search assign the shared _cancelTokenSource. When the two
-    /// constructor loads overlap, the first one to finish disposes the source the other may still
-    /// be using.
+    /// Each of the two constructor loads uses its own token source, so when they overlap neither
+    /// disposes the source the other is still using.
     /// </summary>
     private async void LoadSectorProduct()
     {
-        _cancelTokenSource = new();
+        var cancelTokenSource = new CancellationTokenSource();
         // The timeout comes from the resources service, so a slow server ends up in the catch
         // block with the cancellation message.
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
         try
         {
             string path = $"{_prefix}{_version}/SectorProducts/offset/0/limit/{_variableService.LimitItem}";
             IsBusy = true;
-            IEnumerable<SectorProductRTO> response = await _apiService.GetListAsync<SectorProductRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+            IEnumerable<SectorProductRTO> response = await _apiService.GetListAsync<SectorProductRTO>(path, _variableService.Token, cancelTokenSource.Token);
             List<SectorProductBind> collection = _mapper.Map<List<SectorProductBind>>(response);
             SectorProductCollection.Clear();
             SectorProductCollection.AddRange(collection);
@@ -262,14 +261,14 @@ public class AlterStockViewModel : BaseViewModel
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
 
     private async void LoadOperationTypeCollection()
     {
-        _cancelTokenSource = new();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
         try
         {
             // The operation types are limited to subclass 8, the stock-alteration subclass,
@@ -277,7 +276,7 @@ public class AlterStockViewModel : BaseViewModel
             int subClassId = 8; //Alterar o Stock
             string path = $"{_prefix}{_version}/OperationTypes{_offset}/{OffSetStatus}{_limit}/{_variableService.LimitItem}/subclass/{subClassId}";
             IsBusy = true;
-            IEnumerable<OperationTypeRTO> response = await _apiService.GetListAsync<OperationTypeRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+            IEnumerable<OperationTypeRTO> response = await _apiService.GetListAsync<OperationTypeRTO>(path, _variableService.Token, cancelTokenSource.Token);
             List<OperationTypeBind> collection = _mapper.Map<List<OperationTypeBind>>(response);
             OperationTypeCollection.Clear();
             OperationTypeCollection.AddRange(collection);
@@ -291,7 +290,7 @@ public class AlterStockViewModel : BaseViewModel
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
 
@@ -441,8 +440,8 @@ public class AlterStockViewModel : BaseViewModel
 
         AlterStockDto alterstock = _mapper.Map<AlterStockDto>(AlterStockBind);
 
-        _cancelTokenSource = new();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         IsBusy = true;
 
@@ -451,7 +450,8 @@ public class AlterStockViewModel : BaseViewModel
         string settingType = SettingTypeKey == 1 ? "increment" : "decrement";
         string path = "/api/v1/AlterStock/" + settingType;
 
-        bool successonse = await _apiService.PutAsync<AlterStockDto>(path, alterstock, _variableService.Token, _cancelTokenSource.Token);
+        bool successonse = await _apiService.PutAsync<AlterStockDto>(path, alterstock, _variableService.Token, cancelTokenSource.Token);
+        cancelTokenSource.Dispose();
 
         // On failure the form is kept, so the operator can retry without typing again; any error
         // display is left to the API service.
