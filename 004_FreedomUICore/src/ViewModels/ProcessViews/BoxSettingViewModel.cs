@@ -68,8 +68,8 @@ public class BoxSettingViewModel : BaseViewModel
 
     private async void LoadComboMoney()
     {
-        _cancelTokenSource = new();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
         try
         {
             int shopId = _variableService.ShopRTO.Id;
@@ -79,7 +79,7 @@ public class BoxSettingViewModel : BaseViewModel
             string path = $"{_prefix}{_version}/{_money}{_offset}/{OffSetStatus}{_limit}/{limit}";
 
             IsBusy = true;
-            IEnumerable<MoneyRTO> moneyRTOs = await _apiService.GetListAsync<MoneyRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+            IEnumerable<MoneyRTO> moneyRTOs = await _apiService.GetListAsync<MoneyRTO>(path, _variableService.Token, cancelTokenSource.Token);
             List<MoneyBind> collection = _mapper.Map<List<MoneyBind>>(moneyRTOs);
             MoneyCollection.Clear();
             MoneyCollection.AddRange(collection);
@@ -93,14 +93,14 @@ public class BoxSettingViewModel : BaseViewModel
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
 
     private async void LoadComboCollection()
     {
-        _cancelTokenSource = new();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
         try
         {
             int shopId = _variableService.ShopRTO.Id;
@@ -108,7 +108,7 @@ public class BoxSettingViewModel : BaseViewModel
             string path = $"{_prefix}{_version}/boxes/shop/{shopId}{_offset}/{OffSetStatus}{_limit}/{limit}";
 
             IsBusy = true;
-            IEnumerable<BoxRTO> boxRTOs = await _apiService.GetListAsync<BoxRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+            IEnumerable<BoxRTO> boxRTOs = await _apiService.GetListAsync<BoxRTO>(path, _variableService.Token, cancelTokenSource.Token);
             List<BoxBind> collection = _mapper.Map<List<BoxBind>>(boxRTOs);
             BoxCollection.Clear();
             BoxCollection.AddRange(collection);
@@ -122,7 +122,7 @@ public class BoxSettingViewModel : BaseViewModel
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
 
@@ -153,6 +153,11 @@ public class BoxSettingViewModel : BaseViewModel
         BoxRTO boxRTO = _mapper.Map<BoxRTO>(box);
 
         MoneyBind money = MoneyCollection.Where(x => x.Id == MoneyId).FirstOrDefault();
+        if (money == null)
+        {
+            _statusNotifyService.ShowWarning(Lang.moneyIsInvalid);
+            return;
+        }
 
         MoneyRTO moneyRTO = _mapper.Map<MoneyRTO>(money);
 
@@ -182,7 +187,7 @@ public class BoxSettingViewModel : BaseViewModel
     {
         base.OnNavigateToAsync(parameter);
         _topBarService.SetPageTitle(PageTitle);
-        // Both lists reload on each visit. They run at the same time and share _cancelTokenSource.
+        // Both lists reload on each visit. They run at the same time, each with its own token source.
         LoadComboCollection();
         LoadComboMoney();
     }
