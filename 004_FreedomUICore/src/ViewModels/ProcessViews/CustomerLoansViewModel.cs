@@ -101,7 +101,8 @@ public class CustomerLoansViewModel : BaseViewModel
         CustomerLoanBind.EmployeeId = _variableService.EmployeeRTO.Id;
         CustomerLoanBind.InterestType = 2;
         CustomerLoanBind.TermType = 5;
-        CustomerLoanBind.PersonId = _variableService.SaleSettingRTO.PersonId;
+        if (_variableService.SaleSettingRTO != null)
+            CustomerLoanBind.PersonId = _variableService.SaleSettingRTO.PersonId;
         CustomerLoanBind.StartDate = DateTime.Now;
         CustomerLoanBind.TransactionDate = DateTime.Now;
     }
@@ -255,8 +256,8 @@ public class CustomerLoansViewModel : BaseViewModel
 
     private async Task GetMoneyAsync(int moneyId)
     {
-        // Every request replaces the shared _cancelTokenSource and disposes it in finally. Each
-        // call is limited by the configured timeout.
+        // The request replaces the shared _cancelTokenSource and disposes it in finally. The call
+        // is limited by the configured timeout.
         _cancelTokenSource = new CancellationTokenSource();
         _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
@@ -304,14 +305,14 @@ public class CustomerLoansViewModel : BaseViewModel
 
     private async void LoadEmployessCollection()
     {
-        _cancelTokenSource = new CancellationTokenSource();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
         {
             string path = $"{_prefix}{_version}/{_employees}{_offset}/0{_limit}/{1000}";
             IsBusy = true;
-            var response = await _apiService.GetListAsync<EmployeeRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+            var response = await _apiService.GetListAsync<EmployeeRTO>(path, _variableService.Token, cancelTokenSource.Token);
             var collection = _mapper.Map<List<EmployeeBind>>(response);
             EmployeesCollection!.Clear();
             EmployeesCollection.AddRange(collection);
@@ -324,20 +325,20 @@ public class CustomerLoansViewModel : BaseViewModel
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
 
     private async void LoadOperationTypeCollection()
     {
-        _cancelTokenSource = new CancellationTokenSource();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
         {
             string path = $"{_prefix}{_version}/{_operationtypes}{_offset}/0{_limit}/{100}/{_subclass}/{23}";
             IsBusy = true;
-            var response = await _apiService.GetListAsync<OperationTypeRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+            var response = await _apiService.GetListAsync<OperationTypeRTO>(path, _variableService.Token, cancelTokenSource.Token);
             var collection = _mapper.Map<List<OperationTypeBind>>(response);
             OperationTypeCollection!.Clear();
             OperationTypeCollection.AddRange(collection);
@@ -350,7 +351,7 @@ public class CustomerLoansViewModel : BaseViewModel
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
 
@@ -696,14 +697,14 @@ public class CustomerLoansViewModel : BaseViewModel
             return;
         }
 
-        _cancelTokenSource = new CancellationTokenSource();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
         {
             IsBusy = true;
             string path = $"{_prefix}{_version}/{_salesetting}/{_money}/{_variableService.MoneyRTO.Id}/{_rto}";
-            var salesetting = await _apiService.GetEntityAsync<SaleSettingRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+            var salesetting = await _apiService.GetEntityAsync<SaleSettingRTO>(path, _variableService.Token, cancelTokenSource.Token);
             IsBusy = false;
             if (salesetting == null) throw new Exception(Lang.SaleSettingIsInvalid);
             _variableService.SetSaleSettingRto(salesetting);
@@ -715,7 +716,7 @@ public class CustomerLoansViewModel : BaseViewModel
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
 
