@@ -116,8 +116,8 @@ namespace Freedom.UICore.ViewModels.ProcessViews
         /// </summary>
         private async void LoadSaleSetting()
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            CancellationTokenSource cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
                 if (!_networkService.CheckIfInternet())
@@ -126,7 +126,7 @@ namespace Freedom.UICore.ViewModels.ProcessViews
                 }
                 IsBusy = true;
                 string path = $"{_prefix}{_version}/{_salesetting}/{_money}/{_variableService.MoneyRTO.Id}/{_rto}";
-                SaleSettingRTO salesetting = await _apiService.GetEntityAsync<SaleSettingRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                SaleSettingRTO salesetting = await _apiService.GetEntityAsync<SaleSettingRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 IsBusy = false;
 
                 // A null setting is turned into an exception, so the caught error path handles it
@@ -141,7 +141,7 @@ namespace Freedom.UICore.ViewModels.ProcessViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
@@ -337,15 +337,15 @@ namespace Freedom.UICore.ViewModels.ProcessViews
 
         private async void GetLastReceiptNumber()
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            CancellationTokenSource cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             try
             {
                 string path = $"{_prefix}{_version}/PosDocuments/{_variableService.PosSetting.PosDocumentId}";
                 IsBusy = true;
 
-                PosDocumentRTO Entity = await _apiService.GetEntityAsync<PosDocumentRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                PosDocumentRTO Entity = await _apiService.GetEntityAsync<PosDocumentRTO>(path, _variableService.Token, cancelTokenSource.Token);
 
                 // The custom format pads and groups the last receipt number. For example, 1234
                 // becomes "000-000-0001234". Digits beyond the thirteen placeholders all go into
@@ -360,7 +360,7 @@ namespace Freedom.UICore.ViewModels.ProcessViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
@@ -504,15 +504,15 @@ namespace Freedom.UICore.ViewModels.ProcessViews
 
         private async void LoadEmployessCollection()
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            CancellationTokenSource cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
                 // The employee list is capped at 500 rows, and only the first page is loaded.
                 string path = $"{_prefix}{_version}/Employees/offset/0/limit/500";
 
                 IsBusy = true;
-                var response = await _apiService.GetListAsync<EmployeeRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<EmployeeRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 List<EmployeeBind> collection = _mapper.Map<List<EmployeeBind>>(response);
                 EmployeesCollection.Clear();
                 EmployeesCollection.AddRange(collection);
@@ -525,20 +525,20 @@ namespace Freedom.UICore.ViewModels.ProcessViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
         private async void LoadOperationTypeCollection()
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            CancellationTokenSource cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
                 // Only operation types of the credit-note subclass are listed.
                 string path = $"{_prefix}{_version}/OperationTypes/offset/0/limit/{_variableService.LimitItem}/subclass/{(int)OperationType.CreditNote}";
                 IsBusy = true;
-                var response = await _apiService.GetListAsync<OperationTypeRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<OperationTypeRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 List<OperationTypeBind> collection = _mapper.Map<List<OperationTypeBind>>(response);
                 OperationTypeCollection.Clear();
                 OperationTypeCollection.AddRange(collection);
@@ -551,7 +551,7 @@ namespace Freedom.UICore.ViewModels.ProcessViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
@@ -661,16 +661,17 @@ namespace Freedom.UICore.ViewModels.ProcessViews
 
         private async void PrintReceipt(string printerName, Guid serial, int posDocumentId)
         {
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
                 // An empty printer name skips printing without a message. The payment is already
                 // posted by then.
                 if (string.IsNullOrEmpty(printerName)) return;
-                _cancelTokenSource = new CancellationTokenSource();
-                _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                cancelTokenSource = new CancellationTokenSource();
+                cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
                 string path = $"{_prefix}{_version}/CustomerPayments/receipt/posDocumentId/{posDocumentId}/serial/{serial}";
                 IsBusy = true;
-                IEnumerable<CustomerPaymentRpt> customerPayments = await _apiService.GetListAsync<CustomerPaymentRpt>(path, _variableService.Token, _cancelTokenSource.Token);
+                IEnumerable<CustomerPaymentRpt> customerPayments = await _apiService.GetListAsync<CustomerPaymentRpt>(path, _variableService.Token, cancelTokenSource.Token);
                 IsBusy = false;
 
                 // The receipt is rebuilt from the server's copy of the posted payment, looked up
@@ -683,6 +684,10 @@ namespace Freedom.UICore.ViewModels.ProcessViews
             {
                 IsBusy = false;
                 _messageService.ShowError("PrintReceipt: " + ex.Message);
+            }
+            finally
+            {
+                cancelTokenSource?.Dispose();
             }
         }
 
