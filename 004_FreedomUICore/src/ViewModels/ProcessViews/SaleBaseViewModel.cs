@@ -277,11 +277,8 @@ public class SaleBaseViewModel : BaseViewModel
             InfoBarTopContentControl.Content = null;
             if (m.Value is Tuple<string> tuple)
             {
-                if (string.IsNullOrEmpty(tuple.Item1))
-                    return;
-
-                // "Invoice" and "InternalControl" are the only choices that print. Any other value
-                // only closes the menu.
+                // "Invoice" and "InternalControl" are the only choices that print. Any other value,
+                // an empty one included, only closes the menu.
                 switch (tuple.Item1)
                 {
                     case "Invoice":
@@ -737,12 +734,12 @@ public class SaleBaseViewModel : BaseViewModel
     /// </summary>
     public async void GetDefaultCustomer()
     {
-        _cancelTokenSource = new();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
         {
-            var salesetting = await GetSaleSetting(_variableService.MoneyRTO.Id, _variableService.Token, _cancelTokenSource.Token);
+            var salesetting = await GetSaleSetting(_variableService.MoneyRTO.Id, _variableService.Token, cancelTokenSource.Token);
             if (salesetting != null)
             {
                 SaleSettingRTO = salesetting;
@@ -764,7 +761,7 @@ public class SaleBaseViewModel : BaseViewModel
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
 
@@ -968,8 +965,8 @@ public class SaleBaseViewModel : BaseViewModel
         };
 
         // With IsGroupSaleItems, rows of the same product become one detail: quantities are summed
-        // and prices averaged. For example, prices 10 and 12 with quantities 1 and 3 give quantity
-        // 4 at gross price 11. The average is not weighted by quantity.
+        // and prices averaged weighted by quantity. For example, prices 10 and 12 with quantities 1
+        // and 3 give quantity 4 at gross price 11.5.
         if (_variableService.ShopRuleRTO.IsGroupSaleItems)
         {
             saleDto.SaleDetailsDtos = SaleCollection
@@ -1014,24 +1011,25 @@ public class SaleBaseViewModel : BaseViewModel
     }
 
     /// <summary>
-    /// Per-product detail for grouped sales. Prices, discount and tax are plain averages over the
-    /// grouped rows.
+    /// Per-product detail for grouped sales. Prices and discount are averages over the grouped rows
+    /// weighted by quantity, the discount rate is the group's discount in percent of its gross
+    /// amount, and the tax value is the sum of the rows' tax.
     /// </summary>
     private SaleDetailDto CreateSaleDetailDto(IGrouping<int, SaleItemBind> saleItems)
     {
         return new()
         {
-            CostPrice = saleItems.Average(a => a.CostPrice),
-            Discount = saleItems.Average(a => a.Discount),
-            DiscountRate = saleItems.Average(a => a.Discount),
-            GrossPrice = saleItems.Average(a => a.SalePrice),
-            NetPrice = saleItems.Average(a => a.SalePrice - a.Discount),
+            CostPrice = saleItems.Sum(s => s.Quantity) == 0 ? saleItems.Average(a => a.CostPrice) : saleItems.Sum(a => a.CostPrice * a.Quantity) / saleItems.Sum(s => s.Quantity),
+            Discount = saleItems.Sum(s => s.Quantity) == 0 ? saleItems.Average(a => a.Discount) : saleItems.Sum(a => a.Discount * a.Quantity) / saleItems.Sum(s => s.Quantity),
+            DiscountRate = saleItems.Sum(a => a.SalePrice * a.Quantity) == 0 ? saleItems.Average(a => a.DiscountPercent) : saleItems.Sum(a => a.Discount * a.Quantity) * 100 / saleItems.Sum(a => a.SalePrice * a.Quantity),
+            GrossPrice = saleItems.Sum(s => s.Quantity) == 0 ? saleItems.Average(a => a.SalePrice) : saleItems.Sum(a => a.SalePrice * a.Quantity) / saleItems.Sum(s => s.Quantity),
+            NetPrice = saleItems.Sum(s => s.Quantity) == 0 ? saleItems.Average(a => a.SalePrice - a.Discount) : saleItems.Sum(a => (a.SalePrice - a.Discount) * a.Quantity) / saleItems.Sum(s => s.Quantity),
             ProductId = saleItems.Key,
             Quantity = saleItems.Sum(s => s.Quantity),
             SaleId = 0,
             SaleDetailId = 0,
             TaxRate = saleItems.Average(a => a.TaxRate),
-            TaxValue = saleItems.Average(a => a.TaxIvaValue),
+            TaxValue = saleItems.Sum(a => a.TaxIvaValue),
         };
     }
 
@@ -1041,7 +1039,7 @@ public class SaleBaseViewModel : BaseViewModel
         {
             CostPrice = saleItem.CostPrice,
             Discount = saleItem.Discount,
-            DiscountRate = saleItem.Discount,
+            DiscountRate = saleItem.DiscountPercent,
             GrossPrice = saleItem.SalePrice,
             NetPrice = saleItem.SalePrice - saleItem.Discount,
             ProductId = saleItem.ProductId,
@@ -1139,15 +1137,15 @@ public class SaleBaseViewModel : BaseViewModel
     /// </summary>
     public async void GetScaleWeightSetting()
     {
-        _cancelTokenSource = new();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
         {
             var path = $"{_prefix}{_version}/{_scaleweightsetting}/{_shop}/{_variableService.ShopRTO.Id}";
             IsBusy = true;
             var entity = await _apiService.GetEntityAsync<ScaleWeightSettingRTO>
-                                  (path, _variableService.Token, _cancelTokenSource.Token);
+                                  (path, _variableService.Token, cancelTokenSource.Token);
             if (entity is null)
             {
                 IsBusy = false;
@@ -1165,7 +1163,7 @@ public class SaleBaseViewModel : BaseViewModel
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
 
