@@ -208,7 +208,7 @@ public class SaleExpressViewModel : SaleBaseViewModel {
             if (model != null) {
                 SaleExpressDto saleExpressDto = CreateSaleExpressDto(model);
                 if (saleExpressDto == null) {
-                    _statusNotifyService.ShowSuccess("saleDto is null, process aborted.");
+                    _statusNotifyService.ShowError("saleDto is null, process aborted.");
                     return;
                 }
                 var saveResp = await SaveSale(saleExpressDto);
@@ -300,9 +300,10 @@ public class SaleExpressViewModel : SaleBaseViewModel {
     }
 
     /// <summary>
-    /// Rows are grouped per product: quantities are summed and prices averaged per row, not
+    /// Rows are grouped per product: quantities and tax values are summed and prices averaged
     /// weighted by quantity. For example, rows of 2 at 10 and 3 at 12 give Quantity 5 and
-    /// GrossPrice 11. This path filters on IsPopulate rather than on SubTotal.
+    /// GrossPrice 11.2. The discount rate is the group's discount in percent of its gross amount.
+    /// This path filters on IsPopulate rather than on SubTotal.
     /// </summary>
     private IEnumerable<SaleExpressDetailDto> CreateSaleExpressDetailDto(ObservableCollectionPlus<SaleItemBind> saleCollection) {
         List<SaleExpressDetailDto> result = [.. saleCollection
@@ -312,17 +313,17 @@ public class SaleExpressViewModel : SaleBaseViewModel {
                 new SaleExpressDetailDto() {
                     Code = x.FirstOrDefault().Code,
                     Description = x.FirstOrDefault().Name,
-                    CostPrice = x.Average(a => a.CostPrice),
-                    Discount = x.Average(a => a.Discount),
-                    DiscountRate = x.Average(a => a.Discount),
-                    GrossPrice = x.Average(a => a.SalePrice),
-                    NetPrice = x.Average(a => a.SalePrice - a.Discount),
+                    CostPrice = x.Sum(s => s.Quantity) == 0 ? x.Average(a => a.CostPrice) : x.Sum(a => a.CostPrice * a.Quantity) / x.Sum(s => s.Quantity),
+                    Discount = x.Sum(s => s.Quantity) == 0 ? x.Average(a => a.Discount) : x.Sum(a => a.Discount * a.Quantity) / x.Sum(s => s.Quantity),
+                    DiscountRate = x.Sum(a => a.SalePrice * a.Quantity) == 0 ? x.Average(a => a.DiscountPercent) : x.Sum(a => a.Discount * a.Quantity) * 100 / x.Sum(a => a.SalePrice * a.Quantity),
+                    GrossPrice = x.Sum(s => s.Quantity) == 0 ? x.Average(a => a.SalePrice) : x.Sum(a => a.SalePrice * a.Quantity) / x.Sum(s => s.Quantity),
+                    NetPrice = x.Sum(s => s.Quantity) == 0 ? x.Average(a => a.SalePrice - a.Discount) : x.Sum(a => (a.SalePrice - a.Discount) * a.Quantity) / x.Sum(s => s.Quantity),
                     ProductId = x.Key,
                     Quantity = x.Sum(s => s.Quantity),
                     SaleId = 0,
                     SaleDetailId = 0,
                     TaxRate = x.Average(a => a.TaxRate),
-                    TaxValue = x.Average(a => a.TaxIvaValue)
+                    TaxValue = x.Sum(a => a.TaxIvaValue)
                 }
         )];
         // Rows with ProductId 0 have no product to group by, so each is added as a separate line
@@ -341,7 +342,7 @@ public class SaleExpressViewModel : SaleBaseViewModel {
             Description = saleItem.Name,
             CostPrice = saleItem.CostPrice,
             Discount = saleItem.Discount,
-            DiscountRate = saleItem.Discount,
+            DiscountRate = saleItem.DiscountPercent,
             GrossPrice = saleItem.SalePrice,
             NetPrice = saleItem.SalePrice - saleItem.Discount,
             ProductId = saleItem.ProductId,
