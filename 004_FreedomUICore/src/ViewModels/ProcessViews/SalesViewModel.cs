@@ -309,6 +309,7 @@ public class SalesViewModel : SaleBaseViewModel
         await Task.Delay(200);
         // Focus on the target control (Freeze_Cell)
         SelectFreecellCommand?.Execute(null);
+        _keysService.SetViewType<SalesViewModel>();
     }
 
     /// <summary>
@@ -387,7 +388,7 @@ public class SalesViewModel : SaleBaseViewModel
                     SaleDto? saleDto = CreateSaleDto(model);
                     if (saleDto is null)
                     {
-                        _statusNotifyService.ShowSuccess($"{nameof(saleDto)} is null, process aborted.");
+                        _statusNotifyService.ShowError($"{nameof(saleDto)} is null, process aborted.");
                         return;
                     }
                     bool saveResp = await SaveSale(saleDto);
