@@ -333,7 +333,8 @@ namespace Freedom.UICore.ViewModels.ReportViews
 
         private async void LoadCategoriesCollection()
         {
-            _cancelTokenSource = new CancellationTokenSource();
+            var categoriesTokenSource = new CancellationTokenSource();
+            _cancelTokenSource = categoriesTokenSource;
             _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             try
@@ -363,7 +364,7 @@ namespace Freedom.UICore.ViewModels.ReportViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                categoriesTokenSource.Dispose();
             }
         }
 
