@@ -266,7 +266,7 @@ namespace Freedom.UICore.ViewModels.ReportViews
                 if(!fileExist) 
                 {
                     IsBusy = true;
-                    _cancelTokenSource = new CancellationTokenSource();
+                    using CancellationTokenSource cancelTokenSource = _cancelTokenSource = new CancellationTokenSource();
                     // This call has its own fixed 15000 ms limit instead of GetCancelTokenAfter,
                     // so the logo fetch gives up after 15 seconds however the shared timeout is
                     // set.
@@ -320,10 +320,8 @@ namespace Freedom.UICore.ViewModels.ReportViews
             {
                 IsBusy = true;
                 _cancelTokenSource= new CancellationTokenSource();
-                // Every call below replaces the shared _cancelTokenSource field. Overlapping
-                // operations (for example the four loads started by the constructor) overwrite
-                // each other's source, so a later Dispose can hit a source that an earlier call is
-                // still using.
+                // Every call below replaces the shared _cancelTokenSource field. The four loads
+                // started by the constructor each dispose only the source they created.
                 _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
                 int posDocumentId = _variableService.PosSetting.PosDocumentId;
                 string path = $"{_prefix}{_version}/{_customerpayments}/{customerPayment.Id}/{_receipt}/{_rpt}";
@@ -403,6 +401,7 @@ namespace Freedom.UICore.ViewModels.ReportViews
                 IsBusy = false;
                 _messageService.ShowError("PrintReceipt: "+ex.Message);
             }
+            finally { _cancelTokenSource.Dispose(); }
         }
         #endregion
 
@@ -436,7 +435,7 @@ namespace Freedom.UICore.ViewModels.ReportViews
         /// </summary>
         private async void LoadOperationTypeCollection()
         {
-            _cancelTokenSource = new CancellationTokenSource();
+            CancellationTokenSource cancelTokenSource = _cancelTokenSource = new CancellationTokenSource();
             _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
@@ -456,11 +455,11 @@ namespace Freedom.UICore.ViewModels.ReportViews
                 IsBusy = false;
                 _statusNotifyService.ShowError(ex.Message);
             }
-            finally { _cancelTokenSource.Dispose(); }
+            finally { cancelTokenSource.Dispose(); }
         }
         private async void LoadMoneyCollection()
         {
-            _cancelTokenSource = new CancellationTokenSource();
+            CancellationTokenSource cancelTokenSource = _cancelTokenSource = new CancellationTokenSource();
             _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
@@ -478,11 +477,11 @@ namespace Freedom.UICore.ViewModels.ReportViews
                 IsBusy = false;
                 _statusNotifyService.ShowError(ex.Message);
             }
-            finally { _cancelTokenSource.Dispose(); }
+            finally { cancelTokenSource.Dispose(); }
         }
         private async void LoadShopCollection()
         {
-            _cancelTokenSource = new CancellationTokenSource();
+            CancellationTokenSource cancelTokenSource = _cancelTokenSource = new CancellationTokenSource();
             _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
@@ -502,11 +501,11 @@ namespace Freedom.UICore.ViewModels.ReportViews
                 IsBusy = false;
                 _statusNotifyService.ShowError(ex.Message);
             }
-            finally { _cancelTokenSource.Dispose(); }
+            finally { cancelTokenSource.Dispose(); }
         }
         private async void LoadBoxCollection()
         {
-            _cancelTokenSource = new CancellationTokenSource();
+            CancellationTokenSource cancelTokenSource = _cancelTokenSource = new CancellationTokenSource();
             _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
@@ -526,7 +525,7 @@ namespace Freedom.UICore.ViewModels.ReportViews
                 IsBusy = false;
                 _statusNotifyService.ShowError(ex.Message);
             }
-            finally { _cancelTokenSource.Dispose(); }
+            finally { cancelTokenSource.Dispose(); }
         }
         /// <summary>
         /// The handler is registered before navigating so that it is in place when the search view
@@ -693,6 +692,7 @@ namespace Freedom.UICore.ViewModels.ReportViews
                     IsBusy = true; 
                     var response = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
                     IsBusy = false;
+                    if (!response) return;
                     CustomerPaymentCollection.Remove(CustomerPaymentCollection.Where(x => x.Id == customerPayment.Id).Single());
                     _statusNotifyService.ShowSuccess(Lang.UpdateSuccessful);
                 }
