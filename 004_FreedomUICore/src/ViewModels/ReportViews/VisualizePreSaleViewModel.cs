@@ -673,6 +673,7 @@ public class VisualizePreSaleViewModel : BaseViewModel
                 IsBusy = true;
                 var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
                 IsBusy = false;
+                if (!isSuccess) return;
 
                 // Single throws if the row is not in the list exactly once. That throw lands in
                 // the catch and shows as an error, even though the server delete has already run.
@@ -695,15 +696,15 @@ public class VisualizePreSaleViewModel : BaseViewModel
 
     private async void LoadBoxCollection()
     {
-        _cancelTokenSource = new();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
         try
         {
             // Only the first page is requested: offset 0, up to the session's item limit, for the
             // current shop.
             var path = $"{_prefix}{_version}/{_boxes}/{_shop}/{_variableService.ShopRTO.Id}{_offset}/0{_limit}/{_variableService.LimitItem}";
             IsBusy = true;
-            IEnumerable<BoxRTO> response = await _apiService.GetListAsync<BoxRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+            IEnumerable<BoxRTO> response = await _apiService.GetListAsync<BoxRTO>(path, _variableService.Token, cancelTokenSource.Token);
             var collection = _mapper.Map<List<BoxBind>>(response);
 
             // The list is cleared and refilled in place, not replaced, so bindings to the same
@@ -712,8 +713,8 @@ public class VisualizePreSaleViewModel : BaseViewModel
             BoxCollection.AddRange(collection);
             IsBusy = false;
         }
-        catch (Exception ex) { _statusNotifyService.ShowError(ex.Message); }
-        finally { _cancelTokenSource.Dispose(); }
+        catch (Exception ex) { IsBusy = false; _statusNotifyService.ShowError(ex.Message); }
+        finally { cancelTokenSource.Dispose(); }
     }
 
     private async void GetPreSaleCollection(string path)
@@ -761,61 +762,61 @@ public class VisualizePreSaleViewModel : BaseViewModel
 
     private async void LoadOperationTypeCollection()
     {
-        _cancelTokenSource = new();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
         try
         {
             // This takes the first page of operation types, filtered by subclass 2 as written.
             var path = $"{_prefix}{_version}/{_operationtypes}{_offset}/0{_limit}/{_variableService.LimitItem}/{_subclass}/2";
             IsBusy = true;
-            IEnumerable<OperationTypeRTO> operationTypeRTOs = await _apiService.GetListAsync<OperationTypeRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+            IEnumerable<OperationTypeRTO> operationTypeRTOs = await _apiService.GetListAsync<OperationTypeRTO>(path, _variableService.Token, cancelTokenSource.Token);
             var collection = _mapper.Map<List<OperationTypeBind>>(operationTypeRTOs);
 
             OperationTypeCollection.Clear();
             OperationTypeCollection.AddRange(collection);
             IsBusy = false;
         }
-        catch (Exception ex) { _statusNotifyService.ShowError(ex.Message); }
-        finally { _cancelTokenSource.Dispose(); }
+        catch (Exception ex) { IsBusy = false; _statusNotifyService.ShowError(ex.Message); }
+        finally { cancelTokenSource.Dispose(); }
     }
 
     private async void LoadMoneyCollection()
     {
-        _cancelTokenSource = new();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
         try
         {
             var path = $"{_prefix}{_version}/{_money}{_offset}/0{_limit}/{_variableService.LimitItem}";
             IsBusy = true;
-            IEnumerable<MoneyRTO> response = await _apiService.GetListAsync<MoneyRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+            IEnumerable<MoneyRTO> response = await _apiService.GetListAsync<MoneyRTO>(path, _variableService.Token, cancelTokenSource.Token);
             var collection = _mapper.Map<List<MoneyBind>>(response);
 
             MoneyCollection.Clear();
             MoneyCollection.AddRange(collection);
             IsBusy = false;
         }
-        catch (Exception ex) { _statusNotifyService.ShowError(ex.Message); }
-        finally { _cancelTokenSource.Dispose(); }
+        catch (Exception ex) { IsBusy = false; _statusNotifyService.ShowError(ex.Message); }
+        finally { cancelTokenSource.Dispose(); }
     }
 
     private async void LoadShopCollection()
     {
-        _cancelTokenSource = new();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
         try
         {
             // The shop list is capped at 100 per request, not at the session item limit.
             var path = $"{_prefix}{_version}/{_shops}{_offset}/0{_limit}/100";
             IsBusy = true;
-            IEnumerable<ShopRTO> shops = await _apiService.GetListAsync<ShopRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+            IEnumerable<ShopRTO> shops = await _apiService.GetListAsync<ShopRTO>(path, _variableService.Token, cancelTokenSource.Token);
             var collection = _mapper.Map<List<ShopBind>>(shops);
 
             ShopCollection.Clear();
             ShopCollection.AddRange(collection);
             IsBusy = false;
         }
-        catch (Exception ex) { _statusNotifyService.ShowError(ex.Message); }
-        finally { _cancelTokenSource.Dispose(); }
+        catch (Exception ex) { IsBusy = false; _statusNotifyService.ShowError(ex.Message); }
+        finally { cancelTokenSource.Dispose(); }
     }
 
     /// <summary>
