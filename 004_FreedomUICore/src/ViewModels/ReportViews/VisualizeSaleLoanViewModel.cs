@@ -113,7 +113,7 @@ public class VisualizeSaleLoanViewModel : BaseViewModel
         _personToken = Guid.NewGuid().ToString();
 
         // These four loads start without being awaited and share the single _cancelTokenSource
-        // field, so each later load replaces the source the earlier ones created.
+        // field, but each load disposes only the source it created.
         LoadMoneyCollection();
         LoadShopCollection();
         LoadBoxCollection();
@@ -312,10 +312,11 @@ public class VisualizeSaleLoanViewModel : BaseViewModel
             return;
         }
 
+        var cts = new CancellationTokenSource();
         try
         {
             IsBusy = true;
-            _cancelTokenSource = new CancellationTokenSource();
+            _cancelTokenSource = cts;
             _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             // posDocumentId is read but not used in building the request.
@@ -345,7 +346,7 @@ public class VisualizeSaleLoanViewModel : BaseViewModel
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cts.Dispose();
         }
     }
 
@@ -358,16 +359,21 @@ public class VisualizeSaleLoanViewModel : BaseViewModel
         var resp = _messageService.ShowConfirmation(Lang.ReallyIntendsToDelete + "?", Lang.Delete);
         if (resp == MessageBoxResult.OK)
         {
-            _cancelTokenSource = new CancellationTokenSource();
+            var cts = new CancellationTokenSource();
+            _cancelTokenSource = cts;
             _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             try
             {
                 var path = $"{_prefix}{_version}/{_sales}/{saleBind.Id}";
                 IsBusy = true;
-                // The returned flag is not checked. The row is removed whenever the call does not
-                // throw.
+                // The row is removed only when the server reports the delete as done.
                 var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                if (!isSuccess)
+                {
+                    IsBusy = false;
+                    return;
+                }
                 // Single throws if the row is already gone; the catch then reports that as an
                 // error even though the server delete went through.
                 SalesCollection.Remove(SalesCollection.Where(x => x.Id == saleBind.Id).Single());
@@ -381,7 +387,7 @@ public class VisualizeSaleLoanViewModel : BaseViewModel
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cts.Dispose();
             }
 
         }
@@ -394,7 +400,8 @@ public class VisualizeSaleLoanViewModel : BaseViewModel
 
     async void LoadBoxCollection()
     {
-        _cancelTokenSource = new CancellationTokenSource();
+        var cts = new CancellationTokenSource();
+        _cancelTokenSource = cts;
         _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
@@ -417,18 +424,20 @@ public class VisualizeSaleLoanViewModel : BaseViewModel
         }
         catch (Exception ex)
         {
-            // Unlike the query methods, this catch does not clear IsBusy.
+            // Like the query methods, this catch clears IsBusy.
+            IsBusy = false;
             _statusNotifyService.ShowError(ex.Message);
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cts.Dispose();
         }
     }
 
     async void GetSaleCollection(string path)
     {
-        _cancelTokenSource = new CancellationTokenSource();
+        var cts = new CancellationTokenSource();
+        _cancelTokenSource = cts;
         _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
@@ -456,13 +465,14 @@ public class VisualizeSaleLoanViewModel : BaseViewModel
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cts.Dispose();
         }
     }
 
     async void GetSaleEntity(string path)
     {
-        _cancelTokenSource = new CancellationTokenSource();
+        var cts = new CancellationTokenSource();
+        _cancelTokenSource = cts;
         _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
@@ -485,13 +495,14 @@ public class VisualizeSaleLoanViewModel : BaseViewModel
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cts.Dispose();
         }
     }
 
     async void LoadOperationTypeCollection()
     {
-        _cancelTokenSource = new CancellationTokenSource();
+        var cts = new CancellationTokenSource();
+        _cancelTokenSource = cts;
         _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
@@ -508,17 +519,19 @@ public class VisualizeSaleLoanViewModel : BaseViewModel
         }
         catch (Exception ex)
         {
+            IsBusy = false;
             _statusNotifyService.ShowError(ex.Message);
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cts.Dispose();
         }
     }
 
     async void LoadMoneyCollection()
     {
-        _cancelTokenSource = new CancellationTokenSource();
+        var cts = new CancellationTokenSource();
+        _cancelTokenSource = cts;
         _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
@@ -535,18 +548,20 @@ public class VisualizeSaleLoanViewModel : BaseViewModel
         }
         catch (Exception ex)
         {
+            IsBusy = false;
             _statusNotifyService.ShowError(ex.Message);
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cts.Dispose();
         }
 
     }
 
     async void LoadShopCollection()
     {
-        _cancelTokenSource = new CancellationTokenSource();
+        var cts = new CancellationTokenSource();
+        _cancelTokenSource = cts;
         _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
@@ -562,11 +577,12 @@ public class VisualizeSaleLoanViewModel : BaseViewModel
         }
         catch (Exception ex)
         {
+            IsBusy = false;
             _statusNotifyService.ShowError(ex.Message);
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cts.Dispose();
         }
     }
     #endregion
