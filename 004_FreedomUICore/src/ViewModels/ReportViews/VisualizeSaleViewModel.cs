@@ -89,9 +89,9 @@ namespace Freedom.UICore.ViewModels.ReportViews
             _customerToken = Guid.NewGuid().ToString();
             _personToken = Guid.NewGuid().ToString();
 
-            // These four loads are async void and are not awaited, so they run together and each
-            // one overwrites _cancelTokenSource. A load that finishes first disposes the source it
-            // created, and can then dispose a source that a still-running load is using.
+            // These four loads are async void and are not awaited, so they run together. Each
+            // one creates and disposes its own cancellation source, so a load that finishes first
+            // does not affect a source that a still-running load is using.
             LoadMoneyCollection();
             LoadShopCollection();
             LoadBoxCollection();
@@ -337,8 +337,7 @@ namespace Freedom.UICore.ViewModels.ReportViews
         }
         /// <summary>
         /// Fetches the full sale report and opens the generated PDF with the shell's default
-        /// handler. The wait on that process keeps this method from returning until the viewer
-        /// closes.
+        /// handler. The method does not wait for the viewer to close.
         /// </summary>
         private async void VisualizeInternalControl(SaleBind saleBind)
         {
@@ -364,7 +363,7 @@ namespace Freedom.UICore.ViewModels.ReportViews
                 if (report != null)
                 {
                     var fullpath =_saleReport.GeneratePrintSaleInternalControlPDF(report);
-                    Process.Start(new ProcessStartInfo(fullpath) { UseShellExecute = true }).WaitForExit();
+                    Process.Start(new ProcessStartInfo(fullpath) { UseShellExecute = true });
                 }
             }
             catch (Exception ex)
@@ -637,10 +636,12 @@ namespace Freedom.UICore.ViewModels.ReportViews
                     var path = $"{_prefix}{_version}/{_sales}/{saleBind.Id}";
                     IsBusy = true;
                     var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                    if (!isSuccess) { IsBusy = false; return; }
                     // Single throws if the row is no longer listed, for example when the list was
                     // reloaded meanwhile. The catch then shows that error even though the server
-                    // delete has already happened. TotalSale is not recalculated here.
+                    // delete has already happened. TotalSale is recalculated after the removal.
                     SalesCollection.Remove(SalesCollection.Where(x => x.Id == saleBind.Id).Single());
+                    TotalSale = SalesCollection.Sum(x => x.TotalNet);
                     IsBusy = false;
                     _statusNotifyService.ShowSuccess(Lang.UpdateSuccessful);
                 }
@@ -661,18 +662,18 @@ namespace Freedom.UICore.ViewModels.ReportViews
         }
 
         /// <summary>
-        /// Loads the boxes of the session's shop, capped at LimitItem. On failure IsBusy is left as
-        /// it was.
+        /// Loads the boxes of the session's shop, capped at LimitItem. On failure IsBusy is
+        /// cleared.
         /// </summary>
         private async void LoadBoxCollection()
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
                 var path = $"{_prefix}{_version}/Boxes/shop/{_variableService.ShopRTO.Id}/offset/0/limit/{_variableService.LimitItem}";
                 IsBusy = true;
-                var response = await _apiService.GetListAsync<BoxRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<BoxRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 var collection = _mapper.Map<List<BoxBind>>(response);
                 BoxCollection.Clear();
                 BoxCollection.AddRange(collection);
@@ -680,9 +681,10 @@ namespace Freedom.UICore.ViewModels.ReportViews
             }
             catch (Exception ex)
             {
+                IsBusy = false;
                 _statusNotifyService.ShowError(ex.Message);
             }
-            finally { _cancelTokenSource.Dispose(); }
+            finally { cancelTokenSource.Dispose(); }
         }
         /// <summary>
         /// Replaces the list with the query result and recalculates the total. For example, rows
@@ -737,15 +739,15 @@ namespace Freedom.UICore.ViewModels.ReportViews
         }
         private async void LoadOperationTypeCollection()
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
                 // Only operation types of the sales subclass are offered. The enum is sent as its
                 // integer value.
                 var path = $"{_prefix}{_version}/OperationTypes/offset/0/limit/{_variableService.LimitItem}/subclass/{(int)OperationSubClass.Sales}";
                 IsBusy = true;
-                var operationTypeRTOs = await _apiService.GetListAsync<OperationTypeRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var operationTypeRTOs = await _apiService.GetListAsync<OperationTypeRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 var collection = _mapper.Map<List<OperationTypeBind>>(operationTypeRTOs);
                 OperationTypeCollection.Clear();
                 OperationTypeCollection.AddRange(collection);
@@ -753,19 +755,20 @@ namespace Freedom.UICore.ViewModels.ReportViews
             }
             catch (Exception ex)
             {
+                IsBusy = false;
                 _statusNotifyService.ShowError(ex.Message);
             }
-            finally { _cancelTokenSource.Dispose(); }
+            finally { cancelTokenSource.Dispose(); }
         }
         private async void LoadMoneyCollection()
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
                 var path = $"{_prefix}{_version}/Money/offset/0/limit/{_variableService.LimitItem}";
                 IsBusy = true;
-                var rsponse = await _apiService.GetListAsync<MoneyRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var rsponse = await _apiService.GetListAsync<MoneyRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 var collection = _mapper.Map<List<MoneyBind>>(rsponse);
                 MoneyCollection.Clear();
                 MoneyCollection.AddRange(collection);
@@ -773,20 +776,21 @@ namespace Freedom.UICore.ViewModels.ReportViews
             }
             catch (Exception ex)
             {
+                IsBusy = false;
                 _statusNotifyService.ShowError(ex.Message);
             }
-            finally { _cancelTokenSource.Dispose(); }
+            finally { cancelTokenSource.Dispose(); }
         }
         private async void LoadShopCollection()
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
                 // The shop list is capped at 100 entries, not at LimitItem like the other lists.
                 var path = $"{_prefix}{_version}/{_shops}{_offset}/0{_limit}/100";
                 IsBusy = true;
-                var shops = await _apiService.GetListAsync<ShopRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var shops = await _apiService.GetListAsync<ShopRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 var collection = _mapper.Map<List<ShopBind>>(shops);
                 ShopCollection.Clear();
                 ShopCollection.AddRange(collection);
@@ -794,9 +798,10 @@ namespace Freedom.UICore.ViewModels.ReportViews
             }
             catch (Exception ex)
             {
+                IsBusy = false;
                 _statusNotifyService.ShowError(ex.Message);
             }
-            finally { _cancelTokenSource.Dispose(); }
+            finally { cancelTokenSource.Dispose(); }
         }
 
 
