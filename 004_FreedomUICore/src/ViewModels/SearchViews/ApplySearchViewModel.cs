@@ -27,6 +27,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
     public class ApplySearchViewModel : BaseViewModel
     {
         private string _searhText;
+        private string? _activeSearchText;
 
         public ApplySearchViewModel()
         {
@@ -54,6 +55,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void Delete(ApplyBind entity)
         {
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
                 if (!_networkService.CheckIfInternet())
@@ -69,12 +71,12 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 {
                     // Each request gets a new token source, so this call alone is bounded by the
                     // configured timeout.
-                    _cancelTokenSource = new();
-                    _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                    cancelTokenSource = new CancellationTokenSource();
+                    cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
                     IsBusy = true;
                     var path = $"{_prefix}{_version}{_controller}/{entity.Id}";
-                    var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                    var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, cancelTokenSource.Token);
                     if (!isSuccess)
                     {
                         IsBusy = false;
@@ -82,6 +84,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                     }
 
                     Collection.Remove(entity);
+                    OffSetStatus--;
 
                     IsBusy = false;
                     _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
@@ -94,13 +97,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource?.Dispose();
             }
         }
 
         /// <summary>
         /// The cursor moves forward before the path is built. With a page size of 20, the first
-        /// press asks for offset 20 and the next for 40. The current search text is kept so later
+        /// press asks for offset 20 and the next for 40. The last search's text is kept so later
         /// pages match the filter, and rows are added without clearing the list.
         /// </summary>
         private void LoadMore()
@@ -109,13 +112,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
             OffSetStatus += _variableService.LimitItem;
 
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
             {
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             }
             else
             {
-                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(SearhText.Trim().ToUpper())}";
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(_activeSearchText.Trim().ToUpper())}";
             }
 
             LoadCollection(path, false);
@@ -128,6 +131,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private void Reload()
         {
             OffSetStatus = 0;
+            _activeSearchText = null;
 
             var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
 
@@ -160,6 +164,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         {
             if (string.IsNullOrEmpty(SearhText))
                 return;
+            _activeSearchText = SearhText;
             OffSetStatus = 0;
 
             var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(SearhText.Trim().ToUpper())}";
@@ -201,13 +206,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private async void LoadCollection(string path, bool clearBeforeLoading)
         {
 
-            _cancelTokenSource = new();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             try
             {
                 IsBusy = true;
-                var response = await _apiService.GetListAsync<ApplyRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<ApplyRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 // The list is cleared only after the response arrives. The old rows stay visible
                 // while the request runs and remain if it fails.
                 if (clearBeforeLoading)
@@ -228,12 +233,16 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             catch (Exception ex)
             {
+                if (!clearBeforeLoading)
+                {
+                    OffSetStatus -= _variableService.LimitItem;
+                }
                 IsBusy = false;
                 _statusNotifyService.ShowError(ex.Message);
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
@@ -260,6 +269,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 NavParameter = navParameter;
             }
             OffSetStatus = 0;
+            _activeSearchText = null;
 
             var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
