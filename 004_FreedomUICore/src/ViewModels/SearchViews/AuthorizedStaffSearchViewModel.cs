@@ -32,6 +32,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
     public class AuthorizedStaffSearchViewModel : BaseViewModel
     {
         private string _searhText;
+        private string? _activeSearchText;
 
         public AuthorizedStaffSearchViewModel()
         {
@@ -59,6 +60,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void Delete(AuthorizedStaffBind entity)
         {
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
                 if (!_networkService.CheckIfInternet())
@@ -71,12 +73,12 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 {
                     // Each request gets a new token source, so this call is bounded by the
                     // configured timeout.
-                    _cancelTokenSource = new();
-                    _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                    cancelTokenSource = new CancellationTokenSource();
+                    cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
                     IsBusy = true;
                     var path = $"{_prefix}{_version}{_controller}/{entity.Id}";
-                    var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                    var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, cancelTokenSource.Token);
                     if (!isSuccess)
                     {
                         IsBusy = false;
@@ -84,6 +86,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                     }
 
                     Collection.Remove(entity);
+                    OffSetStatus--;
 
                     IsBusy = false;
                     _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
@@ -96,7 +99,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource?.Dispose();
             }
         }
         /// <summary>
@@ -108,7 +111,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private void LoadMore()
         {
             var path = "";
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
             {
                 OffSetStatus += _variableService.LimitItem;
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{_variableService.LimitItem}";
@@ -116,7 +119,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             else
             {
                 OffSetStatus += _variableService.LimitItem;
-                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{_variableService.LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(SearhText.Trim().ToUpper())}";
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{_variableService.LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(_activeSearchText.Trim().ToUpper())}";
             }
 
             LoadCollection(path, false);
@@ -128,6 +131,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private void Reload()
         {
             OffSetStatus = 0;
+            _activeSearchText = null;
 
             var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{_variableService.LimitItem}";
 
@@ -169,6 +173,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         {
             if (string.IsNullOrEmpty(SearhText))
                 return;
+            _activeSearchText = SearhText;
             OffSetStatus = 0;
 
             var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{_variableService.LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(SearhText.Trim().ToUpper())}";
@@ -230,13 +235,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private async void LoadCollection(string path, bool clearBeforeLoading)
         {
 
-            _cancelTokenSource = new();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             try
             {
                 IsBusy = true;
-                var authorizedStaffs = await _apiService.GetListAsync<AuthorizedStaffRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var authorizedStaffs = await _apiService.GetListAsync<AuthorizedStaffRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 if (clearBeforeLoading)
                 {
                     // Sets the cursor back to 0 whenever the list restarts, so the next LoadMore
@@ -250,12 +255,15 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             catch (Exception ex)
             {
+                // A failed next page puts the cursor back, so trying again asks for the same page.
+                if (!clearBeforeLoading)
+                    OffSetStatus -= _variableService.LimitItem;
                 IsBusy = false;
                 _statusNotifyService.ShowError(ex.Message);
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
@@ -295,6 +303,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // Every arrival reloads the first unfiltered page and moves focus to the search box by
             // its name.
             OffSetStatus = 0;
+            _activeSearchText = null;
             var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{_variableService.LimitItem}";
             LoadCollection(path, true);
 
