@@ -26,6 +26,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
     {
         #region Fields
         private string _searhText;
+        private string? _activeSearchText;
         private bool _authorizingOfficierButtonVisible;
         private ObservableCollection<AuthorizingOfficerBind> _collection;
         private readonly string _controller = "/AuthorizingOfficer";
@@ -65,8 +66,8 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private async void Delete(AuthorizingOfficerBind entity)
         {
             // The connectivity check and the confirmation both run before the cancel source is
-            // created, yet the finally block disposes _cancelTokenSource, so on those early
-            // returns it disposes whatever source is still held from an earlier request.
+            // created, so the finally block disposes only the source this call created.
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
                 if (!_networkService.CheckIfInternet())
@@ -79,13 +80,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 // list unchanged.
                 if (result == MessageBoxResult.OK)
                 {
-                    _cancelTokenSource = new();
-                    _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                    cancelTokenSource = _cancelTokenSource = new();
+                    cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
                     IsBusy = true;
 
                     string path = $"{_prefix}{_version}{_controller}/{entity.Id}";
-                    bool isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                    bool isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, cancelTokenSource.Token);
                     // A false result leaves the row in the list, so the screen keeps matching the
                     // server when the delete is refused.
                     if (!isSuccess)
@@ -94,9 +95,8 @@ namespace Freedom.UICore.ViewModels.SearchViews
                         return;
                     }
                     // The row is removed locally instead of reloading the page, so OffSetStatus is
-                    // left as it is and the next LoadMore request comes after one server row is
-                    // gone.
-                    Collection.Remove(entity);
+                    // moved back by one to match the server row that is gone.
+                    if (Collection.Remove(entity)) OffSetStatus--;
                     IsBusy = false;
                     _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
                 }
@@ -108,7 +108,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource?.Dispose();
             }
         }
 
@@ -120,7 +120,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // The offset moves forward by one page before the path is built. With LimitItem 20,
             // the first LoadMore asks for offset 20 and the next for 40.
             string path = "";
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
             {
                 OffSetStatus += _variableService.LimitItem;
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{_variableService.LimitItem}";
@@ -128,7 +128,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             else
             {
                 OffSetStatus += _variableService.LimitItem;
-                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{_variableService.LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(SearhText.Trim().ToUpper())}";
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{_variableService.LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(_activeSearchText.Trim().ToUpper())}";
             }
             // false appends the page to the rows already shown instead of replacing them.
             LoadCollection(path, false);
@@ -141,6 +141,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         {
             // Reload ignores any search text and starts again from the first unfiltered page.
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{_variableService.LimitItem}";
             LoadCollection(path, true);
         }
@@ -186,6 +187,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // unfiltered list comes back. A text made only of spaces gets past this check and is
             // trimmed to an empty filter.
             if (string.IsNullOrEmpty(SearhText)) return;
+            _activeSearchText = SearhText;
             OffSetStatus = 0;
             // The text is trimmed and upper-cased before URL encoding, so the filter sent to the
             // server does not depend on case.
@@ -225,12 +227,12 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void LoadCollection(string path, bool clearBeforeLoading)
         {
-            _cancelTokenSource = new();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            CancellationTokenSource cancelTokenSource = _cancelTokenSource = new();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
                 IsBusy = true;
-                IEnumerable<AuthorizingOfficerRTO> authorizingOfficers = await _apiService.GetListAsync<AuthorizingOfficerRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                IEnumerable<AuthorizingOfficerRTO> authorizingOfficers = await _apiService.GetListAsync<AuthorizingOfficerRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 // The list is cleared only after the request succeeds, so a failed or timed-out
                 // reload leaves the earlier rows in place.
                 if (clearBeforeLoading)
@@ -244,11 +246,12 @@ namespace Freedom.UICore.ViewModels.SearchViews
             catch (Exception ex)
             {
                 IsBusy = false;
+                if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem;
                 _statusNotifyService.ShowError(ex.Message);
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
         #endregion
@@ -288,8 +291,9 @@ namespace Freedom.UICore.ViewModels.SearchViews
                     AuthorizingOfficierButtonVisible = isFilledFromEAddressBook;
                 }
             }
-            // OffSetStatus is not reset here, but the true flag resets it to 0 in LoadCollection
-            // once the request succeeds.
+            // OffSetStatus is reset here so the first page is requested from the start.
+            OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{_variableService.LimitItem}";
             LoadCollection(path, true);
             FocusInitialize("searchTextbox");
