@@ -21,6 +21,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
     {
         #region Fields
         private string _searhText;
+        private string? _activeSearchText;
         private ObservableCollection<BoxBind> _collection;
         private readonly string _controller = "/Boxes";
         #endregion
@@ -52,6 +53,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void Delete(BoxBind entity)
         {
+            CancellationTokenSource? deleteTokenSource = null;
             try
             {
                 if (!_networkService.CheckIfInternet())
@@ -62,7 +64,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 MessageBoxResult result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
                 if (result == MessageBoxResult.OK)
                 {
-                    _cancelTokenSource = new();
+                    deleteTokenSource = _cancelTokenSource = new();
                     _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
                     IsBusy = true;
@@ -75,9 +77,10 @@ namespace Freedom.UICore.ViewModels.SearchViews
                         return;
                     }
                     // The row is removed locally instead of reloading the page, so OffSetStatus is
-                    // left as it is and the next LoadMore request comes after one server row is
-                    // gone.
+                    // lowered by one and the next LoadMore request does not pass over the server
+                    // row that moved up.
                     Collection.Remove(entity);
+                    OffSetStatus--;
                     IsBusy = false;
                     _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
                 }
@@ -89,7 +92,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                deleteTokenSource?.Dispose();
             }
         }
 
@@ -102,7 +105,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // The offset goes up by _variableService.LimitItem, while the path asks for LimitItem.
             // Paging keeps in step only while the two values are equal.
             OffSetStatus += _variableService.LimitItem;
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
             {
                 // The offset moves forward by one page before the path is built. With LimitItem
                 // 20, the first LoadMore asks for offset 20 and the next for 40.
@@ -110,7 +113,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             else
             {
-                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(SearhText.Trim().ToUpper())}";
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(_activeSearchText.Trim().ToUpper())}";
             }
             
             LoadCollection(path, false);
@@ -122,6 +125,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private void Reload()
         {
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
         }
@@ -151,6 +155,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // An empty search keeps the current list. The text is trimmed and upper-cased before
             // encoding, so a text made only of spaces sends an empty filter.
             if (string.IsNullOrEmpty(SearhText)) return;
+            _activeSearchText = SearhText;
             OffSetStatus = 0;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(SearhText.Trim().ToUpper())}";
             LoadCollection(path, true);
@@ -177,12 +182,12 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void LoadCollection(string path, bool clearBeforeLoading)
         {
-            _cancelTokenSource = new();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
                 IsBusy = true;
-                IEnumerable<BoxRTO> boxRTOs = await _apiService.GetListAsync<BoxRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                IEnumerable<BoxRTO> boxRTOs = await _apiService.GetListAsync<BoxRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 // The list is cleared only after the request succeeds, so a failed or timed-out
                 // reload leaves the earlier rows in place.
                 if(clearBeforeLoading)
@@ -195,12 +200,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             catch (Exception ex)
             {
+                if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem;
                 IsBusy = false;
                 _statusNotifyService.ShowError(ex.Message);
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
         #endregion
@@ -227,6 +233,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 NavParameter = navParameter;
             }
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
             _topBarService.SetPageTitle(PageTitle);
