@@ -23,6 +23,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
     public class CategorySearchViewModel : BaseViewModel
     {
         private string _searhText;
+        private string? _activeSearchText;
         private ObservableCollection<CategoryBind> _collection;
         private readonly string _controller = "/Categories";
 
@@ -49,6 +50,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
         private async void Delete(CategoryBind entity)
         {
+            CancellationTokenSource? deleteTokenSource = null;
             try
             {
                 if (!_networkService.CheckIfInternet())
@@ -63,7 +65,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 {
                     // A new source per request replaces the shared field, so the timeout from
                     // GetCancelTokenAfter covers only this delete call.
-                    _cancelTokenSource = new CancellationTokenSource();
+                    _cancelTokenSource = deleteTokenSource = new CancellationTokenSource();
                     _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
                     IsBusy = true;
@@ -80,6 +82,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                     // The row is removed locally only after the server reports success, so the
                     // list never drops a record that still exists remotely.
                     Collection.Remove(entity);
+                    OffSetStatus--;
                     IsBusy = false;
                     _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
                 }
@@ -87,9 +90,9 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             catch (Exception ex) { IsBusy = false; _statusNotifyService.ShowError(ex.Message); }
             finally {
-                // Runs also when there was no connection or the user declined, in which case it
-                // disposes whatever source the previous request left behind.
-                _cancelTokenSource.Dispose();
+                // Runs also when there was no connection or the user declined, in which case no
+                // source was created here and nothing is disposed.
+                deleteTokenSource?.Dispose();
             }
 
         }
@@ -102,15 +105,15 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // second page asks from offset 20.
             OffSetStatus += _variableService.LimitItem;
 
-            // The current search text is reused, so further pages stay within the same filter; an
-            // empty text pages the unfiltered list.
-            if (string.IsNullOrEmpty(SearhText))
+            // The last search's text is reused, so further pages stay within the same filter; no
+            // search pages the unfiltered list.
+            if (string.IsNullOrEmpty(_activeSearchText))
             {     
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             }
             else
             {
-                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
             }
             // False keeps the rows already shown and appends the next page after them.
             LoadCollection(path, false);
@@ -123,6 +126,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private void Reload()
         {
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
         }
@@ -152,6 +156,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
             // An empty search does nothing; Reload is the way back to the unfiltered list.
             if (string.IsNullOrEmpty(SearhText)) { return; }
+            _activeSearchText = SearhText;
 
             OffSetStatus = 0;
             // The text is trimmed, upper-cased and encoded before it goes into the path, so " abc"
@@ -192,13 +197,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void LoadCollection(string path, bool clearBeforeLoading)
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             try
             {
                 IsBusy = true;
-                var response = await _apiService.GetListAsync<CategoryRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<CategoryRTO>(path, _variableService.Token, cancelTokenSource.Token);
 
                 // The list is cleared only after the response arrives, so a failed request leaves
                 // the old rows on screen.
@@ -213,10 +218,15 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 IsBusy = false;
                 
             }
-            catch (Exception ex) { IsBusy = false; _statusNotifyService.ShowError(ex.Message); }
+            catch (Exception ex)
+            {
+                if (!clearBeforeLoading)
+                    OffSetStatus -= _variableService.LimitItem;
+                IsBusy = false; _statusNotifyService.ShowError(ex.Message);
+            }
             finally {
                 
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
 
         }
@@ -244,6 +254,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // Each visit starts again at the first unfiltered page, replacing whatever the list
             // held before.
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
             _topBarService.SetPageTitle(PageTitle);
