@@ -23,6 +23,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
     public class CitySearchViewModel : BaseViewModel
     {
         private string _searhText;
+        private string? _activeSearchText;
         private ObservableCollection<CityBind> _collection;
         private readonly string _controller = "/Cities";
 
@@ -49,6 +50,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
         private async void Delete(CityBind city)
         {
+            CancellationTokenSource? requestSource = null;
             try
             {
                
@@ -64,7 +66,8 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 {
                     // A new source per request replaces the shared field, so the timeout from
                     // GetCancelTokenAfter covers only this delete call.
-                    _cancelTokenSource = new CancellationTokenSource();
+                    requestSource = new CancellationTokenSource();
+                    _cancelTokenSource = requestSource;
                     _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
                     IsBusy = true;
@@ -81,6 +84,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                     // The row is removed locally only after the server confirms, so the list never
                     // drops a city that still exists remotely.
                     Collection.Remove(city);
+                    OffSetStatus--;
                     IsBusy = false;
                     _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
                 }
@@ -88,9 +92,9 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             catch (Exception ex) { IsBusy = false; _statusNotifyService.ShowError(ex.Message); }
             finally {
-                // Runs also when there was no connection or the user declined, disposing whatever
-                // source the previous request left in the field.
-                _cancelTokenSource.Dispose();
+                // Runs also when there was no connection or the user declined, disposing only the
+                // source this call created.
+                requestSource?.Dispose();
             }
 
         }
@@ -103,15 +107,15 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // second page asks from offset 20.
             OffSetStatus += _variableService.LimitItem;
 
-            // Further pages reuse the current search text and stay within that filter; with no
-            // text they page the full list.
-            if (string.IsNullOrEmpty(SearhText))
+            // Further pages reuse the last search's text and stay within that filter; with no
+            // search they page the full list.
+            if (string.IsNullOrEmpty(_activeSearchText))
             {     
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             }
             else
             {
-                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
             }
             // False appends the next page to the cities already shown.
             LoadCollection(path, false);
@@ -124,6 +128,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private void Reload()
         {
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
         }
@@ -170,6 +175,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
             // An empty search does nothing; Reload is the way back to the unfiltered list.
             if (string.IsNullOrEmpty(SearhText)) { return; }
+            _activeSearchText = SearhText;
            
             // LoadCollection is async void and catches its own errors, so this catch sees only
             // failures while building the path.
@@ -201,13 +207,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void LoadCollection(string path, bool clearBeforeLoading)
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             try
             {
                 IsBusy = true;
-                var cityRTOs = await _apiService.GetListAsync<CityRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var cityRTOs = await _apiService.GetListAsync<CityRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 
                 // Clearing waits for the response, so a failed request keeps the previous cities
                 // visible.
@@ -223,10 +229,10 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 IsBusy = false;
                 
             }
-            catch (Exception ex) { IsBusy = false; _statusNotifyService.ShowError(ex.Message); }
+            catch (Exception ex) { IsBusy = false; if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem; _statusNotifyService.ShowError(ex.Message); }
             finally {
                 
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
 
         }
@@ -253,6 +259,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
             // Each visit restarts at the first unfiltered page and replaces the current list.
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
             _topBarService.SetPageTitle(PageTitle);
