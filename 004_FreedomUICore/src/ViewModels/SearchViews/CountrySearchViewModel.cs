@@ -23,6 +23,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
     public class CountrySearchViewModel : BaseViewModel
     {
         private string _searhText;
+        private string? _activeSearchText;
         private ObservableCollection<CountryBind> _collection;
         private readonly string _controller = "/Countries";
 
@@ -49,6 +50,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
         private async void Delete(CountryBind country)
         {
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
                 if (!_networkService.CheckIfInternet())
@@ -63,8 +65,9 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 {
                     // A new source per request replaces the shared field; its timeout comes from
                     // GetCancelTokenAfter.
-                    _cancelTokenSource = new CancellationTokenSource();
-                    _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                    cancelTokenSource = new CancellationTokenSource();
+                    _cancelTokenSource = cancelTokenSource;
+                    cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
                     IsBusy = true;
                     string path = _prefix + _version + _controller + "/" + country.Id;
@@ -80,6 +83,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                     // Removed locally only after the server reports success, so the screen matches
                     // the remote data.
                     Collection.Remove(country);
+                    OffSetStatus--;
                     IsBusy = false;
                     _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
                 }
@@ -87,9 +91,9 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             catch (Exception ex) { IsBusy = false; _statusNotifyService.ShowError(ex.Message); }
             finally {
-                // Also runs when the user declined or was offline, disposing the source left by
-                // the previous request.
-                _cancelTokenSource.Dispose();
+                // Also runs when the user declined or was offline; only this request's own source
+                // is disposed.
+                cancelTokenSource?.Dispose();
             }
 
         }
@@ -103,13 +107,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
             OffSetStatus += _variableService.LimitItem;
 
             // Paging keeps the active search filter; with empty text it pages the full list.
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
             {     
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             }
             else
             {
-                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
             }
             // False appends this page to the countries already shown.
             LoadCollection(path, false);
@@ -122,6 +126,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private void Reload()
         {
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
         }
@@ -151,6 +156,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
             // An empty search does nothing; use Reload for the unfiltered list.
             if (string.IsNullOrEmpty(SearhText)) { return; }
+            _activeSearchText = SearhText;
 
             // LoadCollection handles its own errors, so this catch only sees failures while
             // building the path.
@@ -194,13 +200,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void LoadCollection(string path, bool clearBeforeLoading)
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             try
             {
                 IsBusy = true;
-                var response = await _apiService.GetListAsync<CountryRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<CountryRTO>(path, _variableService.Token, cancelTokenSource.Token);
 
                 // The clear happens after the response arrives, so a failed request leaves the old
                 // rows on screen.
@@ -215,10 +221,10 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 IsBusy = false;
                 
             }
-            catch (Exception ex) { IsBusy = false; _statusNotifyService.ShowError(ex.Message); }
+            catch (Exception ex) { IsBusy = false; if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem; _statusNotifyService.ShowError(ex.Message); }
             finally {
                 
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
 
         }
@@ -245,6 +251,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
             // Every visit reloads the first unfiltered page and replaces the current list.
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
             _topBarService.SetPageTitle(PageTitle);
