@@ -26,6 +26,7 @@ namespace Freedom.UICore.ViewModels.SearchViews;
 public class CustomerSearchViewModel : BaseViewModel
 {
     private string _searhText;
+    private string? _activeSearchText;
     private ObservableCollection<CustomerBind> _collection;
 
     /// <summary>
@@ -77,6 +78,7 @@ public class CustomerSearchViewModel : BaseViewModel
     /// </summary>
     private async void Delete(CustomerBind entity)
     {
+        CancellationTokenSource? cancelTokenSource = null;
         try
         {
             if (!_networkService.CheckIfInternet())
@@ -88,15 +90,15 @@ public class CustomerSearchViewModel : BaseViewModel
 
             var result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
             if (result != System.Windows.MessageBoxResult.OK) return;
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             IsBusy = true;
 
             // For example, a customer with Id 7 gives a path ending in /Customers/7.
             var path = $@"{_prefix}{_version}{_controller}/{entity.Id}";
             var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token,
-                                                                _cancelTokenSource.Token);
+                                                                cancelTokenSource.Token);
             if (!isSuccess)
             {
                 IsBusy = false;
@@ -104,6 +106,7 @@ public class CustomerSearchViewModel : BaseViewModel
             }
             // Removing the instance the command passed in keeps the list in step without a reload.
             Collection.Remove(entity);
+            OffSetStatus--;
 
             IsBusy = false;
             _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
@@ -115,24 +118,24 @@ public class CustomerSearchViewModel : BaseViewModel
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource?.Dispose();
         }
     }
 
     /// <summary>
     /// OffSetStatus is raised before the path is built, so if _variableService.LimitItem is 20,
-    /// later calls after a reload ask for offsets 20 and then 40. When search text is present, the
-    /// filter segment is kept so that the extra pages stay inside the same search.
+    /// later calls after a reload ask for offsets 20 and then 40. After a search, its filter
+    /// segment is kept so that the extra pages stay inside the same search.
     /// </summary>
     private void LoadMore()
     {
         var path = "";
         OffSetStatus += _variableService.LimitItem;
-        if (string.IsNullOrEmpty(SearhText))
+        if (string.IsNullOrEmpty(_activeSearchText))
             path = $@"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
 
         else
-            path = $@"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+            path = $@"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
 
         LoadCollection(path, false);
     }
@@ -143,6 +146,7 @@ public class CustomerSearchViewModel : BaseViewModel
     private void Reload()
     {
         OffSetStatus = 0;
+        _activeSearchText = null;
         var path = $@"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
 
         LoadCollection(path, true);
@@ -169,6 +173,7 @@ public class CustomerSearchViewModel : BaseViewModel
         // Empty text does nothing, and an earlier filter stays in effect until Reload.
         if(string.IsNullOrEmpty(SearhText)) return;
 
+        _activeSearchText = SearhText;
         OffSetStatus = 0;
         // The text is trimmed, upper-cased and URL-encoded, so " ab " is sent as AB.
         var path = $@"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
@@ -210,15 +215,15 @@ public class CustomerSearchViewModel : BaseViewModel
     /// </summary>
     private async void LoadCollection(string path, bool clearBeforeLoading)
     {
-        _cancelTokenSource = new CancellationTokenSource();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
         try
         {
             IsBusy = true;
 
             var response = await _apiService.GetListAsync<CustomerRTO>(path,
                                                         _variableService.Token,
-                                                        _cancelTokenSource.Token);
+                                                        cancelTokenSource.Token);
 
             if (clearBeforeLoading)
             {
@@ -235,11 +240,12 @@ public class CustomerSearchViewModel : BaseViewModel
         catch (Exception ex)
         {
             IsBusy = false;
+            if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem;
             _statusNotifyService.ShowError(ex.Message);
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
 
@@ -265,6 +271,7 @@ public class CustomerSearchViewModel : BaseViewModel
         }
 
         OffSetStatus = 0;
+        _activeSearchText = null;
         var strGet = $@"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         LoadCollection(strGet, true);
 
