@@ -63,19 +63,20 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
         #region METHODS
         private readonly string _controller = "/Drugs";
+        private string? _activeSearchText;
 
         /// <summary>
-        /// Async void, so callers cannot await it; a second call replaces _cancelTokenSource while
-        /// an earlier request may still be using the old one.
+        /// Async void, so callers cannot await it; each call makes and disposes its own token
+        /// source, so an overlapping call cannot dispose the one an earlier request still uses.
         /// </summary>
         private async void LoadCollection(string path, bool clearBeforeLoading)
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService!.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService!.GetCancelTokenAfter());
             try
             {
                 IsBusy = true;
-                var response = await _apiService!.GetListAsync<DrugRTO>(path, _variableService!.Token, _cancelTokenSource.Token);
+                var response = await _apiService!.GetListAsync<DrugRTO>(path, _variableService!.Token, cancelTokenSource.Token);
                 // The list is cleared only after the response arrives, so a failed request leaves
                 // the rows already shown in place.
                 if (clearBeforeLoading)
@@ -95,11 +96,12 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 // Any failure, including the timeout set by CancelAfter, ends up here as an error
                 // message.
                 IsBusy = false;
+                if (!clearBeforeLoading) OffSetStatus -= _variableService!.LimitItem;
                 _statusNotifyService!.ShowError(ex.Message);
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
@@ -117,6 +119,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 NavParameter = nav;
             }
             OffSetStatus = 0;
+            _activeSearchText = null;
             // Example with a limit of 20: the first request asks for offset 0 and limit 20, and
             // LoadMore then asks for offset 20.
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
@@ -139,6 +142,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void Delete(DrugBind entity)
         {
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
                 if (!_networkService!.CheckIfInternet())
@@ -149,11 +153,11 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 var result = _messageService!.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
                 if (result == System.Windows.MessageBoxResult.OK)
                 {
-                    _cancelTokenSource = new CancellationTokenSource();
-                    _cancelTokenSource.CancelAfter(_findResourcesService!.GetCancelTokenAfter());
+                    cancelTokenSource = new CancellationTokenSource();
+                    cancelTokenSource.CancelAfter(_findResourcesService!.GetCancelTokenAfter());
                     IsBusy = true;
                     string path = $"{_prefix}{_version}{_controller}/{entity.Id}";
-                    var isSuccess = await _apiService!.DeleteAsync(path, _variableService!.Token, _cancelTokenSource.Token);
+                    var isSuccess = await _apiService!.DeleteAsync(path, _variableService!.Token, cancelTokenSource.Token);
                     // When the service reports failure, the row stays in the list and no success
                     // message is shown.
                     if (!isSuccess)
@@ -162,6 +166,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                         return;
                     }
                     Collection!.Remove(entity);
+                    OffSetStatus--;
                     IsBusy = false;
                     _statusNotifyService!.ShowSuccess(Lang.RecordsProcessedSuccessfully);
                 }
@@ -173,24 +178,24 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource?.Dispose();
             }
         }
         private void LoadMore()
         {
             string path = "";
-            // The offset moves forward before the request and is not moved back if the request
-            // fails, so a retry after a failure asks for the next page.
+            // The offset moves forward before the request and is moved back if the request
+            // fails, so a retry after a failure asks for the same page.
             OffSetStatus += _variableService!.LimitItem;
-            // Keeps the current description filter, so loading more goes on with the same search
+            // Keeps the applied description filter, so loading more goes on with the same search
             // result rather than the full list.
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
             {
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             }
             else 
             {
-                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
             }
 
             LoadCollection(path, false);
@@ -203,6 +208,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private void Reload()
         {
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
         }
@@ -230,6 +236,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             try
             {
                 OffSetStatus = 0;
+                _activeSearchText = SearhText;
                 string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
                 LoadCollection(path, true);
             }
