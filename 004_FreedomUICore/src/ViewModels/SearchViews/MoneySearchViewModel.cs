@@ -30,6 +30,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
     {
         string _searhText;
         ObservableCollection<MoneyBind> _collection;
+        private string? _activeSearchText;
         /// <summary>
         /// Segment added after the prefix and version to every request path, e.g. prefix, version,
         /// "/Money", "/" and the id when deleting.
@@ -61,6 +62,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void Delete(MoneyBind entity)
         {
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
                 if (!_networkService.CheckIfInternet())
@@ -71,11 +73,12 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 MessageBoxResult result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
                 if (result == MessageBoxResult.OK)
                 {
-                    _cancelTokenSource = new CancellationTokenSource();
-                    _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                    cancelTokenSource = new CancellationTokenSource();
+                    _cancelTokenSource = cancelTokenSource;
+                    cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
                     IsBusy = true;
                     string path = $"{_prefix}{_version}{_controller}/{entity.Id}";
-                    bool isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                    bool isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, cancelTokenSource.Token);
                     // If the server reports failure the row is kept and only IsBusy is reset.
                     if (!isSuccess)
                     {
@@ -84,6 +87,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                     }
                     // Local removal follows a successful server delete, never precedes it.
                     Collection.Remove(entity);
+                    OffSetStatus--;
                     IsBusy = false;
                     _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
                 }
@@ -95,27 +99,27 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource?.Dispose();
             }
         }
 
         /// <summary>
         /// The offset is raised by one page before the path is built: with a page size of 25, the
-        /// first call requests from offset 25 and the next from 50. New rows are appended, and text
-        /// still in the box keeps the filter for later pages.
+        /// first call requests from offset 25 and the next from 50. New rows are appended, and the
+        /// filter of the loaded list is kept for later pages.
         /// </summary>
         private void LoadMore()
         {
             string path = "";
             OffSetStatus += _variableService.LimitItem;
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
             {
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             }
             else
             {
                 // Trimming and upper-casing before encoding make " usd" and "USD" the same filter.
-                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
             }
 
             LoadCollection(path, false);
@@ -128,6 +132,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private void Reload()
         {
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
         }
@@ -159,6 +164,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             OffSetStatus = 0;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+            _activeSearchText = SearhText;
             LoadCollection(path, true);
         }
 
@@ -188,12 +194,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void LoadCollection(string path, bool clearBeforeLoading)
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            CancellationTokenSource cancelTokenSource = new CancellationTokenSource();
+            _cancelTokenSource = cancelTokenSource;
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
                 IsBusy = true;
-                IEnumerable<MoneyRTO> response = await _apiService.GetListAsync<MoneyRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                IEnumerable<MoneyRTO> response = await _apiService.GetListAsync<MoneyRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 // The clear waits for the response, so the old rows remain while loading and after
                 // a failed request.
                 if (clearBeforeLoading)
@@ -207,11 +214,15 @@ namespace Freedom.UICore.ViewModels.SearchViews
             catch (Exception ex)
             {
                 IsBusy = false;
+                if (!clearBeforeLoading)
+                {
+                    OffSetStatus -= _variableService.LimitItem;
+                }
                 _statusNotifyService.ShowError(ex.Message);
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
@@ -233,6 +244,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 NavParameter = args;
             }
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
             _topBarService.SetPageTitle(PageTitle);
