@@ -54,6 +54,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void Delete(PackageBind entity)
         {
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
                 // Checked before the confirmation dialog so the user is not asked to confirm a
@@ -69,17 +70,17 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 if (result == MessageBoxResult.OK)
                 {
                     /* Start Center Loading */
-                    _cancelTokenSource = new();
+                    cancelTokenSource = new();
                     // Bounds the request with the configured timeout; when it elapses the call is
                     // cancelled and the catch block shows the error.
-                    _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                    cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
                     IsBusy = true;
 
                     /* Prepare api path */
                     string path = $"{_prefix}{_version}{_controller}/{entity.Id}";
 
                     /* Send delete request to api */
-                    var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                    var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, cancelTokenSource.Token);
 
                     // The row stays in the list when the server reports failure, so the list keeps
                     // matching the server.
@@ -91,6 +92,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
                     /*Local delete*/
                     Collection.Remove(entity);
+                    OffSetStatus--;
 
                     /* Stop Center Loading */
                     IsBusy = false;
@@ -104,15 +106,15 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             finally
             {
-                // Runs even when there is no internet or the dialog is declined, so it disposes
-                // whichever token source was created last, possibly one from an earlier request.
-                _cancelTokenSource.Dispose();
+                // Disposes only a token source created by this call; with no internet or a declined
+                // dialog nothing was created here, so nothing is disposed.
+                cancelTokenSource?.Dispose();
             }
         }
 
         /// <summary>
         /// Moves the offset forward by one page and appends the next page without clearing, keeping
-        /// the current description filter when search text is present.
+        /// the description filter of the last search.
         /// </summary>
         private void LoadMore()
         {
@@ -120,7 +122,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // Example: with a page size of 20, successive calls request offsets 20, 40, 60.
             OffSetStatus += _variableService.LimitItem;
 
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
             {
                 urlParameters = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             }
@@ -128,7 +130,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             {
                 // Text is trimmed and upper-cased before URL encoding, so "  abc " and "ABC" send
                 // the same filter.
-                urlParameters = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+                urlParameters = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
             }
             LoadCollection(urlParameters, false);
         }
@@ -139,6 +141,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private void Reload()
         {
             OffSetStatus = 0;
+            _activeSearchText = null;
             string urlParameters = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(urlParameters, true);
         }
@@ -168,6 +171,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // An empty search box does nothing here; Reload is the way to list all records again.
             if (string.IsNullOrEmpty(SearhText)) return;
 
+            _activeSearchText = SearhText;
             OffSetStatus = 0;
             string urlParameters = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
             LoadCollection(urlParameters, true);
@@ -188,6 +192,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
         #region [ DECLARATIONS ]
 
+        private string? _activeSearchText;
         private readonly string _controller = "/Packages";
 
         #endregion [ DECLARATIONS ]
@@ -242,8 +247,8 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void LoadCollection(string path, bool clearBeforeLoading)
         {
-            _cancelTokenSource = new();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             try
             {
@@ -251,7 +256,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 IsBusy = true;
 
                 /* Send request to api */
-                IEnumerable<PackageRTO> response = await _apiService.GetListAsync<PackageRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                IEnumerable<PackageRTO> response = await _apiService.GetListAsync<PackageRTO>(path, _variableService.Token, cancelTokenSource.Token);
 
                 // Clearing happens only after the response arrives, so a failed request leaves the
                 // previous rows visible.
@@ -267,12 +272,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             catch (Exception ex)
             {
+                if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem;
                 IsBusy = false;
                 _statusNotifyService.ShowError(ex.Message);
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
@@ -306,6 +312,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
             // Every arrival on the page resets to the first unfiltered page.
             OffSetStatus = 0;
+            _activeSearchText = null;
             string urlParameters = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(urlParameters, true);
 
