@@ -54,6 +54,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void Delete(PaymentTypeBind entity)
         {
+            CancellationTokenSource? tokenSource = null;
             try
             {
                 // Tested before the confirmation dialog so the user is never asked to confirm a
@@ -69,7 +70,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 if (result == MessageBoxResult.OK)
                 {
                     /* Start Center Loading */
-                    _cancelTokenSource = new();
+                    _cancelTokenSource = tokenSource = new();
                     // The configured timeout cancels a slow request; the resulting exception is
                     // reported by the catch block.
                     _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
@@ -91,6 +92,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
                     /*Local delete*/
                     Collection.Remove(entity);
+                    OffSetStatus--;
 
                     /* Stop Center Loading */
                     IsBusy = false;
@@ -104,15 +106,15 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             finally
             {
-                // Also runs on the early returns, disposing the most recently created token
-                // source, which may belong to an earlier request.
-                _cancelTokenSource.Dispose();
+                // Also runs on the early returns; only the token source created by this delete
+                // is disposed.
+                tokenSource?.Dispose();
             }
         }
 
         /// <summary>
         /// Advances the offset by one page and appends the results; the description filter is added
-        /// only when search text is present.
+        /// only after a search.
         /// </summary>
         private void LoadMore()
         {
@@ -120,7 +122,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // Example: with a page size of 20, the offset goes 0, 20, 40 as more pages load.
             OffSetStatus += _variableService.LimitItem;
 
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
             {
                 urlParameters = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             }
@@ -128,7 +130,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             {
                 // Trimmed and upper-cased before encoding, so differing case or surrounding spaces
                 // yield the same query.
-                urlParameters = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+                urlParameters = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
             }
             LoadCollection(urlParameters, false);
         }
@@ -139,6 +141,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private void Reload()
         {
             OffSetStatus = 0;
+            _activeSearchText = null;
             string urlParameters = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(urlParameters, true);
         }
@@ -167,6 +170,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // Empty search text is ignored; Reload lists all records.
             if (string.IsNullOrEmpty(SearhText)) return;
 
+            _activeSearchText = SearhText;
             OffSetStatus = 0;
             string urlParameters = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
             LoadCollection(urlParameters, true);
@@ -187,6 +191,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
         #region [ DECLARATIONS ]
 
+        private string? _activeSearchText;
         private readonly string _controller = "/PaymentTypes";
 
         #endregion [ DECLARATIONS ]
@@ -241,8 +246,8 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void LoadCollection(string path, bool clearBeforeLoading)
         {
-            _cancelTokenSource = new();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             try
             {
@@ -250,7 +255,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 IsBusy = true;
 
                 /* Send request to api */
-                IEnumerable<PaymentTypeRTO> response = await _apiService.GetListAsync<PaymentTypeRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                IEnumerable<PaymentTypeRTO> response = await _apiService.GetListAsync<PaymentTypeRTO>(path, _variableService.Token, cancelTokenSource.Token);
 
                 // Cleared only after a successful response, so an error keeps the old rows on
                 // screen.
@@ -266,12 +271,16 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             catch (Exception ex)
             {
+                if (!clearBeforeLoading)
+                {
+                    OffSetStatus -= _variableService.LimitItem;
+                }
                 IsBusy = false;
                 _statusNotifyService.ShowError(ex.Message);
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
@@ -303,6 +312,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
             // Each visit starts over at the first unfiltered page.
             OffSetStatus = 0;
+            _activeSearchText = null;
             string urlParameters = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(urlParameters, true);
 
