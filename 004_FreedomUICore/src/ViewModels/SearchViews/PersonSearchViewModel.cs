@@ -29,6 +29,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         #region Fields
         private string _personToken;
         private string _searhText;
+        private string? _activeSearchText;
         private ObservableCollection<PersonBind> _collection;
         private int _selectedIndex;
         private bool _personButtonVisible;
@@ -96,6 +97,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void Delete(PersonBind entity)
         {
+            CancellationTokenSource? source = null;
             try
             {
                 if (!_networkService.CheckIfInternet()) 
@@ -109,7 +111,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 {
                     // A new source per request, cancelled after the configured timeout so a
                     // stalled call ends in the catch block instead of hanging.
-                    _cancelTokenSource = new CancellationTokenSource();
+                    source = _cancelTokenSource = new CancellationTokenSource();
                     _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
                     IsBusy = true;
@@ -123,6 +125,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                         return;
                     }
                     Collection.Remove(entity);
+                    OffSetStatus--;
                     IsBusy = false;
                     _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
 
@@ -136,9 +139,8 @@ namespace Freedom.UICore.ViewModels.SearchViews
             finally 
             {
                 // Runs on every path, including the early return when there is no connection or
-                // the user answers No; the source disposed then is whichever one the field last
-                // held.
-                _cancelTokenSource.Dispose();
+                // the user answers No; only a source created by this call is disposed.
+                source?.Dispose();
             }
         }
         private void LoadMore()
@@ -148,7 +150,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             var limit = _variableService.LimitItem;
 
             string path = "";
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
             {
                 OffSetStatus = OffSetStatus + _variableService.LimitItem;
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{_variableService.LimitItem}"; //e.g   api/v1/Person/offset/0/limit/50
@@ -158,7 +160,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 OffSetStatus = OffSetStatus + _variableService.LimitItem;
                 // Search text is trimmed, upper-cased and URL-encoded here the same way as in
                 // Search, so later pages match the first one.
-                string capitalizeText = SearhText.Trim().ToUpper().ToUrlEncodeClient();
+                string capitalizeText = _activeSearchText.Trim().ToUpper().ToUrlEncodeClient();
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{limit}{_description}/{capitalizeText}";
                                                                                                   //e.g  api/v1/Person/offset/0/limit/50/description/TEXT
             }
@@ -169,6 +171,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         {
             // Reload drops any search filter and starts again from the first unfiltered page.
             OffSetStatus = 0;
+            _activeSearchText = null;
             var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{_variableService.LimitItem}"; //e.g api/v1/Person/offset/0/limit/50
             LoadCollection(path,true);
         }
@@ -209,6 +212,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             if (string.IsNullOrEmpty(SearhText))
                 return;
 
+            _activeSearchText = SearhText;
             OffSetStatus = 0;
 
             string capitalizeText = SearhText.Trim().ToUpper().ToUrlEncodeClient();
@@ -278,13 +282,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void LoadCollection(string path, bool clearBeforeLoading = false) 
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
                 IsBusy = true;
                 
-                var response = await _apiService.GetListAsync<PersonRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<PersonRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 // The list is cleared only after the response arrives, so a failed request leaves
                 // the previous results on screen.
                 if (clearBeforeLoading) 
@@ -303,11 +307,14 @@ namespace Freedom.UICore.ViewModels.SearchViews
             catch (Exception ex)
             {
                 IsBusy = false;
+                // A failed load-more gives back its page, so the next call asks for it again.
+                if (!clearBeforeLoading)
+                    OffSetStatus = OffSetStatus - _variableService.LimitItem;
                 _statusNotifyService.ShowError(ex.Message);
             }
             finally 
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
         public override void SelectAllItems(bool value)
@@ -338,8 +345,10 @@ namespace Freedom.UICore.ViewModels.SearchViews
             
 
             int limitItem = _variableService.LimitItem;
-            // Loads the first page using the current OffSetStatus, and the list is cleared once
-            // the response arrives.
+            OffSetStatus = 0;
+            _activeSearchText = null;
+            // Loads the first page from offset 0, and the list is cleared once the response
+            // arrives.
             var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{limitItem}"; //e.g GET:api/v1/Person/offset/0/limit/50
                                                                                                   
             LoadCollection(path,true);
