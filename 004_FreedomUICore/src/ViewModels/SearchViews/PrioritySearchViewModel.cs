@@ -23,6 +23,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
     {
         #region Fields
         private string _searhText;
+        private string? _activeSearchText;
         private ObservableCollection<PriorityBind> _collection;
 
         #endregion
@@ -60,6 +61,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void Delete(PriorityBind entity)
         {
+            CancellationTokenSource? deleteTokenSource = null;
             try
             {
                 if (!_networkService.CheckIfInternet()) 
@@ -72,7 +74,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 if (result == MessageBoxResult.OK)
                 {
                     // A new source per request, cancelled after the configured timeout.
-                    _cancelTokenSource = new CancellationTokenSource();
+                    deleteTokenSource = _cancelTokenSource = new CancellationTokenSource();
                     _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
                     IsBusy = true;
@@ -86,6 +88,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                         return;
                     }
                     Collection.Remove(entity);
+                    OffSetStatus--;
                     IsBusy = false;
                     _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
 
@@ -99,8 +102,8 @@ namespace Freedom.UICore.ViewModels.SearchViews
             finally 
             {
                 // Also runs after the early returns for no connection or a No answer, disposing
-                // whatever source the field holds at that point.
-                _cancelTokenSource.Dispose();
+                // only the source this delete created, if any.
+                deleteTokenSource?.Dispose();
             }
         }
         private void LoadMore()
@@ -111,13 +114,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // 50, offsets go 50, 100, 150.
             OffSetStatus = OffSetStatus + _variableService.LimitItem;
 
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
             {          
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}"; //e.g   api/v1/priorities/offset/0/limit/50
             }
             else
             {
-                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
                                                                                                   //e.g  api/v1/priorities/offset/0/limit/50/description/high
             }
             // Without clearing, so the results are appended.
@@ -126,6 +129,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private void Reload()
         {
             OffSetStatus = 0;
+            _activeSearchText = null;
             var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}"; //e.g api/v1/priorities/offset/0/limit/50
             LoadCollection(path,true);
         }
@@ -154,6 +158,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             if (string.IsNullOrEmpty(SearhText))
                 return;
 
+            _activeSearchText = SearhText;
             OffSetStatus = 0;
            
             string capitalizeText = SearhText.Trim().ToUpper();
@@ -193,13 +198,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
         #region Methods
         private async void LoadCollection(string path, bool clearBeforeLoading = false) 
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
                 IsBusy = true;
                 
-                var response = await _apiService.GetListAsync<PriorityRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<PriorityRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 // Clearing happens after the await, so an error keeps the old rows visible.
                 if (clearBeforeLoading) 
                 {
@@ -215,11 +220,12 @@ namespace Freedom.UICore.ViewModels.SearchViews
             catch (Exception ex)
             {
                 IsBusy = false;
+                if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem;
                 _statusNotifyService.ShowError(ex.Message);
             }
             finally 
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
         public override void SelectAllItems(bool value)
@@ -237,9 +243,10 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
            
 
-            // Unlike the person screen, the offset is reset before the first load, so returning
-            // here always starts at offset 0.
+            // The offset is reset before the first load, so returning here always starts at
+            // offset 0.
             OffSetStatus = 0;       
+            _activeSearchText = null;
             var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}"; //e.g GET:api/v1/priorities/offset/0/limit/50
             LoadCollection(path,true);
             _topBarService.SetPageTitle(PageTitle);
