@@ -58,6 +58,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         public int SelectedIndex { get => _selectedIndex; set => SetProperty(ref _selectedIndex, value); }
 
         private string _searchText;
+        private string? _activeSearchText;
         public string SearchText
         {
             get { return _searchText; }
@@ -172,6 +173,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
         private async void DeleteProduct(ProductMinBind entity)
         {
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
                 if (!_networkService.CheckIfInternet())
@@ -183,14 +185,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 MessageBoxResult result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
                 if (result == System.Windows.MessageBoxResult.OK)
                 {
-                    // A new source is made for each request and disposed in finally. Two requests
-                    // that overlap share one field, so the second replaces the first.
-                    _cancelTokenSource = new();
-                    _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                    // A new source is made for this request and disposed in finally.
+                    cancelTokenSource = new();
+                    cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
                     IsBusy = true;
                     string path = $"{_prefix}{_version}{_controller}/{entity.Id}";
-                    var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                    var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, cancelTokenSource.Token);
                     // When the delete fails, the row stays in the list and no error is shown here.
                     if (!isSuccess)
                     {
@@ -201,6 +202,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                     // The row is removed only after the server confirms the delete. The list never
                     // drops an item the server still holds.
                     ProductCollection.Remove(entity);
+                    OffSetStatus--;
                     IsBusy = false;
 
                     _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
@@ -213,33 +215,32 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             finally 
             {
-                // Runs only after the internet check, so _cancelTokenSource may still hold an
-                // earlier, already disposed source. A repeat Dispose is harmless.
-                _cancelTokenSource.Dispose();
+                // Also runs on the early returns, where this call created no source.
+                cancelTokenSource?.Dispose();
             }
         }
 
         /// <summary>
         /// Moves on by one page and appends. With LimitItem 20, the offsets go 0, 20, 40 as F5 is
-        /// pressed. The current search text filters the page, so results follow the same query as
-        /// Search.
+        /// pressed. The text of the last search filters the page, so results follow the same query
+        /// as the list on screen.
         /// </summary>
         private void LoadMore()
         {
-            // Raised before the request. A failed request leaves the offset already moved on, and
-            // the next LoadMore skips that page.
+            // Raised before the request. A failed request moves it back in LoadCollection, so the
+            // next LoadMore asks for that page again.
             OffSetStatus += _variableService.LimitItem;
 
             string path = $"{_prefix}{_version}{_controller}{_min}" +
                           $"{_offset}/{OffSetStatus}" +
                           $"{_limit}/{LimitItem}";
 
-            if (!string.IsNullOrEmpty(SearchText))
+            if (!string.IsNullOrEmpty(_activeSearchText))
             {
                 // Text is trimmed, upper-cased and URL-encoded. For example, " bolt " becomes
                 // "BOLT" before encoding, so the filter matches the form Search uses.
                 path += $"{_description}" +
-                        $"/{StringHelper.ToUrlEncodeClient(SearchText.Trim().ToUpper())}";
+                        $"/{StringHelper.ToUrlEncodeClient(_activeSearchText.Trim().ToUpper())}";
             }
 
             LoadCollection(path, false);
@@ -251,6 +252,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private void Reload()
         {
             OffSetStatus = 0;
+            _activeSearchText = null;
 
             string path = $"{_prefix}{_version}{_controller}{_min}" +
                           $"{_offset}/{OffSetStatus}" +
@@ -271,6 +273,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             if (string.IsNullOrEmpty(SearchText))
                 return;
 
+            _activeSearchText = SearchText;
             OffSetStatus = 0;
             string path = $"{_prefix}{_version}{_controller}{_min}" +
                           $"{_offset}/{OffSetStatus}" +
@@ -288,13 +291,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void LoadCollection(string path, bool clearBeforeLoading)
         {
-            _cancelTokenSource = new();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cts = (_cancelTokenSource = new());
+            cts.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             try
             {
                 IsBusy = true;
-                var response = await _apiService.GetListAsync<ProductMin>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<ProductMin>(path, _variableService.Token, cts.Token);
 
                 // Clearing happens after the response arrives. A failed or cancelled request
                 // leaves the current rows on screen.
@@ -312,11 +315,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
             catch (Exception ex)
             {
                 IsBusy = false;
+                if (!clearBeforeLoading)
+                    OffSetStatus -= _variableService.LimitItem;
                 _statusNotifyService.ShowError(ex.Message);
             }
             finally 
             {
-                _cancelTokenSource.Dispose();
+                cts.Dispose();
             }
         }
 
@@ -440,8 +445,8 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // Names longer than 25 characters are cut short so the popup header stays one line.
             ProductName = $"{Lang.PurchaseHistory} | {Lang.Product}: ({productMin.Code} - {StringHelper.Truncate(productMin.Name, 25)})";
 
-            _cancelTokenSource = new();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             try
             {
@@ -452,7 +457,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                               $"{_limit}/7";
 
                 IsBusy = true;
-                var response = await _apiService.GetListAsync<ProductHistoryRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<ProductHistoryRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 ProductHistoryCollection.Clear();
                 ProductHistoryCollection.AddRange(_mapper.Map<List<ProductHistoryBind>>(response));
                 IsBusy = false;
@@ -467,7 +472,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             finally 
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
@@ -482,9 +487,9 @@ namespace Freedom.UICore.ViewModels.SearchViews
                     var saleItem = m.Value?.FirstOrDefault();
                     if (saleItem != null)
                     {
-                        // The clone comes from SelectedItem, not productSelect. It is cloned so
+                        // The clone comes from productSelect. It is cloned so
                         // the quantity and price typed in the modal don't change the grid row.
-                        var newselectitem = ObjectCopier.CloneJson(SelectedItem);
+                        var newselectitem = ObjectCopier.CloneJson(productSelect);
                         newselectitem.Quantity = saleItem.Quantity;
                         newselectitem.SalePrice = saleItem.SalePrice;
 
