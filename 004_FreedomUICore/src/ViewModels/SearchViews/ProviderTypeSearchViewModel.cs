@@ -26,6 +26,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
     public class ProviderTypeSearchViewModel : BaseViewModel
     {
         private string _searhText;
+        private string? _activeSearchText;
         public string SearhText
         {
             get => _searhText;
@@ -71,6 +72,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void Delete(ProviderTypeBind entity)
         {
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
                 if (!_networkService.CheckIfInternet())
@@ -84,18 +86,20 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 {
                     // A fresh token source is used per request and cancelled after the configured
                     // interval; a timeout reaches the catch block and shows as an error.
-                    _cancelTokenSource = new CancellationTokenSource();
-                    _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                    cancelTokenSource = new CancellationTokenSource();
+                    _cancelTokenSource = cancelTokenSource;
+                    cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
                     IsBusy = true;
 
                     var path = $"{_prefix}{_version}{_controller}/{entity.Id}";
-                    bool isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                    bool isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, cancelTokenSource.Token);
                     if (!isSuccess)
                     {
                         IsBusy = false;
                         return;
                     }
                     Collection.Remove(entity);
+                    OffSetStatus--;
                     IsBusy = false;
 
                     _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
@@ -108,26 +112,26 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource?.Dispose();
             }
         }
 
         /// <summary>
         /// Moves the offset forward before building the path, e.g. from 0 to 20 when
-        /// _variableService.LimitItem is 20. While search text is present the description filter is
-        /// kept, so the next page stays within the same search.
+        /// _variableService.LimitItem is 20. After a search the description filter is kept, so the
+        /// next page stays within the same search.
         /// </summary>
         private void LoadMore()
         {
             string path = "";
             OffSetStatus += _variableService.LimitItem;
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
             {
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             }
             else
             {
-                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
             }
 
             // Passing false appends the new page after the rows already shown.
@@ -140,6 +144,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private void Reload()
         {
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
         }
@@ -166,6 +171,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             if (string.IsNullOrEmpty(SearhText))
                 return;
 
+            _activeSearchText = SearhText;
             OffSetStatus = 0;
             // The text is trimmed, upper-cased and URL-encoded, then placed after the description
             // segment.
@@ -191,13 +197,14 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void LoadCollection(string path, bool clearBeforeLoading)
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            _cancelTokenSource = cancelTokenSource;
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             try
             {
                 IsBusy = true;
-                var response = await _apiService.GetListAsync<ProviderTypeRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<ProviderTypeRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 // The list is cleared only after the response arrives, so old rows stay visible
                 // during the request and remain if it throws. OffSetStatus is reset here so a
                 // replaced list always starts at offset zero.
@@ -212,11 +219,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
             catch (Exception ex)
             {
                 IsBusy = false;
+                if (!clearBeforeLoading)
+                    OffSetStatus -= _variableService.LimitItem;
                 _statusNotifyService.ShowError(ex.Message);
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
@@ -240,6 +249,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
 
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
 
