@@ -26,6 +26,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
     public class ReasonReturnSearchViewModel : BaseViewModel
     {
         private string _searhText;
+        private string? _activeSearchText;
         public string SearhText
         {
             get => _searhText;
@@ -72,6 +73,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void Delete(ReasonBind entity)
         {
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
                 if (!_networkService.CheckIfInternet())
@@ -85,18 +87,20 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 {
                     // Each request gets its own token source that cancels after the configured
                     // timeout; the cancellation is caught below and reported as an error.
-                    _cancelTokenSource = new CancellationTokenSource();
-                    _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                    cancelTokenSource = new CancellationTokenSource();
+                    cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                    _cancelTokenSource = cancelTokenSource;
                     IsBusy = true;
 
                     var path = $"{_prefix}{_version}{_controller}/{entity.Id}";
-                    bool isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                    bool isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, cancelTokenSource.Token);
                     if (!isSuccess)
                     {
                         IsBusy = false;
                         return;
                     }
                     Collection.Remove(entity);
+                    OffSetStatus--;
                     IsBusy = false;
 
                     _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
@@ -109,26 +113,26 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource?.Dispose();
             }
         }
 
         /// <summary>
         /// If OffSetStatus is 40 and _variableService.LimitItem is 20, the next request asks for
-        /// offset 60. While search text exists, the path keeps the description filter so paging
-        /// continues the filtered results.
+        /// offset 60. After a search, the path keeps the description filter so paging continues the
+        /// filtered results.
         /// </summary>
         private void LoadMore()
         {
             string path = "";
             OffSetStatus += _variableService.LimitItem;
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
             {
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             }
             else
             {
-                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
             }
 
             // False means the fetched page is added below the existing rows.
@@ -141,6 +145,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private void Reload()
         {
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
         }
@@ -168,6 +173,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             if (string.IsNullOrEmpty(SearhText))
                 return;
 
+            _activeSearchText = SearhText;
             OffSetStatus = 0;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
             LoadCollection(path, true);
@@ -192,13 +198,14 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void LoadCollection(string path, bool clearBeforeLoading)
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            _cancelTokenSource = cancelTokenSource;
 
             try
             {
                 IsBusy = true;
-                var response = await _apiService.GetListAsync<ReasonRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<ReasonRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 // Rows are replaced only once data has arrived; if the call throws, the previous
                 // rows stay on screen. The offset goes back to zero with every replacement.
                 if (clearBeforeLoading)
@@ -212,11 +219,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
             catch (Exception ex)
             {
                 IsBusy = false;
+                if (!clearBeforeLoading)
+                    OffSetStatus -= _variableService.LimitItem;
                 _statusNotifyService.ShowError(ex.Message);
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
@@ -242,6 +251,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
 
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
 
