@@ -22,6 +22,7 @@ public class RouteSearchViewModel : BaseViewModel
 {
     private string _searhText;
     private ObservableCollection<RouteBind> _collection;
+    private string? _activeSearchText;
     private readonly string _controller = "/Routes";
 
 
@@ -55,6 +56,7 @@ public class RouteSearchViewModel : BaseViewModel
     /// </summary>
     private async void Delete(RouteBind entity)
     {
+        CancellationTokenSource? cts = null;
         try
         {
             // Checks the connection before asking the user, so no confirmation is shown for a
@@ -70,7 +72,7 @@ public class RouteSearchViewModel : BaseViewModel
             {
                 // A new token source per request; the finally block disposes it whether the call
                 // succeeds, fails or times out.
-                _cancelTokenSource = new CancellationTokenSource();
+                cts = _cancelTokenSource = new CancellationTokenSource();
                 _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
                 IsBusy = true;
 
@@ -84,6 +86,7 @@ public class RouteSearchViewModel : BaseViewModel
                 }
 
                 Collection.Remove(entity);
+                OffSetStatus--;
                 IsBusy = false;
                 _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
             }
@@ -95,7 +98,7 @@ public class RouteSearchViewModel : BaseViewModel
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cts?.Dispose();
         }
     }
 
@@ -110,8 +113,8 @@ public class RouteSearchViewModel : BaseViewModel
         var path = "";
         OffSetStatus += _variableService.LimitItem;
 
-        // With search text present, paging continues the filtered query instead of the full list.
-        if (string.IsNullOrEmpty(SearhText))
+        // After a search, paging continues the filtered query instead of the full list.
+        if (string.IsNullOrEmpty(_activeSearchText))
         {
             path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         }
@@ -119,7 +122,7 @@ public class RouteSearchViewModel : BaseViewModel
         {
             // The text is trimmed and upper-cased before URL encoding, the same as in Search, so
             // later pages match the first one.
-            path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+            path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
         }
 
         LoadCollection(path, false);
@@ -130,6 +133,7 @@ public class RouteSearchViewModel : BaseViewModel
     /// </summary>
     private void Reload()
     {
+        _activeSearchText = null;
         OffSetStatus = 0;
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
 
@@ -161,6 +165,7 @@ public class RouteSearchViewModel : BaseViewModel
         // Empty text does nothing; Reload lists everything.
         if (string.IsNullOrEmpty(SearhText)) { return; }
 
+        _activeSearchText = SearhText;
         OffSetStatus = 0;
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
 
@@ -207,13 +212,13 @@ public class RouteSearchViewModel : BaseViewModel
     /// </summary>
     private async void LoadCollection(string path, bool clearBeforeLoading)
     {
-        _cancelTokenSource = new CancellationTokenSource();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
         {
             IsBusy = true;
-            var response = await _apiService.GetListAsync<RouteRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+            var response = await _apiService.GetListAsync<RouteRTO>(path, _variableService.Token, cancelTokenSource.Token);
             if (clearBeforeLoading)
             {
                 // Resets the offset again because the list now holds only the first page.
@@ -227,11 +232,12 @@ public class RouteSearchViewModel : BaseViewModel
         catch (Exception ex)
         {
             IsBusy = false;
+            if (!clearBeforeLoading) { OffSetStatus -= _variableService.LimitItem; }
             _statusNotifyService.ShowError(ex.Message);
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
 
@@ -261,6 +267,7 @@ public class RouteSearchViewModel : BaseViewModel
             NavParameter = navParameter;
         }
 
+        _activeSearchText = null;
         OffSetStatus = 0;
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         LoadCollection(path, true);
