@@ -25,6 +25,7 @@ namespace Freedom.UICore.ViewModels.SearchViews;
 public class SectorProductSearchViewModel : BaseViewModel
 {
     private string _searhText;
+    private string? _activeSearchText;
     private ObservableCollection<SectorProductBind> _collection;
     private readonly string _controller = "/sectorProducts";
 
@@ -59,6 +60,7 @@ public class SectorProductSearchViewModel : BaseViewModel
     /// </summary>
     private async void Delete(SectorProductBind entity)
     {
+        CancellationTokenSource? cancelTokenSource = null;
         try
         {
             // No confirmation dialog appears while offline; a warning is shown instead.
@@ -73,12 +75,12 @@ public class SectorProductSearchViewModel : BaseViewModel
             {
                 // The request is cancelled after the configured time; the finally block disposes
                 // the source on every path.
-                _cancelTokenSource = new CancellationTokenSource();
-                _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                cancelTokenSource = new CancellationTokenSource();
+                cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
                 IsBusy = true;
 
                 var path = $"{_prefix}{_version}{_controller}/{entity.Id}";
-                var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, cancelTokenSource.Token);
                 // A failed delete leaves the list unchanged.
                 if (!isSuccess)
                 {
@@ -87,6 +89,7 @@ public class SectorProductSearchViewModel : BaseViewModel
                 }
 
                 Collection.Remove(entity);
+                OffSetStatus--;
                 IsBusy = false;
                 _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
             }
@@ -98,7 +101,7 @@ public class SectorProductSearchViewModel : BaseViewModel
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource?.Dispose();
         }
     }
 
@@ -114,7 +117,7 @@ public class SectorProductSearchViewModel : BaseViewModel
         OffSetStatus += _variableService.LimitItem;
 
         // If a filter is active, the next page uses the same filter.
-        if (string.IsNullOrEmpty(SearhText))
+        if (string.IsNullOrEmpty(_activeSearchText))
         {
             path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         }
@@ -122,7 +125,7 @@ public class SectorProductSearchViewModel : BaseViewModel
         {
             // The search text is normalised the same way as in Search (trimmed, upper-cased,
             // URL-encoded) so pages stay consistent.
-            path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+            path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
         }
 
         LoadCollection(path, false);
@@ -134,6 +137,7 @@ public class SectorProductSearchViewModel : BaseViewModel
     private void Reload()
     {
         OffSetStatus = 0;
+        _activeSearchText = null;
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
 
         LoadCollection(path, true);
@@ -164,6 +168,7 @@ public class SectorProductSearchViewModel : BaseViewModel
         // Ignores an empty search; use Reload for the full list.
         if (string.IsNullOrEmpty(SearhText)) { return; }
 
+        _activeSearchText = SearhText;
         OffSetStatus = 0;
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
 
@@ -208,13 +213,13 @@ public class SectorProductSearchViewModel : BaseViewModel
     /// </summary>
     private async void LoadCollection(string path, bool clearBeforeLoading)
     {
-        _cancelTokenSource = new CancellationTokenSource();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
         {
             IsBusy = true;
-            var response = await _apiService.GetListAsync<SectorProductRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+            var response = await _apiService.GetListAsync<SectorProductRTO>(path, _variableService.Token, cancelTokenSource.Token);
             if (clearBeforeLoading)
             {
                 // Sets the offset back to 0 because the list restarts at the first page.
@@ -228,11 +233,12 @@ public class SectorProductSearchViewModel : BaseViewModel
         catch (Exception ex)
         {
             IsBusy = false;
+            if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem;
             _statusNotifyService.ShowError(ex.Message);
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
 
@@ -263,6 +269,7 @@ public class SectorProductSearchViewModel : BaseViewModel
         }
 
         OffSetStatus = 0;
+        _activeSearchText = null;
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         LoadCollection(path, true);
         _topBarService.SetPageTitle(PageTitle);
