@@ -24,6 +24,7 @@ namespace Freedom.UICore.ViewModels.SearchViews;
 public class ShopSearchViewModel : BaseViewModel
 {
     private string _searhText;
+    private string? _activeSearchText;
     private ObservableCollection<ShopBind> _collection;
     private readonly string _controller = "/Shops";
 
@@ -58,6 +59,7 @@ public class ShopSearchViewModel : BaseViewModel
     /// </summary>
     private async void Delete(ShopBind entity)
     {
+        CancellationTokenSource? cancelTokenSource = null;
         try
         {
             // The connection is checked before the dialog so the user is not asked to confirm a
@@ -72,12 +74,12 @@ public class ShopSearchViewModel : BaseViewModel
             if (result == MessageBoxResult.OK)
             {
                 // A fresh time-limited token for this request; it is disposed in finally.
-                _cancelTokenSource = new CancellationTokenSource();
-                _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                cancelTokenSource = new CancellationTokenSource();
+                cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
                 IsBusy = true;
 
                 var path = $"{_prefix}{_version}{_controller}/{entity.Id}";
-                var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, cancelTokenSource.Token);
                 // When the delete fails the row stays in the list.
                 if (!isSuccess)
                 {
@@ -86,6 +88,7 @@ public class ShopSearchViewModel : BaseViewModel
                 }
 
                 Collection.Remove(entity);
+                OffSetStatus--;
                 IsBusy = false;
                 _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
             }
@@ -97,7 +100,7 @@ public class ShopSearchViewModel : BaseViewModel
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource?.Dispose();
         }
     }
 
@@ -112,8 +115,8 @@ public class ShopSearchViewModel : BaseViewModel
         var path = "";
         OffSetStatus += _variableService.LimitItem;
 
-        // Paging keeps the current filter when search text is present.
-        if (string.IsNullOrEmpty(SearhText))
+        // Paging keeps the filter of the last search.
+        if (string.IsNullOrEmpty(_activeSearchText))
         {
             path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         }
@@ -121,7 +124,7 @@ public class ShopSearchViewModel : BaseViewModel
         {
             // The search text is normalised exactly as in Search so the server sees the same query
             // for every page.
-            path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+            path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
         }
 
         LoadCollection(path, false);
@@ -133,6 +136,7 @@ public class ShopSearchViewModel : BaseViewModel
     private void Reload()
     {
         OffSetStatus = 0;
+        _activeSearchText = null;
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
 
         LoadCollection(path, true);
@@ -176,6 +180,7 @@ public class ShopSearchViewModel : BaseViewModel
         // An empty search does nothing.
         if (string.IsNullOrEmpty(SearhText)) { return; }
 
+        _activeSearchText = SearhText;
         OffSetStatus = 0;
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
 
@@ -205,13 +210,13 @@ public class ShopSearchViewModel : BaseViewModel
     /// </summary>
     private async void LoadCollection(string path, bool clearBeforeLoading)
     {
-        _cancelTokenSource = new CancellationTokenSource();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
         {
             IsBusy = true;
-            var response = await _apiService.GetListAsync<ShopRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+            var response = await _apiService.GetListAsync<ShopRTO>(path, _variableService.Token, cancelTokenSource.Token);
             if (clearBeforeLoading)
             {
                 // The offset returns to 0 together with the cleared list.
@@ -225,11 +230,12 @@ public class ShopSearchViewModel : BaseViewModel
         catch (Exception ex)
         {
             IsBusy = false;
+            if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem;
             _statusNotifyService.ShowError(ex.Message);
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
 
@@ -261,6 +267,7 @@ public class ShopSearchViewModel : BaseViewModel
 
         _topBarService.SetPageTitle(PageTitle);
         OffSetStatus = 0;
+        _activeSearchText = null;
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         LoadCollection(path, true);
         _focusService.SetTextboxFocus("searchTextbox");
