@@ -48,6 +48,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
         private async void Delete(SourceProductBind entity)
         {
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
                 // Connectivity is checked before the confirmation dialog, so the user is never
@@ -58,12 +59,12 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 {
                     // Each request gets its own token source. The timeout from the resources
                     // service limits how long the delete may wait.
-                    _cancelTokenSource = new CancellationTokenSource();
-                    _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                    cancelTokenSource = new CancellationTokenSource();
+                    cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
                     IsBusy = true;
                     var path = $"{_prefix}{_version}{_controller}/{entity.Id}";
-                    var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                    var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, cancelTokenSource.Token);
                     // When the server reports failure, the record stays in the list and only the
                     // busy flag is cleared.
                     if (!isSuccess) { IsBusy = false; return; }
@@ -71,6 +72,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                     // The record is removed locally only after the server confirms, so the list
                     // matches the server without a reload.
                     Collection.Remove(entity);
+                    OffSetStatus--;
                     IsBusy = false;
                     _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
                 }
@@ -82,7 +84,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource?.Dispose();
             }
         }
 
@@ -95,7 +97,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
             // The current filter is kept, so the extra page continues the filtered list rather
             // than the full one.
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
             {
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             }
@@ -103,7 +105,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             {
                 // The text is trimmed, upper-cased and URL-encoded, so " ab " is sent as "AB" in
                 // the description segment.
-                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
             }
 
             // False appends the new page to the items already shown.
@@ -114,6 +116,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         {
             // Reload drops the text filter and starts again from the first page.
             OffSetStatus = 0;
+            _activeSearchText = null;
             var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
         }
@@ -136,6 +139,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // Empty text does nothing here. Showing the full list again is done through Reload.
             if (string.IsNullOrEmpty(SearhText)) return;
 
+            _activeSearchText = SearhText;
             OffSetStatus = 0;
             var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
             LoadCollection(path, true);
@@ -154,6 +158,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
 
         private string _searhText;
+        private string? _activeSearchText;
 
         public string SearhText
         {
@@ -183,14 +188,14 @@ namespace Freedom.UICore.ViewModels.SearchViews
         {
             // LoadCollection is async void, so its callers cannot observe failures. All errors are
             // reported here instead.
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             try
             {
                 IsBusy = true;
 
-                var response = await _apiService.GetListAsync<SourceProductRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<SourceProductRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 // The clear happens only after the response arrives. The old items stay visible
                 // while waiting, and a failed request leaves them untouched.
                 if (clearBeforeLoading)
@@ -206,11 +211,12 @@ namespace Freedom.UICore.ViewModels.SearchViews
             catch (Exception ex)
             {
                 IsBusy = false;
+                if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem;
                 _statusNotifyService.ShowError(ex.Message);
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
@@ -241,6 +247,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
             // Every arrival on this screen starts from the first page.
             OffSetStatus = 0;
+            _activeSearchText = null;
             var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
 
