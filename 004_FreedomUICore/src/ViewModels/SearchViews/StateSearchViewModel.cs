@@ -47,6 +47,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
         private async void Delete(StateBind entity)
         {
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
                 // Connectivity is checked first, so no confirmation is asked for a delete that
@@ -57,18 +58,19 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 {
                     // A new token source for this request. The timeout value comes from the
                     // resources service.
-                    _cancelTokenSource = new CancellationTokenSource();
-                    _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                    cancelTokenSource = new CancellationTokenSource();
+                    cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
                     IsBusy = true;
                     var path = $"{_prefix}{_version}{_controller}/{entity.Id}";
-                    var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                    var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, cancelTokenSource.Token);
                     // On failure the state stays in the list and only the busy flag is reset.
                     if (!isSuccess) { IsBusy = false; return; }
 
                     // The local remove follows the server's success, which avoids reloading the
                     // whole page.
                     Collection.Remove(entity);
+                    OffSetStatus--;
                     IsBusy = false;
                     _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
                 }
@@ -80,7 +82,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource?.Dispose();
             }
         }
 
@@ -92,14 +94,14 @@ namespace Freedom.UICore.ViewModels.SearchViews
             OffSetStatus += _variableService.LimitItem;
 
             // An active filter is kept, so the next page continues the same search.
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
             {
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             }
             else
             {
                 // Trim, upper-case and URL-encode, so " ab " is sent as "AB".
-                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
             }
 
             // False appends the page instead of replacing the list.
@@ -110,6 +112,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         {
             // Reload ignores the filter text and restarts at offset 0.
             OffSetStatus = 0;
+            _activeSearchText = null;
             var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
         }
@@ -147,20 +150,18 @@ namespace Freedom.UICore.ViewModels.SearchViews
             {
                 OffSetStatus = 0;
                 var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+                _activeSearchText = SearhText;
                 LoadCollection(path, true);
             }
             catch (Exception ex)
             {
                 _statusNotifyService.ShowError(ex.Message);
             }
-            finally
-            {
-                _cancelTokenSource.Dispose();
-            }
         }
 
 
         private string _searhText;
+        private string? _activeSearchText;
 
         public string SearhText
         {
@@ -189,14 +190,14 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private async void LoadCollection(string path, bool clearBeforeLoading)
         {
             // A fresh token source for each load. Its timeout bounds how long the request may run.
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             try
             {
                 IsBusy = true;
 
-                var response = await _apiService.GetListAsync<StateRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<StateRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 // Clearing waits for the response, so a failed load keeps the current items on
                 // screen.
                 if (clearBeforeLoading)
@@ -212,11 +213,12 @@ namespace Freedom.UICore.ViewModels.SearchViews
             catch (Exception ex)
             {
                 IsBusy = false;
+                if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem;
                 _statusNotifyService.ShowError(ex.Message);
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
@@ -247,6 +249,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
             // Each arrival starts from the first page.
             OffSetStatus = 0;
+            _activeSearchText = null;
             var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
 
