@@ -47,6 +47,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
         private async void Delete(SubGroupBind entity)
         {
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
                 // Connectivity is checked before confirming, so the dialog only appears when the
@@ -57,18 +58,19 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 {
                     // Each delete gets its own token source, limited by the timeout from the
                     // resources service.
-                    _cancelTokenSource = new CancellationTokenSource();
-                    _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                    cancelTokenSource = new CancellationTokenSource();
+                    cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
                     IsBusy = true;
                     var path = $"{_prefix}{_version}{_controller}/{entity.Id}";
-                    var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                    var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, cancelTokenSource.Token);
                     // When the server refuses, the subgroup stays listed and only the busy flag is
                     // cleared.
                     if (!isSuccess) { IsBusy = false; return; }
 
                     // The subgroup is removed from the screen only after the server confirms.
                     Collection.Remove(entity);
+                    OffSetStatus--;
                     IsBusy = false;
                     _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
                 }
@@ -80,7 +82,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource?.Dispose();
             }
         }
 
@@ -92,14 +94,14 @@ namespace Freedom.UICore.ViewModels.SearchViews
             OffSetStatus += _variableService.LimitItem;
 
             // An active filter is kept, so the extra page belongs to the same search.
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
             {
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             }
             else
             {
                 // The text is trimmed, upper-cased and URL-encoded, so " ab " is sent as "AB".
-                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
             }
 
             // False appends the new page to the existing items.
@@ -110,6 +112,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         {
             // Reload drops the filter and restarts at offset 0.
             OffSetStatus = 0;
+            _activeSearchText = null;
             var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
         }
@@ -132,6 +135,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // Empty text does nothing. Reload shows the full list again.
             if (string.IsNullOrEmpty(SearhText)) return;
 
+            _activeSearchText = SearhText;
             OffSetStatus = 0;
             var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
             LoadCollection(path, true);
@@ -148,6 +152,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
 
         private string _searhText;
+        private string? _activeSearchText;
 
         public string SearhText
         {
@@ -176,14 +181,14 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private async void LoadCollection(string path, bool clearBeforeLoading)
         {
             // A new token source per load, with the timeout taken from the resources service.
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             try
             {
                 IsBusy = true;
 
-                var response = await _apiService.GetListAsync<SubGroupRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<SubGroupRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 // Clearing waits for the response, so a failed request leaves the shown items in
                 // place. OffSetStatus is set to 0 here as well.
                 if (clearBeforeLoading)
@@ -198,11 +203,12 @@ namespace Freedom.UICore.ViewModels.SearchViews
             catch (Exception ex)
             {
                 IsBusy = false;
+                if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem;
                 _statusNotifyService.ShowError(ex.Message);
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
@@ -230,8 +236,10 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // by Confirm, SelectItem and GoBack.
             if (parameter is NavigationParameter) { NavParameter = parameter as NavigationParameter; }
 
-            // The path uses the current OffSetStatus. Because clearBeforeLoading is true,
-            // LoadCollection sets it to 0 after the response.
+            // The offset restarts at 0 before the path is built. Because clearBeforeLoading is true,
+            // LoadCollection also sets it to 0 after the response.
+            OffSetStatus = 0;
+            _activeSearchText = null;
             var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
 
