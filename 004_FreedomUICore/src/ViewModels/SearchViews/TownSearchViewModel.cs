@@ -22,6 +22,7 @@ namespace Freedom.UICore.ViewModels.SearchViews;
 public class TownSearchViewModel : BaseViewModel
 {
     private string _searhText;
+    private string? _activeSearchText;
     private ObservableCollection<TownBind> _collection;
 
     private readonly string _controller = "/Towns";
@@ -58,6 +59,8 @@ public class TownSearchViewModel : BaseViewModel
     /// </summary>
     private async void Delete(TownBind town)
     {
+        CancellationTokenSource? ownTokenSource = null;
+
         try
         {
             if (!_networkService.CheckIfInternet())
@@ -70,7 +73,7 @@ public class TownSearchViewModel : BaseViewModel
 
             if (result == MessageBoxResult.OK)
             {
-                _cancelTokenSource = new CancellationTokenSource();
+                _cancelTokenSource = ownTokenSource = new CancellationTokenSource();
                 _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
                 IsBusy = true;
@@ -89,6 +92,7 @@ public class TownSearchViewModel : BaseViewModel
                 // The row is removed locally only after the service reports success, so the list
                 // keeps matching the server.
                 Collection.Remove(town);
+                OffSetStatus--;
                 IsBusy = false;
 
                 _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
@@ -103,7 +107,7 @@ public class TownSearchViewModel : BaseViewModel
         {
             // Runs on every path, including the early returns before the token source is created
             // in this call.
-            _cancelTokenSource.Dispose();
+            ownTokenSource?.Dispose();
         }
     }
 
@@ -115,9 +119,9 @@ public class TownSearchViewModel : BaseViewModel
         // 20 the second page asks for offset 20 and the third for offset 40.
         OffSetStatus += _variableService.LimitItem;
 
-        // When search text is present the next page keeps the same description filter, so appended
-        // rows match the rows already shown.
-        if (string.IsNullOrEmpty(SearhText))
+        // After a search the next page keeps the same description filter, so appended rows match
+        // the rows already shown.
+        if (string.IsNullOrEmpty(_activeSearchText))
         {
             path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         }
@@ -125,7 +129,7 @@ public class TownSearchViewModel : BaseViewModel
         {
             // Text is trimmed, upper-cased and URL-encoded so the filter travels as one path
             // segment.
-            path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+            path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
         }
 
         LoadCollection(path, false);
@@ -134,6 +138,7 @@ public class TownSearchViewModel : BaseViewModel
     private void Reload()
     {
         OffSetStatus = 0;
+        _activeSearchText = null;
 
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
 
@@ -171,6 +176,7 @@ public class TownSearchViewModel : BaseViewModel
 
             var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
 
+            _activeSearchText = SearhText;
             LoadCollection(path, true);
         }
         catch (Exception ex)
@@ -210,14 +216,14 @@ public class TownSearchViewModel : BaseViewModel
     /// </summary>
     private async void LoadCollection(string path, bool clearBeforeLoading)
     {
-        _cancelTokenSource = new CancellationTokenSource();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
         {
             IsBusy = true;
 
-            var response = await _apiService.GetListAsync<TownRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+            var response = await _apiService.GetListAsync<TownRTO>(path, _variableService.Token, cancelTokenSource.Token);
 
             // The clear happens only after the response has arrived, so a failed or timed-out
             // request leaves the rows already shown in place.
@@ -237,12 +243,13 @@ public class TownSearchViewModel : BaseViewModel
         }
         catch (Exception ex)
         {
+            if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem;
             IsBusy = false;
             _statusNotifyService.ShowError(ex.Message);
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
 
@@ -273,8 +280,10 @@ public class TownSearchViewModel : BaseViewModel
             NavParameter = nav;
         }
 
-        // Loads with the current OffSetStatus; LoadCollection resets it to zero because it clears
+        // Loads from offset zero; LoadCollection also resets it to zero because it clears
         // first.
+        OffSetStatus = 0;
+        _activeSearchText = null;
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         
         LoadCollection(path, true);
