@@ -25,6 +25,7 @@ public class VehicleSearchViewModel : BaseViewModel
     private ObservableCollection<VehicleBind> _collection;
 
     private readonly string _controller = "/Vehicles";
+    private string? _activeSearchText;
 
     public VehicleSearchViewModel()
     {
@@ -55,6 +56,7 @@ public class VehicleSearchViewModel : BaseViewModel
 
     private async void Delete(VehicleBind entity)
     {
+        CancellationTokenSource? cts = null;
         try
         {
             if (!_networkService.CheckIfInternet())
@@ -67,14 +69,15 @@ public class VehicleSearchViewModel : BaseViewModel
 
             if (result == MessageBoxResult.OK)
             {
-                _cancelTokenSource = new CancellationTokenSource();
-                _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                cts = new CancellationTokenSource();
+                _cancelTokenSource = cts;
+                cts.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
                 IsBusy = true;
 
                 var path = $"{_prefix}{_version}{_controller}/{entity.Id}";
 
-                var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, cts.Token);
 
                 if (!isSuccess)
                 {
@@ -84,6 +87,7 @@ public class VehicleSearchViewModel : BaseViewModel
 
                 // Removed locally only after the service confirms the delete.
                 Collection.Remove(entity);
+                OffSetStatus--;
                 IsBusy = false;
 
                 _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
@@ -97,7 +101,7 @@ public class VehicleSearchViewModel : BaseViewModel
         finally
         {
             // Runs on every path, including returns before a token source is created in this call.
-            _cancelTokenSource.Dispose();
+            cts?.Dispose();
         }
     }
 
@@ -109,15 +113,15 @@ public class VehicleSearchViewModel : BaseViewModel
         // 20 the second page asks for offset 20.
         OffSetStatus += _variableService.LimitItem;
 
-        // Paging with search text keeps the same description filter so that appended rows stay
+        // Paging after a search keeps the same description filter so that appended rows stay
         // consistent.
-        if (string.IsNullOrEmpty(SearhText))
+        if (string.IsNullOrEmpty(_activeSearchText))
         {
             path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         }
         else
         {
-            path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+            path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
         }
 
         LoadCollection(path, false);
@@ -126,6 +130,7 @@ public class VehicleSearchViewModel : BaseViewModel
     private void Reload()
     {
         OffSetStatus = 0;
+        _activeSearchText = null;
 
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
 
@@ -157,6 +162,7 @@ public class VehicleSearchViewModel : BaseViewModel
         if (string.IsNullOrEmpty(SearhText)) return;
 
         OffSetStatus = 0;
+        _activeSearchText = SearhText;
 
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
 
@@ -194,14 +200,15 @@ public class VehicleSearchViewModel : BaseViewModel
     /// </summary>
     private async void LoadCollection(string path, bool clearBeforeLoading)
     {
-        _cancelTokenSource = new CancellationTokenSource();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cts = new CancellationTokenSource();
+        _cancelTokenSource = cts;
+        cts.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
         {
             IsBusy = true;
 
-            var response = await _apiService.GetListAsync<VehicleRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+            var response = await _apiService.GetListAsync<VehicleRTO>(path, _variableService.Token, cts.Token);
 
             // The clear happens only after a response, so a failed request keeps the rows already
             // shown.
@@ -220,11 +227,12 @@ public class VehicleSearchViewModel : BaseViewModel
         catch (Exception ex)
         {
             IsBusy = false;
+            if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem;
             _statusNotifyService.ShowError(ex.Message);
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cts.Dispose();
         }
     }
 
@@ -253,6 +261,7 @@ public class VehicleSearchViewModel : BaseViewModel
 
         // Paging restarts from the first page each time the screen is opened.
         OffSetStatus = 0;
+        _activeSearchText = null;
 
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         
