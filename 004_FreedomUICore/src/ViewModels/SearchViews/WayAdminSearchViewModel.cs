@@ -22,6 +22,7 @@ namespace Freedom.UICore.ViewModels.SearchViews;
 public class WayAdminSearchViewModel : BaseViewModel
 {
     private string _searhText;
+    private string? _activeSearchText;
     private ObservableCollection<WayAdminBind> _collection;
 
     private readonly string _controller = "/WayAdmin";
@@ -55,6 +56,8 @@ public class WayAdminSearchViewModel : BaseViewModel
 
     private async void Delete(WayAdminBind entity)
     {
+        CancellationTokenSource? cancelTokenSource = null;
+
         try
         {
             if (!_networkService.CheckIfInternet())
@@ -67,14 +70,14 @@ public class WayAdminSearchViewModel : BaseViewModel
 
             if (result == MessageBoxResult.OK)
             {
-                _cancelTokenSource = new CancellationTokenSource();
-                _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                _cancelTokenSource = cancelTokenSource = new CancellationTokenSource();
+                cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
                 IsBusy = true;
 
                 var path = $"{_prefix}{_version}{_controller}/{entity.Id}";
 
-                var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, cancelTokenSource.Token);
 
                 if (!isSuccess)
                 {
@@ -84,6 +87,7 @@ public class WayAdminSearchViewModel : BaseViewModel
 
                 // The local row is removed only after the service reports success.
                 Collection.Remove(entity);
+                OffSetStatus--;
                 IsBusy = false;
 
                 _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
@@ -97,7 +101,7 @@ public class WayAdminSearchViewModel : BaseViewModel
         finally
         {
             // Runs on every path, including returns before a token source is created in this call.
-            _cancelTokenSource.Dispose();
+            cancelTokenSource?.Dispose();
         }
     }
 
@@ -109,14 +113,14 @@ public class WayAdminSearchViewModel : BaseViewModel
         // 0, then 20, then 40.
         OffSetStatus += _variableService.LimitItem;
 
-        // Paging with search text keeps the description filter applied.
-        if (string.IsNullOrEmpty(SearhText))
+        // Paging after a search keeps the description filter applied.
+        if (string.IsNullOrEmpty(_activeSearchText))
         {
             path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         }
         else
         {
-            path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+            path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
         }
 
         LoadCollection(path, false);
@@ -125,6 +129,7 @@ public class WayAdminSearchViewModel : BaseViewModel
     private void Reload()
     {
         OffSetStatus = 0;
+        _activeSearchText = null;
 
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
 
@@ -154,6 +159,7 @@ public class WayAdminSearchViewModel : BaseViewModel
         // An empty search does nothing; Reload clears the filter.
         if (string.IsNullOrEmpty(SearhText)) return;
 
+        _activeSearchText = SearhText;
         OffSetStatus = 0;
 
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
@@ -183,14 +189,15 @@ public class WayAdminSearchViewModel : BaseViewModel
     /// </summary>
     private async void LoadCollection(string path, bool clearBeforeLoading)
     {
-        _cancelTokenSource = new CancellationTokenSource();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        _cancelTokenSource = cancelTokenSource;
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
         {
             IsBusy = true;
 
-            var response = await _apiService.GetListAsync<WayAdminRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+            var response = await _apiService.GetListAsync<WayAdminRTO>(path, _variableService.Token, cancelTokenSource.Token);
 
             // The clear happens only after a response, so an error leaves the current rows
             // visible.
@@ -207,12 +214,13 @@ public class WayAdminSearchViewModel : BaseViewModel
         }
         catch (Exception ex)
         {
+            if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem;
             IsBusy = false;
             _statusNotifyService.ShowError(ex.Message);
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
     #endregion
@@ -252,6 +260,7 @@ public class WayAdminSearchViewModel : BaseViewModel
         }
 
         OffSetStatus = 0;
+        _activeSearchText = null;
 
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         
