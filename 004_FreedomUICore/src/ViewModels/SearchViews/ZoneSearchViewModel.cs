@@ -32,6 +32,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
     public class ZoneSearchViewModel : BaseViewModel
     {
         private string _searhText;
+        private string? _activeSearchText;
         private ObservableCollection<ZoneBind> _collection;
         /// <summary>
         /// Resource segment placed after the prefix and version in every request path; a record
@@ -63,6 +64,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void Delete(ZoneBind entity)
         {
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
                 if (!_networkService.CheckIfInternet())
@@ -75,17 +77,18 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 {
                     // A fresh token source per request is cancelled after the configured timeout,
                     // so a stalled call ends and reaches the catch block.
-                    _cancelTokenSource = new CancellationTokenSource();
-                    _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                    cancelTokenSource = new CancellationTokenSource();
+                    cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
                     IsBusy = true;
                     string path = $"{_prefix}{_version}{_controller}/{entity.Id}";
-                    var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                    var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, cancelTokenSource.Token);
                     if (!isSuccess)
                     {
                         IsBusy = false;
                         return;
                     }
                     Collection.Remove(entity);
+                    OffSetStatus--;
                     IsBusy = false;
                     _statusNotifyService.ShowSuccess(Lang.RecordsProcessedSuccessfully);
                 }
@@ -97,22 +100,22 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource?.Dispose();
             }
         }
         /// <summary>
         /// Advances the offset by one page before building the path: with an offset of 0 and a page
-        /// size of 20, the request starts at 20. The current search text, if any, is kept as a
+        /// size of 20, the request starts at 20. The text of the last search, if any, is kept as a
         /// filter, so further pages continue the same result.
         /// </summary>
         private void LoadMore()
         {
             string path = "";
             OffSetStatus += _variableService.LimitItem;
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             else
-                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(SearhText.Trim().ToUpper())}";
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(_activeSearchText.Trim().ToUpper())}";
             // Appends without clearing, so earlier pages stay in the list.
             LoadCollection(path);
         }
@@ -121,6 +124,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // Always fetches the first page without the search filter, even when search text is
             // entered.
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
         }
@@ -143,6 +147,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         {
             // An empty text sends no request and leaves the list as it is.
             if (string.IsNullOrEmpty(SearhText)) return;
+            _activeSearchText = SearhText;
             OffSetStatus = 0;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(SearhText.Trim().ToUpper())}";
             LoadCollection(path, true);
@@ -173,12 +178,12 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void LoadCollection(string path, bool clearBeforeLoading = false)
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
                 IsBusy = true;
-                var response = await _apiService.GetListAsync<ZoneRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<ZoneRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 // The list is cleared only after the response arrives, so old rows stay visible
                 // during the request and stay intact if it fails; the offset is set to zero again
                 // for replacing loads.
@@ -194,11 +199,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
             catch (Exception ex)
             {
                 IsBusy = false;
+                if (!clearBeforeLoading)
+                    OffSetStatus -= _variableService.LimitItem;
                 _statusNotifyService.ShowError(ex.Message);
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
         public override void SelectAllItems(bool value)
@@ -218,6 +225,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             _topBarService.SetPageTitle(PageTitle);
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             // Every arrival replaces the list with the first unfiltered page.
             LoadCollection(path, true);
