@@ -59,6 +59,7 @@ public partial class ReportDocumentView : UserControl, IView<ReportDocumentViewM
             // the real count; a document of 4 pages ends with "Page 1 of 4".
             printDocument.QueryPageSettings += (_, _) =>
              {
+                 if (!printDocument.PrintController.IsPreview) return;
                  ViewModel.TotalPages++;
                  ViewModel.PageNumber = $"Page {ViewModel.CurrentPage} of {ViewModel.TotalPages}";
              };
