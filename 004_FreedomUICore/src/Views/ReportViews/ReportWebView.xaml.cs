@@ -46,7 +46,7 @@ public partial class ReportWebView : UserControl,IView<ReportWebViewModel>
 
     {
         string absolutePath = new System.Uri(_localHtmlpath).AbsoluteUri;
-        webView.CoreWebView2.Navigate(absolutePath);
+        webView.Source = new System.Uri(absolutePath);
     }
     private async void ShowPdfFromFile(string filepath)
     {
@@ -66,7 +66,7 @@ public partial class ReportWebView : UserControl,IView<ReportWebViewModel>
          
             }
             // Opens the PDF in the browser's built-in viewer via a file URI.
-            webView.CoreWebView2.Navigate("file:///" + filepath);
+            webView.CoreWebView2.Navigate(new System.Uri(filepath).AbsoluteUri);
 
         }
         catch (Exception ex)
