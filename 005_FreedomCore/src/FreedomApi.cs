@@ -34,10 +34,12 @@ public sealed class FreedomApi : IDisposable
         if (token != null) request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", token);
         if (payload != null) request.Content = JsonContent.Create(payload);
         using var response = await http.SendAsync(request, ct);
-        var m = JsonNode.Parse(await response.Content.ReadAsStringAsync(ct))?.AsObject() ?? throw new InvalidOperationException("Сервер вернул пустой ответ.");
-        if (response.StatusCode is HttpStatusCode.Unauthorized or HttpStatusCode.Forbidden) throw new ApiAccessDeniedException(Friendly(m["detail"]?.ToString()));
-        if (!response.IsSuccessStatusCode) throw new HttpRequestException(Friendly(m["detail"]?.ToString()));
-        return m;
+        var body = await response.Content.ReadAsStringAsync(ct);
+        JsonObject? m = null;
+        try { m = JsonNode.Parse(body)?.AsObject(); } catch (System.Text.Json.JsonException) when (!response.IsSuccessStatusCode) { }
+        if (response.StatusCode is HttpStatusCode.Unauthorized or HttpStatusCode.Forbidden) throw new ApiAccessDeniedException(Friendly(m?["detail"]?.ToString()));
+        if (!response.IsSuccessStatusCode) throw new HttpRequestException(Friendly(m?["detail"]?.ToString()));
+        return m ?? throw new InvalidOperationException("Сервер вернул пустой ответ.");
     }
 
     public async Task<string> Login(string login, string password, string deviceId, CancellationToken ct) =>
