@@ -91,8 +91,16 @@ public static class SpeedTest
         using var uploadDeadline = CancellationTokenSource.CreateLinkedTokenSource(ct);
         uploadDeadline.CancelAfter(TimeSpan.FromSeconds(30));
         using var upload = new MeteredContent(20_000_000, progress, uploadDeadline.Token);
-        using var m = await http.PostAsync(new Uri(endpoint, "upload"), upload, uploadDeadline.Token);
-        m.EnsureSuccessStatusCode();
+        try
+        {
+            using var m = await http.PostAsync(new Uri(endpoint, "upload"), upload, uploadDeadline.Token);
+            m.EnsureSuccessStatusCode();
+        }
+        catch (OperationCanceledException) when (!ct.IsCancellationRequested)
+        {
+            // Полуминуты отправки тоже достаточно, чтобы оценить скорость.
+        }
+        ct.ThrowIfCancellationRequested();
         return new(download, Rate(upload.Sent, upload.ElapsedSeconds), latency, received + upload.Sent);
     }
 
