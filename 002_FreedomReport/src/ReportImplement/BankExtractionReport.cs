@@ -38,7 +38,8 @@ public class BankExtractionReport : BasePdfReports, IBankExtractionReport
             filePath = path;
 
             // Crear el documento PDF
-            var document = new PdfDocument(new PdfWriter(path));
+            using var writer = new PdfWriter(path);
+            var document = new PdfDocument(writer);
             Document doc = new Document(document, iText.Kernel.Geom.PageSize.A4);
             PdfFont font = PdfFontFactory.CreateFont("Times-Roman");
 

@@ -37,7 +37,7 @@ namespace Freedom.Report.ReportImplement
                 string path = _fileService.GetFullPath(_fileName);
                 filePath = path;
 
-                PdfWriter writer = new PdfWriter(path);
+                using PdfWriter writer = new PdfWriter(path);
                 PdfDocument pdf = new PdfDocument(writer);
                 Document document = new Document(pdf, iText.Kernel.Geom.PageSize.A4);
 

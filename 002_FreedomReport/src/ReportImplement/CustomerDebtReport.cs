@@ -31,7 +31,7 @@ namespace Freedom.Report.ReportImplement
                 System.IO.File.Delete(path);
             }
 
-            PdfWriter writer = new PdfWriter(path);
+            using PdfWriter writer = new PdfWriter(path);
             PdfDocument pdf = new PdfDocument(writer);
             Document document = new Document(pdf, iText.Kernel.Geom.PageSize.A4);
 
