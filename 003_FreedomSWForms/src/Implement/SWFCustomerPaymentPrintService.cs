@@ -62,10 +62,10 @@ namespace Freedom.SWForms.Implement
             var largeFonstHight = _fontLarge.GetHeight(e.Graphics);
 
             int middlePosition = rect1.Left + (rect2.Right - rect1.Left) / 2;
-            Pen dashedPen = new Pen(Color.Black, .7F);
+            using Pen dashedPen = new Pen(Color.Black, .7F);
             dashedPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dash;
             e.Graphics.DrawLine(dashedPen, middlePosition, rect1.Top + 10, middlePosition, rect1.Bottom);
-            Font wingdingsFont = new Font("Wingdings", 12);
+            using Font wingdingsFont = new Font("Wingdings", 12);
             e.Graphics.DrawString("#", wingdingsFont, Brushes.Black, middlePosition - 17, rect1.Top - 5);
 
             var decimalPlaces = head.DecimalPlaces.ToInteger();
