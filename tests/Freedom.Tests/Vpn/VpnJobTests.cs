@@ -128,6 +128,15 @@ public sealed class VpnJobTests(VpnServiceFixture service) : IClassFixture<VpnSe
     }
 
     [Fact]
+    public async Task Login_ErrorWithoutJsonBody_BecomesRequestError()
+    {
+        using var api = new FreedomApi(new Uri(service.Address, "elsewhere/"));
+
+        var e = await Assert.ThrowsAsync<HttpRequestException>(() => api.Login("demo", "demo-pass", "tests-desktop", CancellationToken.None));
+        Assert.Equal("Запрос не выполнен: неизвестная ошибка", e.Message);
+    }
+
+    [Fact]
     public void SpeedTestClient_ThroughVpnWithoutItsProxy_IsRefused()
     {
         var e = Assert.Throws<InvalidOperationException>(() => SpeedTest.Client(true, null));
