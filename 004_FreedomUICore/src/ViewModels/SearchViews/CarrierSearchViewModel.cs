@@ -25,6 +25,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
     public class CarrierSearchViewModel : BaseViewModel
     {
         private string? _searhText;
+        private string? _activeSearchText;
         private ObservableCollection<CarrierBind>? _collection;
         private readonly string _controller = "/Carriers";
         public CarrierSearchViewModel()
@@ -51,6 +52,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void Delete(CarrierBind? entity)
         {
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
                 if (!_networkService.CheckIfInternet())
@@ -61,13 +63,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 MessageBoxResult result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
                 if (result == MessageBoxResult.OK)
                 {
-                    _cancelTokenSource = new();
-                    _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                    cancelTokenSource = new CancellationTokenSource();
+                    cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
                     IsBusy = true;
                     // The id goes straight after the controller segment, with no paging or filter
                     // parts, e.g. "{prefix}{version}/Carriers/{id}".
                     string path = $"{_prefix}{_version}{_controller}/{entity!.Id}";
-                    var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token!, _cancelTokenSource.Token);
+                    var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token!, cancelTokenSource.Token);
                     if (!isSuccess)
                     {
                         IsBusy = false;
@@ -76,6 +78,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                     // The row is removed locally only after the service reports success, so the
                     // list never drops a record the server still holds.
                     Collection!.Remove(entity);
+                    OffSetStatus--;
                     IsBusy = false;
                     _statusNotifyService!.ShowSuccess(Lang.RecordsProcessedSuccessfully);
                 }
@@ -88,26 +91,26 @@ namespace Freedom.UICore.ViewModels.SearchViews
             finally
             {
                 // This runs even when the user declined or there was no connection, in which case
-                // it disposes whatever source the previous operation left behind.
-                _cancelTokenSource!.Dispose();
+                // no source was created here and nothing is disposed.
+                cancelTokenSource?.Dispose();
             }
         }
         /// <summary>
         /// The offset moves forward by one page before the path is built, e.g. with a page size of
-        /// 20 it goes 0, 20, 40. The active search text is kept in the path so the next page
+        /// 20 it goes 0, 20, 40. The last search's text is kept in the path so the next page
         /// continues the same filter.
         /// </summary>
         private void LoadMore()
         {
             string path = "";
             OffSetStatus += _variableService.LimitItem;
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
             {
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             }
             else
             {
-                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(SearhText!.Trim().ToUpper())}";
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(_activeSearchText.Trim().ToUpper())}";
             }
             // No clear flag, so the new page is appended to the rows already shown.
             LoadCollection(path);
@@ -115,6 +118,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private void Reload()
         {
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
         }
@@ -136,6 +140,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         {
             // An empty search text does nothing; Reload is the way back to the unfiltered list.
             if (string.IsNullOrEmpty(SearhText)) return;
+            _activeSearchText = SearhText;
             OffSetStatus = 0;
             // Search text is trimmed and upper-cased before URL encoding, so "  abc " and "ABC"
             // send the same filter.
@@ -166,12 +171,12 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void LoadCollection(string path, bool clearBeforeLoading = false)
         {
-            _cancelTokenSource = new();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
                 IsBusy = true;
-                var response = await _apiService.GetListAsync<CarrierRTO>(path, _variableService.Token!, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<CarrierRTO>(path, _variableService.Token!, cancelTokenSource.Token);
                 if (clearBeforeLoading)
                 {
                     // Resets the offset again so that paging restarts from the first page whenever
@@ -184,12 +189,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             catch (Exception ex)
             {
+                if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem;
                 IsBusy = false;
                 _statusNotifyService.ShowError(ex.Message);
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
         public override void SelectAllItems(bool value)
@@ -207,6 +213,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 NavParameter = parameter as NavigationParameter;
             }
             OffSetStatus = 0;
+            _activeSearchText = null;
             // Every visit starts from the first unfiltered page, whatever search text is left over
             // from before.
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";

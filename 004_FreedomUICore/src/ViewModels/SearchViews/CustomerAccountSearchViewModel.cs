@@ -26,6 +26,7 @@ namespace Freedom.UICore.ViewModels.SearchViews;
 public class CustomerAccountSearchViewModel : BaseViewModel
 {
     private string _searhText;
+    private string? _activeSearchText;
     private ObservableCollection<CustomerAccountBind> _collection;
 
     /// <summary>
@@ -70,15 +71,15 @@ public class CustomerAccountSearchViewModel : BaseViewModel
     public ICommand SelectCommand { get; private set; }
 
     /// <summary>
-    /// OffSetStatus is raised before the path is built. When search text is present, the filter
-    /// segment is kept so that the extra pages stay inside the same search.
+    /// OffSetStatus is raised before the path is built. After a search, its filter segment is kept
+    /// so that the extra pages stay inside the same search.
     /// </summary>
     private void LoadMore()
     {
         OffSetStatus += _variableService.LimitItem;
         var path = $@"{BasePath}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
-        if (!string.IsNullOrEmpty(SearhText))
-            path += $@"{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+        if (!string.IsNullOrEmpty(_activeSearchText))
+            path += $@"{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
 
         LoadCollection(path, false);
     }
@@ -89,6 +90,7 @@ public class CustomerAccountSearchViewModel : BaseViewModel
     private void Reload()
     {
         OffSetStatus = 0;
+        _activeSearchText = null;
         LoadCollection($@"{BasePath}{_offset}/{OffSetStatus}{_limit}/{LimitItem}", true);
     }
 
@@ -97,6 +99,7 @@ public class CustomerAccountSearchViewModel : BaseViewModel
         // Empty text does nothing, and an earlier filter stays in effect until Reload.
         if (string.IsNullOrEmpty(SearhText)) return;
 
+        _activeSearchText = SearhText;
         OffSetStatus = 0;
         // The text is trimmed, upper-cased and URL-encoded, so " ab " is sent as AB.
         var path = $@"{BasePath}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
@@ -147,15 +150,15 @@ public class CustomerAccountSearchViewModel : BaseViewModel
     /// </summary>
     private async void LoadCollection(string path, bool clearBeforeLoading)
     {
-        _cancelTokenSource = new CancellationTokenSource();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
         try
         {
             IsBusy = true;
 
             var response = await _apiService.GetListAsync<CustomerAccountRTO>(path,
                                                         _variableService.Token,
-                                                        _cancelTokenSource.Token);
+                                                        cancelTokenSource.Token);
 
             if (clearBeforeLoading)
             {
@@ -170,11 +173,12 @@ public class CustomerAccountSearchViewModel : BaseViewModel
         catch (Exception ex)
         {
             IsBusy = false;
+            if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem;
             _statusNotifyService.ShowError(ex.Message);
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
 
@@ -201,6 +205,7 @@ public class CustomerAccountSearchViewModel : BaseViewModel
         }
 
         OffSetStatus = 0;
+        _activeSearchText = null;
         LoadCollection($@"{BasePath}{_offset}/{OffSetStatus}{_limit}/{LimitItem}", true);
 
         _topBarService.SetPageTitle(PageTitle);

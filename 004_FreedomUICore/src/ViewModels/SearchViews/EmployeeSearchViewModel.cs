@@ -62,12 +62,14 @@ namespace Freedom.UICore.ViewModels.SearchViews
         #endregion
         #region METHODS
         private readonly string _controller = "/Employees";
+        private string? _activeSearchText;
         /// <summary>
         /// The record is removed from the list only after the service confirms the delete; a
         /// refused confirmation leaves everything unchanged.
         /// </summary>
         private async void Delete(EmployeeBind entity)
         {
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
                 if (!_networkService!.CheckIfInternet())
@@ -78,11 +80,11 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 var result = _messageService!.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
                 if (result == System.Windows.MessageBoxResult.OK)
                 {
-                    _cancelTokenSource = new CancellationTokenSource();
-                    _cancelTokenSource.CancelAfter(_findResourcesService!.GetCancelTokenAfter());
+                    cancelTokenSource = new CancellationTokenSource();
+                    cancelTokenSource.CancelAfter(_findResourcesService!.GetCancelTokenAfter());
                     IsBusy = true;
                     string path = $"{_prefix}{_version}{_controller}/{entity.Id}";
-                    var isSuccess = await _apiService!.DeleteAsync(path, _variableService!.Token, _cancelTokenSource.Token);
+                    var isSuccess = await _apiService!.DeleteAsync(path, _variableService!.Token, cancelTokenSource.Token);
                     // A false result only clears the busy flag, so the user gets no message for a
                     // refused delete.
                     if (!isSuccess)
@@ -91,6 +93,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
                         return;
                     }
                     Collection!.Remove(entity);
+                    OffSetStatus--;
                     IsBusy = false;
                     _statusNotifyService!.ShowSuccess(Lang.RecordsProcessedSuccessfully);
                 }
@@ -102,7 +105,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource?.Dispose();
             }
         }
         private void Confirm()
@@ -128,12 +131,12 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void LoadCollection(string path, bool clearBeforeLoading)
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService!.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService!.GetCancelTokenAfter());
             try
             {
                 IsBusy = true;
-                var response = await _apiService!.GetListAsync<EmployeeRTO>(path, _variableService!.Token, _cancelTokenSource.Token);
+                var response = await _apiService!.GetListAsync<EmployeeRTO>(path, _variableService!.Token, cancelTokenSource.Token);
                 // Clearing waits until the response is in, so an error keeps the previous rows on
                 // screen.
                 if (clearBeforeLoading)
@@ -147,11 +150,12 @@ namespace Freedom.UICore.ViewModels.SearchViews
             catch (Exception ex)
             {
                 IsBusy = false;
+                if (!clearBeforeLoading) OffSetStatus -= _variableService!.LimitItem;
                 _statusNotifyService!.ShowError(ex.Message);
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
@@ -161,7 +165,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // value.
             var _limitfromott = _variableService!.LimitItem;
             string path = "";
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
             {
                 // Example with a page size of 20: two LoadMore calls request offsets 20 and 40.
                 OffSetStatus += _variableService!.LimitItem;
@@ -170,7 +174,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             else 
             {
                 OffSetStatus += _variableService!.LimitItem;
-                string encodedSearhText = SearhText.Trim().ToUpper().ToUrlEncodeClient();
+                string encodedSearhText = _activeSearchText.Trim().ToUpper().ToUrlEncodeClient();
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{_limitfromott}{_description}/{encodedSearhText}";
             }
 
@@ -184,6 +188,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private void Reload()
         {
             OffSetStatus = 0;
+            _activeSearchText = null;
             var _limitfromott = _variableService!.LimitItem;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{_limitfromott}";
             LoadCollection(path, true);
@@ -193,6 +198,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         {
             // An empty search does nothing; Reload is the way back to the unfiltered list.
             if (string.IsNullOrEmpty(SearhText)) return;
+            _activeSearchText = SearhText;
             // Search text is trimmed and upper-cased before it is URL-encoded, so "  abc" is sent
             // as "ABC".
             string encodedSearhText = SearhText.Trim().ToUpper().ToUrlEncodeClient();
@@ -224,8 +230,9 @@ namespace Freedom.UICore.ViewModels.SearchViews
             // The title is set before the load so it shows while the request is in progress.
             _topBarService!.SetPageTitle(PageTitle!);
             var _limitfromott = _variableService!.LimitItem;
-            // Unlike the other search pages, OffSetStatus is not reset here first, so it still
-            // holds whatever value was left from earlier use.
+            // OffSetStatus is reset before the path is built, so every visit asks for the first page.
+            OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{_limitfromott}";
             LoadCollection(path, true);
         }

@@ -61,6 +61,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
 
         #region METHODS
         private readonly string _controller = "/ExpenceTypes";
+        private string? _activeSearchText;
 
         /// <summary>
         /// Checks connectivity and asks for confirmation before sending the delete request; the row
@@ -68,6 +69,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void Delete(ExpenceTypeBind entity)
         {
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
                 if (!_networkService!.CheckIfInternet())
@@ -78,17 +80,18 @@ namespace Freedom.UICore.ViewModels.SearchViews
                 var result = _messageService!.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
                 if (result == System.Windows.MessageBoxResult.OK)
                 {
-                    _cancelTokenSource = new CancellationTokenSource();
-                    _cancelTokenSource.CancelAfter(_findResourcesService!.GetCancelTokenAfter());
+                    cancelTokenSource = new CancellationTokenSource();
+                    cancelTokenSource.CancelAfter(_findResourcesService!.GetCancelTokenAfter());
                     IsBusy = true;
                     string path = $"{_prefix}{_version}{_controller}/{entity.Id}";
-                    var isSuccess = await _apiService!.DeleteAsync(path, _variableService!.Token, _cancelTokenSource.Token);
+                    var isSuccess = await _apiService!.DeleteAsync(path, _variableService!.Token, cancelTokenSource.Token);
                     if (!isSuccess)
                     {
                         IsBusy = false;
                         return;
                     }
                     Collection!.Remove(entity);
+                    OffSetStatus--;
                     IsBusy = false;
                     _statusNotifyService!.ShowSuccess(Lang.RecordsProcessedSuccessfully);
                 }
@@ -100,17 +103,17 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource?.Dispose();
             }
         }
 
         private void LoadMore()
         {
             string path = "";
-            // The offset grows before the request and is not rolled back on failure.
+            // The offset grows before the request and is rolled back on failure.
             OffSetStatus += _variableService!.LimitItem;
             // Keeps the active description filter so the next page matches the current search.
-            if (string.IsNullOrEmpty(SearhText))
+            if (string.IsNullOrEmpty(_activeSearchText))
             {
                 path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             }
@@ -118,7 +121,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             {
                 // The search term is trimmed, upper-cased and URL-encoded the same way as in
                 // Search, so further pages use the same filter.
-                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+                path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
             }
 
             LoadCollection(path, false);
@@ -127,6 +130,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         private void Reload()
         {
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
         }
@@ -148,6 +152,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
         {
             // An empty search does nothing; Reload is the way back to the unfiltered list.
             if (string.IsNullOrEmpty(SearhText)) return;
+            _activeSearchText = SearhText;
             OffSetStatus = 0;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
             LoadCollection(path, true);
@@ -164,12 +169,12 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void LoadCollection(string path, bool clearBeforeLoading)
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService!.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService!.GetCancelTokenAfter());
             try
             {
                 IsBusy = true;
-                var response = await _apiService!.GetListAsync<ExpenceTypeRTO>(path, _variableService!.Token, _cancelTokenSource.Token);
+                var response = await _apiService!.GetListAsync<ExpenceTypeRTO>(path, _variableService!.Token, cancelTokenSource.Token);
                 if (clearBeforeLoading)
                 {
                     // Resetting here lets the next LoadMore continue from the first page of the
@@ -183,11 +188,12 @@ namespace Freedom.UICore.ViewModels.SearchViews
             catch (Exception ex)
             {
                 IsBusy = false;
+                if (!clearBeforeLoading) OffSetStatus -= _variableService!.LimitItem;
                 _statusNotifyService!.ShowError(ex.Message);
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
         public override void SelectAllItems(bool value)
@@ -207,6 +213,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             _topBarService!.SetPageTitle(PageTitle!);
             // The first load always starts at offset 0, even when the page is entered again.
             OffSetStatus = 0;
+            _activeSearchText = null;
             string path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             LoadCollection(path, true);
             _topBarService!.SetPageTitle(PageTitle!);

@@ -21,6 +21,7 @@ namespace Freedom.UICore.ViewModels.SearchViews;
 /// </summary>
 public class GroupSearchViewModel : BaseViewModel
 {
+    private string? _activeSearchText;
     private readonly string _controller = "/Groups";
 
     public GroupSearchViewModel()
@@ -50,6 +51,7 @@ public class GroupSearchViewModel : BaseViewModel
     /// </summary>
     private async void Delete(GroupBind entity)
     {
+        CancellationTokenSource? cancelTokenSource = null;
         try
         {
             if (!_networkService.CheckIfInternet())
@@ -61,14 +63,14 @@ public class GroupSearchViewModel : BaseViewModel
             var result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
             if (result == MessageBoxResult.OK)
             {
-                _cancelTokenSource = new CancellationTokenSource();
-                _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                cancelTokenSource = new CancellationTokenSource();
+                cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
                 IsBusy = true;
 
                 var path = $"{_prefix}{_version}{_controller}/{entity.Id}";
 
-                var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, cancelTokenSource.Token);
 
                 if (!isSuccess)
                 {
@@ -77,6 +79,7 @@ public class GroupSearchViewModel : BaseViewModel
                 }
 
                 Collection.Remove(entity);
+                OffSetStatus--;
 
                 IsBusy = false;
 
@@ -92,7 +95,7 @@ public class GroupSearchViewModel : BaseViewModel
         {
             // Reached even on the no-internet and declined paths, where no token source was
             // created in this call.
-            _cancelTokenSource.Dispose();
+            cancelTokenSource?.Dispose();
         }
     }
 
@@ -101,18 +104,18 @@ public class GroupSearchViewModel : BaseViewModel
         var path = "";
         // The offset moves forward by one page before the request is sent. For example, with a
         // page size of 20, the first load asks from 0 and the next one asks from 20. A failed
-        // request does not roll the offset back.
+        // request rolls the offset back.
         OffSetStatus += _variableService.LimitItem;
 
-        // Paging reuses the current search text, so more rows stay inside the same filter. The
+        // Paging reuses the last search's text, so more rows stay inside the same filter. The
         // text is trimmed, upper-cased and URL-encoded the same way as in Search.
-        if (string.IsNullOrEmpty(SearhText))
+        if (string.IsNullOrEmpty(_activeSearchText))
         {
             path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         }
         else
         {
-            path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(SearhText.Trim().ToUpper())}";
+            path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(_activeSearchText.Trim().ToUpper())}";
         }
 
         LoadCollection(path, false);
@@ -121,6 +124,7 @@ public class GroupSearchViewModel : BaseViewModel
     private void Reload()
     {
         OffSetStatus = 0;
+        _activeSearchText = null;
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         LoadCollection(path, true);
     }
@@ -149,6 +153,7 @@ public class GroupSearchViewModel : BaseViewModel
         // after Trim.
         if (string.IsNullOrEmpty(SearhText))
             return;
+        _activeSearchText = SearhText;
 
         try
         {
@@ -192,20 +197,20 @@ public class GroupSearchViewModel : BaseViewModel
 
     /// <summary>
     /// Async void because it is started from commands and navigation without being awaited, so
-    /// every failure has to be caught here. A second call replaces the shared token source before
-    /// the first call's finally block runs.
+    /// every failure has to be caught here. Each call disposes only the token source it made, so
+    /// a second call cannot dispose the first call's source.
     /// </summary>
     private async void LoadCollection(string path, bool clearBeforeLoading)
     {
-        _cancelTokenSource = new CancellationTokenSource();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
         {
             IsBusy = true;
 
             var response = await _apiService.GetListAsync<GroupRTO>(path, _variableService.Token,
-                _cancelTokenSource.Token);
+                cancelTokenSource.Token);
 
             // The clear happens after the await, so the old rows stay visible until the new page
             // arrives, and a failed request leaves them in place. The offset is reset again here
@@ -223,11 +228,12 @@ public class GroupSearchViewModel : BaseViewModel
         catch (Exception ex)
         {
             IsBusy = false;
+            if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem;
             _statusNotifyService.ShowError(ex.Message);
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
 
@@ -255,6 +261,7 @@ public class GroupSearchViewModel : BaseViewModel
         }
 
         OffSetStatus = 0;
+        _activeSearchText = null;
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         LoadCollection(path, true);
 

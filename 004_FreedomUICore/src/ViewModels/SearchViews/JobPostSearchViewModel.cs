@@ -20,6 +20,7 @@ namespace Freedom.UICore.ViewModels.SearchViews;
 /// </summary>
 public class JobPostSearchViewModel : BaseViewModel
 {
+    private string? _activeSearchText;
     private readonly string _controller = "/JobPosts";
 
     public JobPostSearchViewModel()
@@ -51,6 +52,7 @@ public class JobPostSearchViewModel : BaseViewModel
     /// </summary>
     private async void Delete(JobPostBind entity)
     {
+        CancellationTokenSource? cancelTokenSource = null;
         try
         {
             if (!_networkService.CheckIfInternet())
@@ -62,14 +64,14 @@ public class JobPostSearchViewModel : BaseViewModel
             var result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
             if (result == MessageBoxResult.OK)
             {
-                _cancelTokenSource = new CancellationTokenSource();
-                _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                cancelTokenSource = new CancellationTokenSource();
+                cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
                 IsBusy = true;
 
                 var path = $"{_prefix}{_version}{_controller}/{entity.Id}";
 
-                var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, cancelTokenSource.Token);
 
                 if (!isSuccess)
                 {
@@ -78,6 +80,7 @@ public class JobPostSearchViewModel : BaseViewModel
                 }
 
                 Collection.Remove(entity);
+                OffSetStatus--;
 
                 IsBusy = false;
 
@@ -93,7 +96,7 @@ public class JobPostSearchViewModel : BaseViewModel
         {
             // Also runs when the confirmation is declined or there is no connection, in which case
             // no new source was made in this call.
-            _cancelTokenSource.Dispose();
+            cancelTokenSource?.Dispose();
         }
     }
 
@@ -159,6 +162,7 @@ public class JobPostSearchViewModel : BaseViewModel
         }
 
         OffSetStatus = 0;
+        _activeSearchText = null;
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
 
         LoadCollection(path, true);
@@ -173,21 +177,20 @@ public class JobPostSearchViewModel : BaseViewModel
     }
 
     /// <summary>
-    /// Async void, called without await, so exceptions must be caught here. Overlapping calls share
-    /// one token source field, so a later call replaces the source before an earlier call's finally
-    /// disposes it.
+    /// Async void, called without await, so exceptions must be caught here. Each call makes and
+    /// disposes its own token source, so overlapping calls do not dispose each other's.
     /// </summary>
     private async void LoadCollection(string path, bool clearBeforeLoading)
     {
-        _cancelTokenSource = new CancellationTokenSource();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
         {
             IsBusy = true;
 
             var response = await _apiService.GetListAsync<JobPostRTO>(path, _variableService.Token,
-                _cancelTokenSource.Token);
+                cancelTokenSource.Token);
 
             // The clear waits for the response, which means that on failure the previous rows
             // remain on screen.
@@ -204,11 +207,12 @@ public class JobPostSearchViewModel : BaseViewModel
         catch (Exception ex)
         {
             IsBusy = false;
+            if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem;
             _statusNotifyService.ShowError(ex.Message);
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
 
@@ -216,19 +220,19 @@ public class JobPostSearchViewModel : BaseViewModel
     {
         var path = "";
         // The offset is advanced before the path is built. For example, with a page size of 10,
-        // loads fetch from 0, then 10, then 20. The offset is not rolled back when a request
+        // loads fetch from 0, then 10, then 20. The offset is rolled back when a request
         // fails.
         OffSetStatus += _variableService.LimitItem;
 
-        // When search text is present, the extra page keeps the same filter. The text is
+        // After a search, the extra page keeps the same filter. The text is
         // normalised exactly as in Search.
-        if (string.IsNullOrEmpty(SearhText))
+        if (string.IsNullOrEmpty(_activeSearchText))
         {
             path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         }
         else
         {
-            path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(SearhText.Trim().ToUpper())}";
+            path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(_activeSearchText.Trim().ToUpper())}";
         }
 
         LoadCollection(path, false);
@@ -237,6 +241,7 @@ public class JobPostSearchViewModel : BaseViewModel
     private void Reload()
     {
         OffSetStatus = 0;
+        _activeSearchText = null;
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         LoadCollection(path, true);
     }
@@ -246,6 +251,7 @@ public class JobPostSearchViewModel : BaseViewModel
         // Whitespace-only text passes this check and goes out as an empty, trimmed filter.
         if (string.IsNullOrEmpty(SearhText))
             return;
+        _activeSearchText = SearhText;
 
         try
         {

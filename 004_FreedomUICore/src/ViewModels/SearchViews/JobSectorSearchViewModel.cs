@@ -20,6 +20,7 @@ namespace Freedom.UICore.ViewModels.SearchViews;
 /// </summary>
 public class JobSectorSearchViewModel : BaseViewModel
 {
+    private string? _activeSearchText;
     private readonly string _controller = "/JobSectors";
 
     public JobSectorSearchViewModel()
@@ -50,6 +51,7 @@ public class JobSectorSearchViewModel : BaseViewModel
     /// </summary>
     private async void Delete(JobSectorBind entity)
     {
+        CancellationTokenSource? cancelTokenSource = null;
         try
         {
             if (!_networkService.CheckIfInternet())
@@ -61,14 +63,14 @@ public class JobSectorSearchViewModel : BaseViewModel
             var result = _messageService.ShowConfirmation(Lang.DoYouReallyWantToDelete, Lang.Delete);
             if (result == MessageBoxResult.OK)
             {
-                _cancelTokenSource = new CancellationTokenSource();
-                _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                cancelTokenSource = new CancellationTokenSource();
+                cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
                 IsBusy = true;
 
                 var path = $"{_prefix}{_version}{_controller}/{entity.Id}";
 
-                var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, _cancelTokenSource.Token);
+                var isSuccess = await _apiService.DeleteAsync(path, _variableService.Token, cancelTokenSource.Token);
 
                 if (!isSuccess)
                 {
@@ -77,6 +79,7 @@ public class JobSectorSearchViewModel : BaseViewModel
                 }
 
                 Collection.Remove(entity);
+                OffSetStatus--;
 
                 IsBusy = false;
 
@@ -92,7 +95,7 @@ public class JobSectorSearchViewModel : BaseViewModel
         {
             // Runs on every path, including the declined and no-internet ones where this call
             // created no new source.
-            _cancelTokenSource.Dispose();
+            cancelTokenSource?.Dispose();
         }
     }
 
@@ -158,6 +161,7 @@ public class JobSectorSearchViewModel : BaseViewModel
         }
 
         OffSetStatus = 0;
+        _activeSearchText = null;
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
 
         LoadCollection(path, true);
@@ -173,20 +177,20 @@ public class JobSectorSearchViewModel : BaseViewModel
 
     /// <summary>
     /// Async void started from commands and navigation without await, so it must catch its own
-    /// errors. The token source lives in a shared field, so overlapping loads replace each other's
-    /// source.
+    /// errors. Each load makes and disposes its own token source, so overlapping loads do not
+    /// dispose each other's.
     /// </summary>
     private async void LoadCollection(string path, bool clearBeforeLoading)
     {
-        _cancelTokenSource = new CancellationTokenSource();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
         try
         {
             IsBusy = true;
 
             var response = await _apiService.GetListAsync<JobSectorRTO>(path, _variableService.Token,
-                _cancelTokenSource.Token);
+                cancelTokenSource.Token);
 
             // Clearing happens only after a response arrives, so a failed or timed-out request
             // keeps the existing list.
@@ -203,11 +207,12 @@ public class JobSectorSearchViewModel : BaseViewModel
         catch (Exception ex)
         {
             IsBusy = false;
+            if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem;
             _statusNotifyService.ShowError(ex.Message);
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
 
@@ -215,18 +220,18 @@ public class JobSectorSearchViewModel : BaseViewModel
     {
         var path = "";
         // Step one page forward before requesting. For example, with a page size of 25, the
-        // offsets go 0, then 25, then 50. The step is kept even if the request fails.
+        // offsets go 0, then 25, then 50. The step is taken back if the request fails.
         OffSetStatus += _variableService.LimitItem;
 
         // The filter is kept while paging, so the extra rows match the current search. The text is
         // normalised the same way as in Search.
-        if (string.IsNullOrEmpty(SearhText))
+        if (string.IsNullOrEmpty(_activeSearchText))
         {
             path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         }
         else
         {
-            path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(SearhText.Trim().ToUpper())}";
+            path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{StringHelper.ToUrlEncodeClient(_activeSearchText.Trim().ToUpper())}";
         }
 
         LoadCollection(path, false);
@@ -235,6 +240,7 @@ public class JobSectorSearchViewModel : BaseViewModel
     private void Reload()
     {
         OffSetStatus = 0;
+        _activeSearchText = null;
         var path = $"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
         LoadCollection(path, true);
     }
@@ -245,6 +251,7 @@ public class JobSectorSearchViewModel : BaseViewModel
         // to nothing.
         if (string.IsNullOrEmpty(SearhText))
             return;
+        _activeSearchText = SearhText;
 
         try
         {

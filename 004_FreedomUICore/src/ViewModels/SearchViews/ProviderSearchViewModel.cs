@@ -24,6 +24,7 @@ namespace Freedom.UICore.ViewModels.SearchViews;
 public class ProviderSearchViewModel : BaseViewModel
 {
     private string _searhText;
+    private string? _activeSearchText;
     private ObservableCollection<ProviderBind> _collection;
 
     /// <summary>
@@ -65,15 +66,15 @@ public class ProviderSearchViewModel : BaseViewModel
     public ICommand SelectCommand { get; private set; }
 
     /// <summary>
-    /// OffSetStatus is raised before the path is built. When search text is present, the filter
-    /// segment is kept so that the extra pages stay inside the same search.
+    /// OffSetStatus is raised before the path is built. After a search, the filter segment is kept
+    /// so that the extra pages stay inside the same search.
     /// </summary>
     private void LoadMore()
     {
         OffSetStatus += _variableService.LimitItem;
         var path = $@"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
-        if (!string.IsNullOrEmpty(SearhText))
-            path += $@"{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
+        if (!string.IsNullOrEmpty(_activeSearchText))
+            path += $@"{_description}/{_activeSearchText.Trim().ToUpper().ToUrlEncodeClient()}";
 
         LoadCollection(path, false);
     }
@@ -84,6 +85,7 @@ public class ProviderSearchViewModel : BaseViewModel
     private void Reload()
     {
         OffSetStatus = 0;
+        _activeSearchText = null;
         LoadCollection($@"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}", true);
     }
 
@@ -92,6 +94,7 @@ public class ProviderSearchViewModel : BaseViewModel
         // Empty text does nothing, and an earlier filter stays in effect until Reload.
         if (string.IsNullOrEmpty(SearhText)) return;
 
+        _activeSearchText = SearhText;
         OffSetStatus = 0;
         // The text is trimmed, upper-cased and URL-encoded, so " ab " is sent as AB.
         var path = $@"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}{_description}/{SearhText.Trim().ToUpper().ToUrlEncodeClient()}";
@@ -135,15 +138,15 @@ public class ProviderSearchViewModel : BaseViewModel
     /// </summary>
     private async void LoadCollection(string path, bool clearBeforeLoading)
     {
-        _cancelTokenSource = new CancellationTokenSource();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
         try
         {
             IsBusy = true;
 
             var response = await _apiService.GetListAsync<ProviderRTO>(path,
                                                         _variableService.Token,
-                                                        _cancelTokenSource.Token);
+                                                        cancelTokenSource.Token);
 
             if (clearBeforeLoading)
             {
@@ -158,11 +161,12 @@ public class ProviderSearchViewModel : BaseViewModel
         catch (Exception ex)
         {
             IsBusy = false;
+            if (!clearBeforeLoading) OffSetStatus -= _variableService.LimitItem;
             _statusNotifyService.ShowError(ex.Message);
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
 
@@ -188,6 +192,7 @@ public class ProviderSearchViewModel : BaseViewModel
         }
 
         OffSetStatus = 0;
+        _activeSearchText = null;
         LoadCollection($@"{_prefix}{_version}{_controller}{_offset}/{OffSetStatus}{_limit}/{LimitItem}", true);
 
         _topBarService.SetPageTitle(PageTitle);
