@@ -756,15 +756,15 @@ public class ProductViewModel : BaseViewModel
     }
     private async void LoadMoneyCollection()
     {
-        _cancelTokenSource = new CancellationTokenSource();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
         try
         {
             // The money list is paged with the shared offset and limit. The shop and sector loads
             // below use fixed page sizes of 100 and 1000 instead.
             var path = $"{_prefix}{_version}{_moneyController}{_offset}/{OffSetStatus}{_limit}/{LimitItem}";
             IsBusy = true;
-            var moneyRTOs = await _apiService.GetListAsync<MoneyRTO>(path,_variableService.Token, _cancelTokenSource.Token);
+            var moneyRTOs = await _apiService.GetListAsync<MoneyRTO>(path,_variableService.Token, cancelTokenSource.Token);
             var collection = _mapper.Map<List<MoneyBind>>(moneyRTOs);
             MoneyCollection.Clear();
             MoneyCollection.AddRange(collection);
@@ -777,18 +777,18 @@ public class ProductViewModel : BaseViewModel
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
     private async void LoadShopCollection()
     {
-        _cancelTokenSource = new CancellationTokenSource();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
         try
         {
             IsBusy = true;
             var path = $"{_prefix}{_version}{_shopController}{_offset}/{OffSetStatus}{_limit}/{100}";
-            var shopRTOs = await _apiService.GetListAsync<ShopRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+            var shopRTOs = await _apiService.GetListAsync<ShopRTO>(path, _variableService.Token, cancelTokenSource.Token);
             var collection = _mapper.Map<List<ShopBind>>(shopRTOs);
             ShopCollection.Clear();
             ShopCollection.AddRange(collection);
@@ -801,18 +801,18 @@ public class ProductViewModel : BaseViewModel
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
     private async void LoadSectorProductCollection()
     {
-        _cancelTokenSource = new CancellationTokenSource();
-        _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+        var cancelTokenSource = new CancellationTokenSource();
+        cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
         try
         {
             var path = $"{_prefix}{_version}{_sectorProductsController}{_offset}/{OffSetStatus}{_limit}/{1000}";
             IsBusy = true;
-            var sectorProductRTOs = await _apiService.GetListAsync<SectorProductRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+            var sectorProductRTOs = await _apiService.GetListAsync<SectorProductRTO>(path, _variableService.Token, cancelTokenSource.Token);
             var collection = _mapper.Map<List<SectorProductBind>>(sectorProductRTOs);
             SectorProductCollection.Clear();
             SectorProductCollection.AddRange(collection);
@@ -825,7 +825,7 @@ public class ProductViewModel : BaseViewModel
         }
         finally
         {
-            _cancelTokenSource.Dispose();
+            cancelTokenSource.Dispose();
         }
     }
     /// <summary>

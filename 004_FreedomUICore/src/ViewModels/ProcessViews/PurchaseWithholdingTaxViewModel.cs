@@ -540,8 +540,8 @@ namespace Freedom.UICore.ViewModels.ProcessViews
         private async void InitializeVoucherTypeCollection()
         {
             VoucherTypeCollection = [];
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
                 // Fetches up to 100 voucher types from offset 0. Entries beyond the first 100 are
@@ -549,7 +549,7 @@ namespace Freedom.UICore.ViewModels.ProcessViews
                 string path = $"{_prefix}{_version}/{_vourcherType}{_offset}/0{_limit}/{100}";
                 IsBusy = true;
 
-                var response = await _apiService.GetListAsync<VourcherTypeDto>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<VourcherTypeDto>(path, _variableService.Token, cancelTokenSource.Token);
                 var collection = _mapper.Map<List<VoucherTypeBind>>(response);
                 VoucherTypeCollection.Clear();
                 VoucherTypeCollection.AddRange(collection);
@@ -563,7 +563,7 @@ namespace Freedom.UICore.ViewModels.ProcessViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
@@ -571,15 +571,16 @@ namespace Freedom.UICore.ViewModels.ProcessViews
         private async void InitializeTaxPayerStatusCollection()
         {
             TaxPayerStatusCollection = [];
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
-                _cancelTokenSource = new CancellationTokenSource();
-                _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                cancelTokenSource = new CancellationTokenSource();
+                cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
                 // Fetches up to 100 taxpayer statuses from offset 0.
                 string path = $"{_prefix}{_version}/{_taxpayerstatus}{_offset}/0{_limit}/{100}";
                 IsBusy = true;
 
-                var response = await _apiService.GetListAsync<TaxPayerStatusDto>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<TaxPayerStatusDto>(path, _variableService.Token, cancelTokenSource.Token);
                 var collection = _mapper.Map<List<TaxPayerStatusBind>>(response);
                 TaxPayerStatusCollection.Clear();
                 TaxPayerStatusCollection.AddRange(collection);
@@ -593,23 +594,24 @@ namespace Freedom.UICore.ViewModels.ProcessViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource?.Dispose();
             }
         }
 
         private async void InitializeWithholdingVoucher()
         {
             WithHoldingVoucherCollection = [];
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
-                _cancelTokenSource = new CancellationTokenSource();
-                _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                cancelTokenSource = new CancellationTokenSource();
+                cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
                 // Fetches up to 200 withholding vouchers, covering both tax types and all
                 // statuses, for local filtering.
                 string path = $"{_prefix}{_version}/{_withholdingvouchers}{_offset}/0{_limit}/{200}";
                 IsBusy = true;
 
-                var response = await _apiService.GetListAsync<WithholdingVoucherDto>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<WithholdingVoucherDto>(path, _variableService.Token, cancelTokenSource.Token);
                 var collection = _mapper.Map<List<WithholdingVouchersBind>>(response);
                 WithHoldingVoucherCollection.Clear();
                 WithHoldingVoucherCollection.AddRange(collection);
@@ -623,20 +625,21 @@ namespace Freedom.UICore.ViewModels.ProcessViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource?.Dispose();
             }
         }
 
         private async void InitializeVAT5PercentsCollection()
         {
             PercentVAT5Collection = [];
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
-                _cancelTokenSource = new CancellationTokenSource();
-                _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                cancelTokenSource = new CancellationTokenSource();
+                cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
                 string path = $"{_prefix}{_version}/{_withholdingtax}/{_percentvat5}";
                 IsBusy = true;
-                var response = await _apiService.GetListAsync<WithholdingPercentVAT5Dto>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<WithholdingPercentVAT5Dto>(path, _variableService.Token, cancelTokenSource.Token);
 
                 var collection = _mapper.Map<List<WithholdingPercentVAT5Bind>>(response);
                 PercentVAT5Collection.Clear();
@@ -651,20 +654,21 @@ namespace Freedom.UICore.ViewModels.ProcessViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource?.Dispose();
             }
         }
 
         private async void InitializeVAT10PercentsCollection()
         {
             PercentVAT10Collection = [];
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
-                _cancelTokenSource = new CancellationTokenSource();
-                _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                cancelTokenSource = new CancellationTokenSource();
+                cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
                 string path = $"{_prefix}{_version}/{_withholdingtax}/{_percentvat10}";
                 IsBusy = true;
-                var response = await _apiService.GetListAsync<WithholdingPercentVAT10Dto>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<WithholdingPercentVAT10Dto>(path, _variableService.Token, cancelTokenSource.Token);
 
                 var collection = _mapper.Map<List<WithholdingPercentVAT10Bind>>(response);
                 PercentVAT10Collection.Clear();
@@ -679,21 +683,22 @@ namespace Freedom.UICore.ViewModels.ProcessViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource?.Dispose();
             }
         }
 
         private async void InitializeRentPercentCollection()
         {
             PercentRENTCollection = [];
+            CancellationTokenSource? cancelTokenSource = null;
             try
             {
-                _cancelTokenSource = new CancellationTokenSource();
-                _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+                cancelTokenSource = new CancellationTokenSource();
+                cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
                 string path = $"{_prefix}{_version}/{_withholdingtax}/{_percentrent}";
                 IsBusy = true;
 
-                var response = await _apiService.GetListAsync<WithholdingPercentRentDto>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<WithholdingPercentRentDto>(path, _variableService.Token, cancelTokenSource.Token);
 
                 var collection = _mapper.Map<List<WithholdingPercentRentBind>>(response);
                 PercentRENTCollection.Clear();
@@ -708,7 +713,7 @@ namespace Freedom.UICore.ViewModels.ProcessViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource?.Dispose();
             }
         }
 

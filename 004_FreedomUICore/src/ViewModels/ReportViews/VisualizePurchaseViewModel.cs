@@ -57,8 +57,8 @@ namespace Freedom.UICore.ViewModels.ReportViews
             CopyInvoiceNumberCommand = new RelayCommand<PurchaseBind>(CopyInvoiceNumber);
             CancelExportedStatusCommand = new RelayCommand<PurchaseBind>(CancelExportedStatus);
             _sendProviderMessageToken = Guid.NewGuid().ToString();
-            // The four loaders are async void and not awaited, so they run concurrently and each
-            // overwrites the shared _cancelTokenSource field and toggles IsBusy independently.
+            // The four loaders are async void and not awaited, so they run concurrently; each
+            // uses its own cancellation source and toggles IsBusy independently.
             LoadBoxCollection();
             LoadShopCollection();
             LoadOperationTypeCollection();
@@ -217,15 +217,15 @@ namespace Freedom.UICore.ViewModels.ReportViews
 
         private async void LoadBoxCollection()
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
                 // Boxes are fetched only for the shop held in ShopRTO, so the box list reflects
                 // that shop, not ShopSelectedId.
                 string path = $"{_prefix}{_version}/Boxes/shop/{((ShopDto)_variableService.ShopRTO).Id}/offset/0/limit/{_variableService.LimitItem}";
                 IsBusy = true;
-                var response = await _apiService.GetListAsync<BoxRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<BoxRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 var collection = _mapper.Map<List<BoxBind>>(response);
                 BoxCollection.Clear();
                 BoxCollection.AddRange(collection);
@@ -238,23 +238,21 @@ namespace Freedom.UICore.ViewModels.ReportViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
-        /// <summary>
-        /// Unlike the other loaders this one creates no token source of its own and reuses whatever
-        /// _cancelTokenSource currently holds, and its finally disposes that shared instance.
-        /// </summary>
         private async void LoadShopCollection()
         {
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
                 // Shops are requested with a fixed offset 0 and limit 100, not the configured
                 // LimitItem used by the other lists.
                 string path = $"{_prefix}{_version}/{_shops}{_offset}/0{_limit}/100";
                 IsBusy = true;
-                var response = await _apiService.GetListAsync<ShopRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<ShopRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 var collection = _mapper.Map<List<ShopBind>>(response);
                 ShopCollection.Clear();
                 ShopCollection.AddRange(collection);
@@ -267,19 +265,19 @@ namespace Freedom.UICore.ViewModels.ReportViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
         private async void LoadOperationTypeCollection()
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
                 string path = $"{_prefix}{_version}/OperationTypes/offset/0/limit/{_variableService.LimitItem}/subclass/{1}";
                 IsBusy = true;
-                var response = await _apiService.GetListAsync<OperationTypeRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<OperationTypeRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 var collection = _mapper.Map<List<OperationTypeBind>>(response);
                 OperationTypeCollection.Clear();
                 OperationTypeCollection.AddRange(collection);
@@ -292,19 +290,19 @@ namespace Freedom.UICore.ViewModels.ReportViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
         private async void LoadMoneyCollection()
         {
-            _cancelTokenSource = new CancellationTokenSource();
-            _cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
             try
             {
                 string path = $"{_prefix}{_version}/Money/offset/0/limit/{_variableService.LimitItem}";
                 IsBusy = true;
-                var response = await _apiService.GetListAsync<MoneyRTO>(path, _variableService.Token, _cancelTokenSource.Token);
+                var response = await _apiService.GetListAsync<MoneyRTO>(path, _variableService.Token, cancelTokenSource.Token);
                 var collection = _mapper.Map<List<MoneyBind>>(response);
                 MoneyCollection.Clear();
                 MoneyCollection.AddRange(collection);
@@ -317,7 +315,7 @@ namespace Freedom.UICore.ViewModels.ReportViews
             }
             finally
             {
-                _cancelTokenSource.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
