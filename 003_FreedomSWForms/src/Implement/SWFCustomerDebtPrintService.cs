@@ -281,7 +281,7 @@ namespace Freedom.SWForms.Implement
             float hPosition = marginBounds.X; // Posición horizontal
             // Line heights depend on the printer's Graphics, so they are measured on every page
             // rather than cached.
-            var fh = new FH(_fontSmall8.GetHeight(e.Graphics), _fontMedium.GetHeight(e.Graphics), _fontLarge.GetHeight(e.Graphics));
+            var fh = new FontHeights(_fontSmall8.GetHeight(e.Graphics), _fontMedium.GetHeight(e.Graphics), _fontLarge.GetHeight(e.Graphics));
             e.Graphics.DrawString(_reportHeader.CompanyName, new System.Drawing.Font(_fontMedium, FontStyle.Bold), Brushes.Black, hPosition, vPosition);
             e.Graphics.DrawString($"{Lang.Date}: {DateTime.Now.ToShortDateString()}", _fontSmall8, Brushes.Black, (float)(marginBounds.Width - 80), vPosition);
             vPosition += fh.Medium;
@@ -473,7 +473,7 @@ namespace Freedom.SWForms.Implement
             Rectangle marginBounds = new Rectangle(e.MarginBounds.X, e.MarginBounds.Y, e.MarginBounds.Width - 20, e.MarginBounds.Height);
             float vPosition = marginBounds.Y;
             float hPosition = marginBounds.X; // Posición horizontal
-            var fh = new FH(_fontSmall8.GetHeight(e.Graphics), _fontMedium.GetHeight(e.Graphics), _fontLarge.GetHeight(e.Graphics));
+            var fh = new FontHeights(_fontSmall8.GetHeight(e.Graphics), _fontMedium.GetHeight(e.Graphics), _fontLarge.GetHeight(e.Graphics));
             e.Graphics.DrawString(_reportHeader.CompanyName, new System.Drawing.Font(_fontMedium, FontStyle.Bold), Brushes.Black, hPosition, vPosition);
             e.Graphics.DrawString($"{Lang.Date}: {DateTime.Now.ToShortDateString()}", _fontSmall8, Brushes.Black, (float)(marginBounds.Width - 80), vPosition);
             vPosition += fh.Medium;
@@ -628,7 +628,7 @@ namespace Freedom.SWForms.Implement
             Rectangle marginBounds = new Rectangle(e.MarginBounds.X, e.MarginBounds.Y, (e.MarginBounds.Width - 20), e.MarginBounds.Height);
             float vPosition = marginBounds.Y;
             float hPosition = marginBounds.X; // Posición horizontal
-            // Sets the base font height fields used below instead of the FH helper the other
+            // Sets the base font height fields used below instead of the FontHeights helper the other
             // reports use.
             this.SetFontHeight(e.Graphics);
             var lineHeightTitle = (int)Math.Round(_fhLarge);
@@ -749,7 +749,7 @@ namespace Freedom.SWForms.Implement
             Rectangle marginBounds = new Rectangle(e.MarginBounds.X - 5, e.MarginBounds.Y, e.MarginBounds.Width - 20, e.MarginBounds.Height);
             float vPosition = marginBounds.Y;
             float hPosition = marginBounds.X; // Posición horizontal
-            var fh = new FH(_fontSmall8.GetHeight(e.Graphics), _fontMedium.GetHeight(e.Graphics), _fontLarge.GetHeight(e.Graphics));
+            var fh = new FontHeights(_fontSmall8.GetHeight(e.Graphics), _fontMedium.GetHeight(e.Graphics), _fontLarge.GetHeight(e.Graphics));
             e.Graphics.DrawString(_reportHeader.CompanyName, new System.Drawing.Font(_fontMedium, FontStyle.Bold), Brushes.Black, hPosition, vPosition);
             e.Graphics.DrawString($"{Lang.Date}: {DateTime.Now.ToShortDateString()}", _fontSmall8, Brushes.Black, (float)(marginBounds.Width - 80), vPosition);
             vPosition += fh.Medium;

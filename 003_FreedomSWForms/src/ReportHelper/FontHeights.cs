@@ -4,9 +4,9 @@ namespace Freedom.SWForms.ReportHelper
     /// Line heights of the small, medium and large fonts on one page, also rounded to whole units
     /// for rectangles.
     /// </summary>
-    public class FH
+    public class FontHeights
     {
-        public FH(float small, float medium, float large)
+        public FontHeights(float small, float medium, float large)
         {
             Small = small;
             Medium = medium;
