@@ -283,7 +283,7 @@ namespace Freedom.SWForms.Implement
             // rather than cached.
             var fh = new FontHeights(_fontSmall8.GetHeight(e.Graphics), _fontMedium.GetHeight(e.Graphics), _fontLarge.GetHeight(e.Graphics));
             e.Graphics.DrawString(_reportHeader.CompanyName, new System.Drawing.Font(_fontMedium, FontStyle.Bold), Brushes.Black, hPosition, vPosition);
-            e.Graphics.DrawString($"{Lang.Date}: {DateTime.Now.ToShortDateString()}", _fontSmall8, Brushes.Black, (float)(marginBounds.Width - 80), vPosition);
+            e.Graphics.DrawString($"{Lang.Date}: {DateTime.Now.ToShortDateString()}", _fontSmall8, Brushes.Black, marginBounds.Width - 80, vPosition);
             vPosition += fh.Medium;
             e.Graphics.DrawString(_reportHeader.CompanyAddress, _fontSmall8, Brushes.Black, hPosition, vPosition);
             e.Graphics.DrawString($"{Lang.Time}: {DateTime.Now.ToShortTimeString()}", _fontSmall8, Brushes.Black,marginBounds.Width - 80, vPosition -5);
@@ -293,10 +293,10 @@ namespace Freedom.SWForms.Implement
             vPosition += fh.Small;
             e.Graphics.DrawString($"{Lang.RUC}:{_reportHeader.CompanyRuc}", _fontSmall8, Brushes.Black, hPosition, vPosition);
             vPosition += fh.Small;
-            e.Graphics.DrawString(_reportHeader.Title.ToUpper(), _fontLarge, Brushes.Black, new Rectangle(marginBounds.X, (int)Math.Round(vPosition), marginBounds.Width, (int)fh.LargeInt), CenterFormat);
+            e.Graphics.DrawString(_reportHeader.Title.ToUpper(), _fontLarge, Brushes.Black, new Rectangle(marginBounds.X, (int)Math.Round(vPosition), marginBounds.Width, fh.LargeInt), CenterFormat);
             vPosition += fh.Large;
             if (!String.IsNullOrEmpty(_reportHeader.DateInfoTitle))
-                e.Graphics.DrawString(_reportHeader.DateInfoTitle, _fontMedium, Brushes.Black, new Rectangle(marginBounds.X, (int)Math.Round(vPosition), marginBounds.Width, (int)fh.MediumInt), CenterFormat);
+                e.Graphics.DrawString(_reportHeader.DateInfoTitle, _fontMedium, Brushes.Black, new Rectangle(marginBounds.X, (int)Math.Round(vPosition), marginBounds.Width, fh.MediumInt), CenterFormat);
             // The date range line's space is reserved even when no range is printed, so the body
             // always starts at the same height.
             vPosition += fh.Large;
@@ -435,7 +435,7 @@ namespace Freedom.SWForms.Implement
                 }
                 // The value is checked as ReportLine before the cast so the grand total tuple,
                 // which shares this TypeRow, never reaches the cast.
-                if (row.TypeRow == typeof(ReportLine) && row.Valueobject is ReportLine && (ReportLine)row.Valueobject == ReportLine.EndGroup)
+                if (row.TypeRow == typeof(ReportLine) && row.Valueobject is ReportLine.EndGroup)
                 {                    
                     vPosition += 25;
                 }
@@ -475,7 +475,7 @@ namespace Freedom.SWForms.Implement
             float hPosition = marginBounds.X; // Posición horizontal
             var fh = new FontHeights(_fontSmall8.GetHeight(e.Graphics), _fontMedium.GetHeight(e.Graphics), _fontLarge.GetHeight(e.Graphics));
             e.Graphics.DrawString(_reportHeader.CompanyName, new System.Drawing.Font(_fontMedium, FontStyle.Bold), Brushes.Black, hPosition, vPosition);
-            e.Graphics.DrawString($"{Lang.Date}: {DateTime.Now.ToShortDateString()}", _fontSmall8, Brushes.Black, (float)(marginBounds.Width - 80), vPosition);
+            e.Graphics.DrawString($"{Lang.Date}: {DateTime.Now.ToShortDateString()}", _fontSmall8, Brushes.Black, marginBounds.Width - 80, vPosition);
             vPosition += fh.Medium;
             e.Graphics.DrawString(_reportHeader.CompanyAddress, _fontSmall8, Brushes.Black, hPosition, vPosition);
             e.Graphics.DrawString($"{Lang.Time}: {DateTime.Now.ToShortTimeString()}", _fontSmall8, Brushes.Black, marginBounds.Width - 80, vPosition - 5);
@@ -483,10 +483,10 @@ namespace Freedom.SWForms.Implement
             vPosition += fh.Small;
             e.Graphics.DrawString($"{Lang.RUC}:{_reportHeader.CompanyRuc}", _fontSmall8, Brushes.Black, hPosition, vPosition);
             vPosition += fh.Small;
-            e.Graphics.DrawString(_reportHeader.Title.ToUpper(), _fontLarge, Brushes.Black, new Rectangle(marginBounds.X, (int)Math.Round(vPosition), marginBounds.Width, (int)fh.LargeInt), CenterFormat);
+            e.Graphics.DrawString(_reportHeader.Title.ToUpper(), _fontLarge, Brushes.Black, new Rectangle(marginBounds.X, (int)Math.Round(vPosition), marginBounds.Width, fh.LargeInt), CenterFormat);
             vPosition += fh.Large;
             if (!String.IsNullOrEmpty(_reportHeader.DateInfoTitle))
-                e.Graphics.DrawString(_reportHeader.DateInfoTitle, _fontMedium, Brushes.Black, new Rectangle(marginBounds.X, (int)Math.Round(vPosition), marginBounds.Width, (int)fh.MediumInt), CenterFormat);
+                e.Graphics.DrawString(_reportHeader.DateInfoTitle, _fontMedium, Brushes.Black, new Rectangle(marginBounds.X, (int)Math.Round(vPosition), marginBounds.Width, fh.MediumInt), CenterFormat);
             vPosition += fh.Large;
             vPosition += fh.Small;
             while (_rowIndex < _rptItems.Count)
@@ -598,7 +598,7 @@ namespace Freedom.SWForms.Implement
                     hPosition = marginBounds.X;
                     vPosition += 5;
                 }
-                if (row.TypeRow == typeof(ReportLine) && row.Valueobject is ReportLine && (ReportLine)row.Valueobject == ReportLine.EndGroup)
+                if (row.TypeRow == typeof(ReportLine) && row.Valueobject is ReportLine.EndGroup)
                 {
                     // Groups are separated by 20 units here, against 25 in the sales report and 15
                     // in the split one.
@@ -637,11 +637,11 @@ namespace Freedom.SWForms.Implement
             // The company record is cast to CompanyDto to read name, address and RUC; the cast
             // throws if the object is of another type.
             e.Graphics.DrawString($"{((CompanyDto)_companyRTO).Name}", new System.Drawing.Font(_fontMedium, FontStyle.Bold), Brushes.Black, hPosition, vPosition);
-            e.Graphics.DrawString($"{Lang.Date}: {DateTime.Now.ToShortDateString()}", _fontSmall8, Brushes.Black, (float)(marginBounds.Width - 80), vPosition);
+            e.Graphics.DrawString($"{Lang.Date}: {DateTime.Now.ToShortDateString()}", _fontSmall8, Brushes.Black, marginBounds.Width - 80, vPosition);
             vPosition += _fhMedium;
             e.Graphics.DrawString($"{((CompanyDto)_companyRTO).Address}", _fontSmall8, Brushes.Black, hPosition, vPosition);
-            e.Graphics.DrawString($"{Lang.Time}: {DateTime.Now.ToShortTimeString()}", _fontSmall8, Brushes.Black, (float)(marginBounds.Width - 80), vPosition - 5);
-            e.Graphics.DrawString($"Page: {_pages}", _fontSmall8, Brushes.Black, (float)(marginBounds.Width - 80), vPosition + 8);
+            e.Graphics.DrawString($"{Lang.Time}: {DateTime.Now.ToShortTimeString()}", _fontSmall8, Brushes.Black, marginBounds.Width - 80, vPosition - 5);
+            e.Graphics.DrawString($"Page: {_pages}", _fontSmall8, Brushes.Black, marginBounds.Width - 80, vPosition + 8);
             // The address is drawn again at the same spot, overlapping the first draw.
             e.Graphics.DrawString($"{((CompanyDto)_companyRTO).Address}", _fontSmall8, Brushes.Black, hPosition, vPosition);
             vPosition += _fhSmall;
@@ -751,18 +751,18 @@ namespace Freedom.SWForms.Implement
             float hPosition = marginBounds.X; // Posición horizontal
             var fh = new FontHeights(_fontSmall8.GetHeight(e.Graphics), _fontMedium.GetHeight(e.Graphics), _fontLarge.GetHeight(e.Graphics));
             e.Graphics.DrawString(_reportHeader.CompanyName, new System.Drawing.Font(_fontMedium, FontStyle.Bold), Brushes.Black, hPosition, vPosition);
-            e.Graphics.DrawString($"{Lang.Date}: {DateTime.Now.ToShortDateString()}", _fontSmall8, Brushes.Black, (float)(marginBounds.Width - 80), vPosition);
+            e.Graphics.DrawString($"{Lang.Date}: {DateTime.Now.ToShortDateString()}", _fontSmall8, Brushes.Black, marginBounds.Width - 80, vPosition);
             vPosition += fh.Medium;
             e.Graphics.DrawString(_reportHeader.CompanyAddress, _fontSmall8, Brushes.Black, hPosition, vPosition);
-            e.Graphics.DrawString($"{Lang.Time}: {DateTime.Now.ToShortTimeString()}", _fontSmall8, Brushes.Black, (float)(marginBounds.Width - 80), vPosition - 5);
-            e.Graphics.DrawString($"Page: {_pages}", _fontSmall8, Brushes.Black, (float)(marginBounds.Width - 80), vPosition + 8);
+            e.Graphics.DrawString($"{Lang.Time}: {DateTime.Now.ToShortTimeString()}", _fontSmall8, Brushes.Black, marginBounds.Width - 80, vPosition - 5);
+            e.Graphics.DrawString($"Page: {_pages}", _fontSmall8, Brushes.Black, marginBounds.Width - 80, vPosition + 8);
             vPosition += fh.Small;
             e.Graphics.DrawString($"{Lang.RUC}:{_reportHeader.CompanyRuc}", _fontSmall8, Brushes.Black, hPosition, vPosition);
             vPosition += fh.Small;
-            e.Graphics.DrawString(_reportHeader.Title.ToUpper(), _fontLarge, Brushes.Black, new Rectangle(marginBounds.X, (int)Math.Round(vPosition), marginBounds.Width, (int)fh.LargeInt), CenterFormat);
+            e.Graphics.DrawString(_reportHeader.Title.ToUpper(), _fontLarge, Brushes.Black, new Rectangle(marginBounds.X, (int)Math.Round(vPosition), marginBounds.Width, fh.LargeInt), CenterFormat);
             vPosition += fh.Large;
             if (!String.IsNullOrEmpty(_reportHeader.DateInfoTitle))
-                e.Graphics.DrawString(_reportHeader.DateInfoTitle, _fontMedium, Brushes.Black, new Rectangle(marginBounds.X, (int)Math.Round(vPosition), marginBounds.Width, (int)fh.MediumInt), CenterFormat);
+                e.Graphics.DrawString(_reportHeader.DateInfoTitle, _fontMedium, Brushes.Black, new Rectangle(marginBounds.X, (int)Math.Round(vPosition), marginBounds.Width, fh.MediumInt), CenterFormat);
             vPosition += fh.Large;
             vPosition += fh.Small;
             while (_rowIndex < _rptItems.Count)
@@ -904,7 +904,7 @@ namespace Freedom.SWForms.Implement
                     hPosition = marginBounds.X;
                     vPosition += 5;
                 }
-                if (row.TypeRow == typeof(ReportLine) && row.Valueobject is ReportLine && (ReportLine)row.Valueobject == ReportLine.EndGroup)
+                if (row.TypeRow == typeof(ReportLine) && row.Valueobject is ReportLine.EndGroup)
                 {
                     vPosition += 15;
                 }

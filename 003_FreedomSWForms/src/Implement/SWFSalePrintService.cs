@@ -394,7 +394,7 @@ namespace Freedom.SWForms.Implement
             // The total is rounded to the record's decimal places before it is written out in
             // words, so the words match the figure printed beside them. Accents are removed from
             // the result before drawing.
-            var text = StringHelper.RemoveDiacritics(_numaletService.ToNumaLet(decimal.Round((decimal)head.TotalNet, decimalPlaces), "", "con", false, false, false, decimalPlaces));
+            var text = StringHelper.RemoveDiacritics(_numaletService.ToNumaLet(decimal.Round(head.TotalNet, decimalPlaces), "", "con", false, false, false, decimalPlaces));
             // The sentence is padded or split to 160 characters and wrapped at 80. Only texts[0]
             // and texts[1] are printed, on two lines.
             var texts = StringHelper.WordWrap(StringHelper.ChunkRight($"Son {head.MoneyName}: {text}. ", 160, ' '), 80);
