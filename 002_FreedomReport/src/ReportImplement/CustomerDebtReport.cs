@@ -114,18 +114,18 @@ namespace Freedom.Report.ReportImplement
                     // sized independently of the account and customer rows.
                     foreach (SaleFeesRTO customerDebt in customerAccount.SaleFees)
                     {
-                        float fontSize = 10.5f;
-                        float fontSize2 = 7.5f;
+                        float cellHeight = 10.5f;
+                        float fontSize = 7.5f;
                         customerDataTabel.AddCell(
                             CellTable(0, 0,
 
                                 new Table(6)
-                                .AddCell(CellLeft(0, 0, $"{customerDebt.SaleDate.ToShortDateString()}", fontSize2, fontSize))
-                                .AddCell(CellLeft(0, 0, $"{customerDebt.Expirate.ToShortDateString()}", fontSize2, fontSize))
-                                .AddCell(CellLeft(0, 0, $"{customerDebt.SaleId.ToString("0000000")}", fontSize2, fontSize))
-                                .AddCell(CellLeft(0, 0, $"{customerDebt.Invoice.GetInvoice("000-000-0000000")}", fontSize2, fontSize))
-                                .AddCell(CellLeft(0, 0, $"{customerDebt.DaysLate}", fontSize2, fontSize))
-                                .AddCell(CellRight(0, 0, $"{customerDebt.Feesvalue}", fontSize2, fontSize))
+                                .AddCell(CellLeft(0, 0, $"{customerDebt.SaleDate.ToShortDateString()}", fontSize, cellHeight))
+                                .AddCell(CellLeft(0, 0, $"{customerDebt.Expirate.ToShortDateString()}", fontSize, cellHeight))
+                                .AddCell(CellLeft(0, 0, $"{customerDebt.SaleId.ToString("0000000")}", fontSize, cellHeight))
+                                .AddCell(CellLeft(0, 0, $"{customerDebt.Invoice.GetInvoice("000-000-0000000")}", fontSize, cellHeight))
+                                .AddCell(CellLeft(0, 0, $"{customerDebt.DaysLate}", fontSize, cellHeight))
+                                .AddCell(CellRight(0, 0, $"{customerDebt.Feesvalue}", fontSize, cellHeight))
                                 .UseAllAvailableWidth()
                                 .SetBorder(Border.NO_BORDER)
                                 .SetMargins(zero, zero, zero, zero)
