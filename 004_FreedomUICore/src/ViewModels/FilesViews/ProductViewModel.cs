@@ -540,8 +540,7 @@ public class ProductViewModel : BaseViewModel
             QuantityPrice = p.QuantityPrice,
             ValuePrice = p.SalePrice
         };
-        var cs = new List<SalePriceDto>() { _mapper.Map<SalePriceDto>(ent) };
-        return cs;
+        return new List<SalePriceDto>() { _mapper.Map<SalePriceDto>(ent) };
     }
     /// <summary>
     /// Carries CostPriceId so an edit updates the existing cost row. When the id is 0, a new row is
@@ -557,8 +556,7 @@ public class ProductViewModel : BaseViewModel
             MoneyId = p.MoneyId,
             ProductId = p.Id
         };
-        var cs = new List<CostPriceDto>() { ent };
-        return cs;
+        return new List<CostPriceDto>() { ent };
     }
     /// <summary>
     /// Carries StockId so an edit updates the existing stock row. The lot is always sent as "0",
@@ -582,8 +580,7 @@ public class ProductViewModel : BaseViewModel
             Side = p.Side,
             StockQuantity = p.StockQuantity
         };
-        var cs = new List<StockDto>() { ent };
-        return cs;
+        return new List<StockDto>() { ent };
     }
     private void Clear()
     {
@@ -837,17 +834,17 @@ public class ProductViewModel : BaseViewModel
         switch (option)
         {
             case "PRIMARY":
-                var ent = _fileDialogService.GetImageFromDialog();
-                if (ent != null)
+                var primaryImage = _fileDialogService.GetImageFromDialog();
+                if (primaryImage != null)
                 {
-                    ImagePrimary = ent;
+                    ImagePrimary = primaryImage;
                 }
                 break;
             case "SECONDARY":
-                var ent2 = _fileDialogService.GetImageFromDialog();
-                if (ent2 != null)
+                var secondaryImage = _fileDialogService.GetImageFromDialog();
+                if (secondaryImage != null)
                 {
-                    ImageSecondary = ent2;
+                    ImageSecondary = secondaryImage;
                 }
                 break;
             default:
