@@ -1,6 +1,6 @@
 /*
  * Holds a zone's id, name and tenant, plus an IsSelected flag, as a serializable bindable object.
- * It implements the zone, ITenentx and selectable interfaces through this one set of properties.
+ * It implements the zone, ITenant and selectable interfaces through this one set of properties.
  */
 using Freedom.Utility.Bindable;
 using System;
@@ -9,7 +9,7 @@ using Freedom.Utility.Models.InterfaceEntity;
 
 namespace Freedom.Frontend.Models.Bindable { 
 	[System.Serializable]
-	public class ZoneBind: BindableBase, IZoneRTO, IZone, ITenentx, ISelectable
+	public class ZoneBind: BindableBase, IZoneRTO, IZone, ITenant, ISelectable
 	{
 		#region Miembros de IZoneRTO
 

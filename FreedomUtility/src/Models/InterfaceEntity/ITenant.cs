@@ -3,7 +3,7 @@
  */
 namespace Freedom.Utility.Models.InterfaceEntity;
 
-public interface ITenentx
+public interface ITenant
 {
     int TenantId { get; set; }
 }
