@@ -12,7 +12,7 @@ public static class ExpressionCustomerPayment
 {
     // The payment is new (Id 0); the bind's Id is the customer account it pays. The payment date is shown
     // as a short date; a text that does not parse pays today.
-    public static Func<CustomerDebtBind, CustomerPaymentDto> ToCustomerDebtDto = b => new CustomerPaymentDto
+    public static Func<CustomerDebtBind, CustomerPaymentDto> ToCustomerPaymentDto = b => new CustomerPaymentDto
     {
         CustomerAccountId = b.Id, TenantId = b.TenantId, CustomerId = b.CustomerId, BoxId = b.BoxId, ShopId = b.ShopId,
         EmployeeId = b.EmployeeId, UserId = b.UserId, MoneyId = b.MoneyId, Exchange = b.Exchange,

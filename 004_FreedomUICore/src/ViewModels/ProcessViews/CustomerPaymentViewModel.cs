@@ -229,7 +229,7 @@ namespace Freedom.UICore.ViewModels.ProcessViews
                 _statusNotifyService.ShowWarning(Lang.AmountIsInvalid);
                 return;
             }
-            CustomerPaymentDto customerPayment = ExpressionCustomerPayment.ToCustomerDebtDto.Invoke(CustomerDebtBind);
+            CustomerPaymentDto customerPayment = ExpressionCustomerPayment.ToCustomerPaymentDto.Invoke(CustomerDebtBind);
             var valid = _customerpaymentValidator.Validate(customerPayment);
             if (!valid.IsValid)
             {
