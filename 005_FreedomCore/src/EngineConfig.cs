@@ -63,11 +63,11 @@ public static class EngineConfig
         {
             ["log"] = new JsonObject { ["level"] = "info", ["timestamp"] = true },
             ["dns"] = new JsonObject { ["servers"] = new JsonArray(new JsonObject { ["type"] = "https", ["tag"] = "secure-dns", ["server"] = "1.1.1.1", ["detour"] = "vpn" }), ["final"] = "secure-dns", ["strategy"] = "ipv4_only" },
-            ["inbounds"] = new JsonArray(new JsonObject { ["type"] = "tun", ["tag"] = "apps", ["interface_name"] = "VPN FREEDOM", ["address"] = new JsonArray("172.31.255.1/30", "fdfe:dcba:9876::1/126"), ["mtu"] = 1280, ["auto_route"] = true, ["strict_route"] = true, ["stack"] = "mixed" }, Proxy("test-vpn", 17983), Proxy("test-direct", 17984)),
+            ["inbounds"] = new JsonArray(new JsonObject { ["type"] = "tun", ["tag"] = "apps", ["interface_name"] = "VPN FREEDOM", ["address"] = new JsonArray("172.31.255.1/30", "fdfe:dcba:9876::1/126"), ["mtu"] = 1280, ["auto_route"] = true, ["strict_route"] = true, ["stack"] = "mixed" }, Proxy("test-vpn", Wire.VpnProxyPort), Proxy("test-direct", Wire.DirectProxyPort)),
             ["endpoints"] = new JsonArray(endpoint),
             ["outbounds"] = new JsonArray(new JsonObject { ["type"] = "direct", ["tag"] = "direct" }),
             ["route"] = new JsonObject { ["auto_detect_interface"] = true, ["default_domain_resolver"] = "secure-dns", ["find_process"] = true, ["rules"] = rules, ["final"] = policy.Mode is RoutingMode.AllExceptSelected ? "vpn" : "direct" },
-            ["experimental"] = new JsonObject { ["clash_api"] = new JsonObject { ["external_controller"] = "127.0.0.1:" + 17982, ["secret"] = controlSecret } }
+            ["experimental"] = new JsonObject { ["clash_api"] = new JsonObject { ["external_controller"] = "127.0.0.1:" + Wire.ControlPort, ["secret"] = controlSecret } }
         };
     }
 }
