@@ -33,8 +33,7 @@ namespace Freedom.UICore.Implement
             try
             {
                 Version versionServer = await GetVersionInformationAsync(cancellationToken);
-                int compare = versionServer.CompareTo(currentversion);
-                return compare > 0;
+                return versionServer.CompareTo(currentversion) > 0;
             }
             catch (Exception ex)
             {

@@ -52,9 +52,7 @@ public partial class PriceTagView : UserControl, IView<PriceTagViewModel>
 
         // ContainerFromItem gives null for a row that has no generated container, such as one
         // scrolled out of view.
-        var row = PriceTagGrid.ItemContainerGenerator.ContainerFromItem(rowItem) as DataGridRow;
-
-        return row ?? null;
+        return PriceTagGrid.ItemContainerGenerator.ContainerFromItem(rowItem) as DataGridRow;
     }
 
     private void SelectCell(int rowIndex, int colIndex)

@@ -101,9 +101,7 @@ public partial class PurchaseView : UserControl, IView<PurchaseViewModel>
             return null;
         }
 
-        var row = PurchaseGrid.ItemContainerGenerator.ContainerFromItem(rowItem) as DataGridRow;
-
-        return row ?? null;
+        return PurchaseGrid.ItemContainerGenerator.ContainerFromItem(rowItem) as DataGridRow;
     }
     private void SelectCell(int rowIndex, int colIndex)
     {
