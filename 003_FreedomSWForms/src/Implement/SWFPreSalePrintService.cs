@@ -146,9 +146,9 @@ namespace Freedom.SWForms.Implement
 
             float yPos = 0;
 
-            float height1 = _fontSmall.GetHeight(e.Graphics);
-            float height2 = _fontMedium.GetHeight(e.Graphics);
-            float height3 = _fontLarge.GetHeight(e.Graphics);
+            float smallFontHeight = _fontSmall.GetHeight(e.Graphics);
+            float mediumFontHeight = _fontMedium.GetHeight(e.Graphics);
+            float largeFontHeight = _fontLarge.GetHeight(e.Graphics);
 
             //LINEA ENTRE TICKET
             int middleX = leftTicket.Left + (rightTicket.Right - leftTicket.Left) / 2;
@@ -177,21 +177,21 @@ namespace Freedom.SWForms.Implement
             e.Graphics.DrawString(Lang.DeliveryNote, _fontMedium, Brushes.Black, leftTicket.X + 350, yPos);
             e.Graphics.DrawString(Lang.DeliveryNote, _fontMedium, Brushes.Black, rightTicket.X + 350, yPos);
 
-            yPos += height3;
+            yPos += largeFontHeight;
             e.Graphics.DrawString(model.CompanyAddress, _fontSmall, Brushes.Black, leftTicket.X + 10, yPos);
             e.Graphics.DrawString(model.CompanyAddress, _fontSmall, Brushes.Black, rightTicket.X + 10, yPos);
 
             e.Graphics.DrawString($"{Lang.Number}: { model.Id:0000000000}", _fontSmall, Brushes.Black, leftTicket.X + 330, yPos);
             e.Graphics.DrawString($"{Lang.Number}: { model.Id:0000000000}", _fontSmall, Brushes.Black, rightTicket.X + 330, yPos);
 
-            yPos += height1;
+            yPos += smallFontHeight;
             e.Graphics.DrawString($"{model.CompanyCity}", _fontSmall, Brushes.Black, leftTicket.X + 10, yPos);
             e.Graphics.DrawString($"{model.CompanyCity}", _fontSmall, Brushes.Black, rightTicket.X + 10, yPos);
 
             e.Graphics.DrawString($"{Lang.condition}: {model.OperationTypeName}", _fontSmall, Brushes.Black, leftTicket.X + 330, yPos);
             e.Graphics.DrawString($"{Lang.condition}: {model.OperationTypeName}", _fontSmall, Brushes.Black, rightTicket.X + 330, yPos);
 
-            yPos += height1;
+            yPos += smallFontHeight;
             e.Graphics.DrawString($"{model.CompanyCountry}", _fontSmall, Brushes.Black, leftTicket.X + 10, yPos);
             e.Graphics.DrawString($"{model.CompanyCountry}", _fontSmall, Brushes.Black, rightTicket.X + 10, yPos);
 
@@ -204,11 +204,11 @@ namespace Freedom.SWForms.Implement
             e.Graphics.DrawString($"{Lang.Money}: {model.MoneyName}", _fontSmall, Brushes.Black, leftTicket.X + 330, yPos);
             e.Graphics.DrawString($"{Lang.Money}: {model.MoneyName}", _fontSmall, Brushes.Black, rightTicket.X + 330, yPos);
 
-            yPos += height1;
+            yPos += smallFontHeight;
             e.Graphics.DrawString($"{Lang.User}: {model.UserName}", _fontSmall, Brushes.Black, leftTicket.X + 330, yPos);
             e.Graphics.DrawString($"{Lang.User}: {model.UserName}", _fontSmall, Brushes.Black, rightTicket.X + 330, yPos);
 
-            yPos += height1;
+            yPos += smallFontHeight;
             e.Graphics.DrawLine(_penBlack, leftTicket.X, yPos, leftTicket.Right, yPos);
             e.Graphics.DrawLine(_penBlack, rightTicket.X, yPos, rightTicket.Right, yPos);
 
@@ -233,7 +233,7 @@ namespace Freedom.SWForms.Implement
             e.Graphics.DrawString($"{StringHelper.Truncate($"{Lang.Box}: {model.BoxName}", 30)}", _fontSmall, Brushes.Black, leftTicket.X + 340, yPos);
             e.Graphics.DrawString($"{StringHelper.Truncate($"{Lang.Box}: {model.BoxName}", 30)}", _fontSmall, Brushes.Black, rightTicket.X + 340, yPos);
 
-            yPos += height2;
+            yPos += mediumFontHeight;
             e.Graphics.DrawLine(_penBlack, leftTicket.X, yPos, leftTicket.Right, yPos);
             e.Graphics.DrawLine(_penBlack, rightTicket.X, yPos, rightTicket.Right, yPos);
             yPos += 5;
@@ -247,7 +247,7 @@ namespace Freedom.SWForms.Implement
             e.Graphics.DrawString($"{Lang.CustomerAccount}: {model.CustomerAccountId:0000000}", _fontSmall, Brushes.Black, leftTicket.X + 350, yPos);
             e.Graphics.DrawString($"{Lang.CustomerAccount}: {model.CustomerAccountId:0000000}", _fontSmall, Brushes.Black, rightTicket.X + 350, yPos);
 
-            yPos += height2;
+            yPos += mediumFontHeight;
             e.Graphics.DrawString($"{StringHelper.Truncate($"{Lang.Address}: {model.CustomerAddress}", 130)}", _fontSmall, Brushes.Black, leftTicket.X + 10, yPos);
             e.Graphics.DrawString($"{StringHelper.Truncate($"{Lang.Address}: {model.CustomerAddress}", 130)}", _fontSmall, Brushes.Black, rightTicket.X + 10, yPos);
 
@@ -255,7 +255,7 @@ namespace Freedom.SWForms.Implement
             e.Graphics.DrawString($"{Lang.PhoneNumber}: {model.CustomerPhone}", _fontSmall, Brushes.Black, leftTicket.X + 350, yPos);
             e.Graphics.DrawString($"{Lang.PhoneNumber}: {model.CustomerPhone}", _fontSmall, Brushes.Black, rightTicket.X + 350, yPos);
 
-            yPos += height2;
+            yPos += mediumFontHeight;
             e.Graphics.DrawLine(_penBlack, leftTicket.X, yPos, leftTicket.Right, yPos);
             e.Graphics.DrawLine(_penBlack, rightTicket.X, yPos, rightTicket.Right, yPos);
             yPos += 5;
@@ -279,7 +279,7 @@ namespace Freedom.SWForms.Implement
             e.Graphics.DrawString($"{ Lang.Subtotal}", _fontSmall, Brushes.Black, leftTicket.X + 470, yPos);
             e.Graphics.DrawString($"{ Lang.Subtotal}", _fontSmall, Brushes.Black, rightTicket.X + 470, yPos);
 
-            yPos += height2;
+            yPos += mediumFontHeight;
             e.Graphics.DrawLine(_penBlack, leftTicket.X, yPos, leftTicket.Right, yPos);
             e.Graphics.DrawLine(_penBlack, rightTicket.X, yPos, rightTicket.Right, yPos);
             yPos += 5;
@@ -293,7 +293,7 @@ namespace Freedom.SWForms.Implement
             // not printed.
             for (int i = 0; i < 26; i++)
             {
-                float itemHeight = height2;
+                float itemHeight = mediumFontHeight;
                 var detail = details.ElementAtOrDefault(i);
                 if (detail is not null)
                 {
@@ -335,10 +335,10 @@ namespace Freedom.SWForms.Implement
             e.Graphics.DrawString($"{Lang.Subtotal.ToUpper()}", _fontSmall, Brushes.Black, rightTicket.X + 10, yPos);
             // The summary shows model.TotalNet as given, not the sum of the row subtotals; the two
             // may differ when rows are cut at 26 or by rounding.
-            e.Graphics.DrawString($"{model.TotalNet.ToString($"N{decimales}")}", _fontSmall, Brushes.Black, GetRectangle(leftTicket.X + 450, (int)yPos, 65, (int)height2), _rightFormat);
-            e.Graphics.DrawString($"{model.TotalNet.ToString($"N{decimales}")}", _fontSmall, Brushes.Black, GetRectangle(rightTicket.X + 450, (int)yPos, 65, (int)height2), _rightFormat);
+            e.Graphics.DrawString($"{model.TotalNet.ToString($"N{decimales}")}", _fontSmall, Brushes.Black, GetRectangle(leftTicket.X + 450, (int)yPos, 65, (int)mediumFontHeight), _rightFormat);
+            e.Graphics.DrawString($"{model.TotalNet.ToString($"N{decimales}")}", _fontSmall, Brushes.Black, GetRectangle(rightTicket.X + 450, (int)yPos, 65, (int)mediumFontHeight), _rightFormat);
 
-            yPos += height2;
+            yPos += mediumFontHeight;
             e.Graphics.DrawLine(_penBlack, leftTicket.X, yPos, leftTicket.Right, yPos);
             e.Graphics.DrawLine(_penBlack, rightTicket.X, yPos, rightTicket.Right, yPos);
             yPos += 5;
@@ -357,16 +357,16 @@ namespace Freedom.SWForms.Implement
             // line begins further left at x+15.
             e.Graphics.DrawString($"{lines[0]}", _fontSmall, Brushes.Black, leftTicket.X + 55, yPos);
             e.Graphics.DrawString($"{lines[0]}", _fontSmall, Brushes.Black, rightTicket.X + 55, yPos);
-            e.Graphics.DrawString($"{model.TotalNet.ToString($"N{decimales}")}", _fontSmallBold, Brushes.Black, GetRectangle(leftTicket.X + 450, (int)yPos + 5, 65, (int)height2), _rightFormat);
-            e.Graphics.DrawString($"{model.TotalNet.ToString($"N{decimales}")}", _fontSmallBold, Brushes.Black, GetRectangle(rightTicket.X + 450, (int)yPos + 5, 65, (int)height2), _rightFormat);
+            e.Graphics.DrawString($"{model.TotalNet.ToString($"N{decimales}")}", _fontSmallBold, Brushes.Black, GetRectangle(leftTicket.X + 450, (int)yPos + 5, 65, (int)mediumFontHeight), _rightFormat);
+            e.Graphics.DrawString($"{model.TotalNet.ToString($"N{decimales}")}", _fontSmallBold, Brushes.Black, GetRectangle(rightTicket.X + 450, (int)yPos + 5, 65, (int)mediumFontHeight), _rightFormat);
 
 
-            yPos += height1;
+            yPos += smallFontHeight;
             e.Graphics.DrawString($"{lines[1]}", _fontSmall, Brushes.Black, leftTicket.X + 15, yPos);
             e.Graphics.DrawString($"{lines[1]}", _fontSmall, Brushes.Black, rightTicket.X + 15, yPos);
 
 
-            yPos += height1;
+            yPos += smallFontHeight;
             e.Graphics.DrawLine(_penBlack, leftTicket.X, yPos, leftTicket.Right, yPos);
             e.Graphics.DrawLine(_penBlack, rightTicket.X, yPos, rightTicket.Right, yPos);
             yPos += 2;
@@ -399,7 +399,7 @@ namespace Freedom.SWForms.Implement
                 yPos += heightCalibri;
             }
 
-            yPos += height1;
+            yPos += smallFontHeight;
 
             // The right copy's boxes use its own width quarter, while the names on both copies are
             // offset by the left copy's quarter; both copies have the same width, so the values
@@ -412,23 +412,23 @@ namespace Freedom.SWForms.Implement
             e.Graphics.DrawString($"{model.AuthorizingOfficer}", _fontSmall, Brushes.Black, rightTicket.X + 10, yPos);
             e.Graphics.DrawString($"{model.AuthorizedStaff}", _fontSmall, Brushes.Black, rightTicket.X + 10 + cuarto1, yPos);
 
-            yPos += height1;
+            yPos += smallFontHeight;
             var text = new string[] { "AUTORIZADO POR", "RETIRADO POR", "ACLARACION Y FIRMA", "CEDULA DE IDENTIDAD" };
 
             var rectangles1 = new[]
             {
-                GetRectangle(leftTicket.X, (int)yPos, cuarto1, (int)height1),
-                GetRectangle(leftTicket.X + cuarto1, (int)yPos, cuarto1, (int)height1),
-                GetRectangle(leftTicket.X + (cuarto1*2), (int)yPos, cuarto1, (int)height1),
-                GetRectangle(leftTicket.X + (cuarto1*3), (int)yPos, cuarto1, (int)height1)
+                GetRectangle(leftTicket.X, (int)yPos, cuarto1, (int)smallFontHeight),
+                GetRectangle(leftTicket.X + cuarto1, (int)yPos, cuarto1, (int)smallFontHeight),
+                GetRectangle(leftTicket.X + (cuarto1*2), (int)yPos, cuarto1, (int)smallFontHeight),
+                GetRectangle(leftTicket.X + (cuarto1*3), (int)yPos, cuarto1, (int)smallFontHeight)
             };
 
             var rectangles2 = new[]
             {
-                GetRectangle(rightTicket.X, (int)yPos, cuarto, (int)height1),
-                GetRectangle(rightTicket.X + cuarto, (int)yPos, cuarto, (int)height1),
-                GetRectangle(rightTicket.X + (cuarto*2), (int)yPos, cuarto, (int)height1),
-                GetRectangle(rightTicket.X + (cuarto*3), (int)yPos, cuarto, (int)height1)
+                GetRectangle(rightTicket.X, (int)yPos, cuarto, (int)smallFontHeight),
+                GetRectangle(rightTicket.X + cuarto, (int)yPos, cuarto, (int)smallFontHeight),
+                GetRectangle(rightTicket.X + (cuarto*2), (int)yPos, cuarto, (int)smallFontHeight),
+                GetRectangle(rightTicket.X + (cuarto*3), (int)yPos, cuarto, (int)smallFontHeight)
             };
 
             var _stringFormat2 = new StringFormat

@@ -116,12 +116,12 @@ namespace Freedom.UICore.ViewModels.ReportViews
 
                 case "lastmonth":
                     var currDate = DateTime.Now;
-                    // For any day in March, va is 1 March, the range starts on 1 February and ends
-                    // the day before va, the last day of February. That end falls on the 28th or
-                    // 29th depending on the year.
-                    var va = new DateTime(currDate.Year, currDate.Month, 1);
-                    Datefrom = va.AddMonths(-1);
-                    DateTo = va.AddDays(-1); ;
+                    // For any day in March, firstOfThisMonth is 1 March, the range starts on 1 February
+                    // and ends the day before firstOfThisMonth, the last day of February. That end falls on
+                    // the 28th or 29th depending on the year.
+                    var firstOfThisMonth = new DateTime(currDate.Year, currDate.Month, 1);
+                    Datefrom = firstOfThisMonth.AddMonths(-1);
+                    DateTo = firstOfThisMonth.AddDays(-1); ;
                     break;
 
                 case "thismonth":
@@ -129,16 +129,16 @@ namespace Freedom.UICore.ViewModels.ReportViews
                     Datefrom = new DateTime(crrDate.Year, crrDate.Month, 1);
                     // Taking the first of next month and stepping back a day gives the month's
                     // last day, whether the month has 28, 29, 30 or 31 days.
-                    var va2 = new DateTime(crrDate.Year, crrDate.Month, 1).AddMonths(1);
-                    DateTo = va2.AddDays(-1);
+                    var firstOfNextMonth = new DateTime(crrDate.Year, crrDate.Month, 1).AddMonths(1);
+                    DateTo = firstOfNextMonth.AddDays(-1);
                     break;
 
                 case "lastyear":
                     var currYear = DateTime.Now;
                     Datefrom = new DateTime(currYear.Year - 1, 1, 1);
                     // The day before 1 January of this year is 31 December of last year.
-                    var va3 = new DateTime(currYear.Year, 1, 1);
-                    DateTo = va3.AddDays(-1);
+                    var firstOfThisYear = new DateTime(currYear.Year, 1, 1);
+                    DateTo = firstOfThisYear.AddDays(-1);
                     break;
 
                 case "thisyear":
