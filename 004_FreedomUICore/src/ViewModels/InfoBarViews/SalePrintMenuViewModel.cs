@@ -48,13 +48,11 @@ namespace Freedom.UICore.ViewModels.InfoBarViews
                     // Writes the backing field directly, so bound views are not told PrintType
                     // changed.
                     _printType = "InternalControl";
-                    var type1 = new Tuple<string>(_printType);
-                    WeakReferenceMessenger.Default.Send(new InfoBarSendMessage(type1), NavParameter.SendMessageToken);
+                    WeakReferenceMessenger.Default.Send(new InfoBarSendMessage(new Tuple<string>(_printType)), NavParameter.SendMessageToken);
                     break;
                 case Keys.F9: // Printer Invoice
                     _printType = "Invoice";
-                    var type2 = new Tuple<string>(_printType);
-                    WeakReferenceMessenger.Default.Send(new InfoBarSendMessage(type2), NavParameter.SendMessageToken);
+                    WeakReferenceMessenger.Default.Send(new InfoBarSendMessage(new Tuple<string>(_printType)), NavParameter.SendMessageToken);
                     break;
                 // Escape is the same as the cancel button.
                 case Keys.Esc:
@@ -74,8 +72,7 @@ namespace Freedom.UICore.ViewModels.InfoBarViews
         /// </summary>
         private void Print()
         {
-            var type1 = new Tuple<string>(_printType);
-            WeakReferenceMessenger.Default.Send(new InfoBarSendMessage(type1), NavParameter.SendMessageToken);
+            WeakReferenceMessenger.Default.Send(new InfoBarSendMessage(new Tuple<string>(_printType)), NavParameter.SendMessageToken);
         }
         #endregion
 
