@@ -300,10 +300,10 @@ public class SaleReport : BasePdfReports, ReportInterface.ISaleReport
     private List<string> GenerateInvoiceBody(SaleRPT rpt)
     {
         var decimalPlaces = rpt.DecimalPlaces;
-        var d = 39;
+        var markerOffset = 39;
         // A credit sale moves the X marker 13 columns further right (52 instead of 39 spaces), so
         // it lands on the credit box of the preprinted form instead of the cash box.
-        if (rpt.OperationTypeId == _variableService.SaleSettingRTO.OperTypeIdCreditSale) d = 52;
+        if (rpt.OperationTypeId == _variableService.SaleSettingRTO.OperTypeIdCreditSale) markerOffset = 52;
 
         var data = new List<string>();
         // Printer state is reset before the font size is set, and the seven blank lines that
@@ -319,7 +319,7 @@ public class SaleReport : BasePdfReports, ReportInterface.ISaleReport
         data.Add("");
         // The spaces are fixed offsets that place the date, time and condition marker in the boxes
         // of the preprinted form.
-        data.Add($"{" ".RepeatStr(23)}{rpt.SalesDate.ToLocalTime().ToShortDateString().ChunkRight(12)}{" ".RepeatStr(10)}HORA: {rpt.SalesDate.ToLocalTime().ToString("HH:mm").ChunkRight(6)}{" ".RepeatStr(d)}X");
+        data.Add($"{" ".RepeatStr(23)}{rpt.SalesDate.ToLocalTime().ToShortDateString().ChunkRight(12)}{" ".RepeatStr(10)}HORA: {rpt.SalesDate.ToLocalTime().ToString("HH:mm").ChunkRight(6)}{" ".RepeatStr(markerOffset)}X");
         data.Add($"{" ".RepeatStr(52)}{rpt.Invoice.GetValueOrDefault().ToString("000-000-0000000")}");
         data.Add($"{" ".RepeatStr(29)}{rpt.CustomerName.ChunkRight(28)} CC: {rpt.CustomerAccount.ChunkRight(10)}     {Lang.User}:{rpt.UserName.ChunkRight(20)}");
         data.Add($"{" ".RepeatStr(13)}{rpt.CustomerRuc.ChunkRight(12)}        {Lang.Box}: {rpt.BoxId.ToString("0000")} {rpt.BoxName.ChunkRight(20)}");

@@ -86,11 +86,11 @@ namespace Freedom.SWForms.Implement
                 .Sum(z => z.PartialPayment);
             // With no accounts the money label becomes the literal text "null".
             string money = reportParam.Collection.SelectMany(x => x.CustomerAccounts).Select(x => x.MoneyName).FirstOrDefault() ?? "null";
-            Totales totalesFromt = new Totales(totalAmount, totalBalance, totalMoraAmout, totalPartialPayment, money);
+            Totales grandTotals = new Totales(totalAmount, totalBalance, totalMoraAmout, totalPartialPayment, money);
             // The grand total is a ReportLine row whose value is a tuple; the handlers tell it
             // from the group end marker by the value's runtime type, and read Item3 as the decimal
             // places.
-            _rptItems.Add(new RptItem(typeof(ReportLine), new Tuple<int, Totales, decimal>(2, totalesFromt, decimalPlaces),decimalPlaces));
+            _rptItems.Add(new RptItem(typeof(ReportLine), new Tuple<int, Totales, decimal>(2, grandTotals, decimalPlaces),decimalPlaces));
             PrintDocument = new PrintDocument();
             // Picks the printer's A4 entry by raw kind; if the printer lists no A4 size this is
             // null and the document keeps whatever assigning null yields in the page settings.
@@ -148,8 +148,8 @@ namespace Freedom.SWForms.Implement
             decimal totalPartialPayment = reportParam.Collection.SelectMany(x => x.CustomerAccounts.SelectMany(y => y.PendingInvoices))
             .Sum(z => z.PartialPayment);
             string money = reportParam.Collection.SelectMany(x => x.CustomerAccounts).Select(x => x.MoneyName).FirstOrDefault() ?? "null";
-            Totales totalesFromt = new Totales(totalAmount, totalBalance, totalMoraAmout, totalPartialPayment, money);
-            _rptItems.Add(new RptItem(typeof(ReportLine), new Tuple<int, Totales, decimal>(2, totalesFromt, decimalPlaces), decimalPlaces));
+            Totales grandTotals = new Totales(totalAmount, totalBalance, totalMoraAmout, totalPartialPayment, money);
+            _rptItems.Add(new RptItem(typeof(ReportLine), new Tuple<int, Totales, decimal>(2, grandTotals, decimalPlaces), decimalPlaces));
             PrintDocument = new PrintDocument();
             PaperSize intFarosA4 = PrintDocument.PrinterSettings.PaperSizes.Cast<PaperSize>().Where(x => x.RawKind == (int)PaperKind.A4).FirstOrDefault();
             PrintDocument.DefaultPageSettings.Landscape = false;
@@ -262,8 +262,8 @@ namespace Freedom.SWForms.Implement
             decimal totalPartialPayment = reportParam.Collection.SelectMany(x => x.CustomerAccounts.SelectMany(y => y.PendingInvoices))
             .Sum(z => z.PartialPayment);
             string money = reportParam.Collection.SelectMany(x => x.CustomerAccounts).Select(x => x.MoneyName).FirstOrDefault() ?? "null";
-            Totales totalesFromt = new Totales(totalAmount, totalBalance, totalMoraAmout, totalPartialPayment, money);
-            _rptItems.Add(new RptItem(typeof(ReportLine), new Tuple<int, Totales, decimal>(2, totalesFromt, decimalPlaces), decimalPlaces));
+            Totales grandTotals = new Totales(totalAmount, totalBalance, totalMoraAmout, totalPartialPayment, money);
+            _rptItems.Add(new RptItem(typeof(ReportLine), new Tuple<int, Totales, decimal>(2, grandTotals, decimalPlaces), decimalPlaces));
             PrintDocument = new PrintDocument();
             PaperSize intFarosA4 = PrintDocument.PrinterSettings.PaperSizes.Cast<PaperSize>().Where(x => x.RawKind == (int)PaperKind.A4).FirstOrDefault();
             PrintDocument.DefaultPageSettings.Landscape = false;

@@ -138,17 +138,17 @@ public class WayAdminSearchViewModel : BaseViewModel
 
     private void Confirm()
     {
-        var adma = Collection.Where(x => x.IsSelected).ToList();
+        var selectItems = Collection.Where(x => x.IsSelected).ToList();
 
         // Empty selections, or those larger than MaxItemSelect, are refused with a warning.
-        if (adma.Count <= 0 || adma.Count > NavParameter.MaxItemSelect)
+        if (selectItems.Count <= 0 || selectItems.Count > NavParameter.MaxItemSelect)
         {
             _statusNotifyService.ShowWarning(Lang.ErrorWhenSelectingItem);
         }
         else
         {
             // The caller's SendMessageToken limits delivery to the screen that opened this one.
-            WeakReferenceMessenger.Default.Send(new VMSendMessage<WayAdminBind>(adma), NavParameter.SendMessageToken);
+            WeakReferenceMessenger.Default.Send(new VMSendMessage<WayAdminBind>(selectItems), NavParameter.SendMessageToken);
 
             _navigationService.Navigate(NavParameter.ViewGoBack);
         }
