@@ -440,14 +440,14 @@ namespace Freedom.SWForms.Implement
 
             // The signature row is split into four equal columns per copy. Names go above the
             // first two, and the labels go under a line in each column.
-            var widhtForText = rect2.Width / 4;
-            var widhtForText1 = rect1.Width / 4;
-            // The second copy reuses widhtForText1 from rect1. Both copies have the same width, so
-            // the positions match.
+            var rightCopyColumnWidth = rect2.Width / 4;
+            var leftCopyColumnWidth = rect1.Width / 4;
+            // The second copy reuses leftCopyColumnWidth from rect1. Both copies have the same width,
+            // so the positions match.
             e.Graphics.DrawString($"{head.AuthorizingOfficer}", _fontSmall, Brushes.Black, rect1.X + 10, yPos);
-            e.Graphics.DrawString($"{head.AuthorizedStaff}", _fontSmall, Brushes.Black, rect1.X + 10 + widhtForText1, yPos);
+            e.Graphics.DrawString($"{head.AuthorizedStaff}", _fontSmall, Brushes.Black, rect1.X + 10 + leftCopyColumnWidth, yPos);
             e.Graphics.DrawString($"{head.AuthorizingOfficer}", _fontSmall, Brushes.Black, rect2.X + 10, yPos);
-            e.Graphics.DrawString($"{head.AuthorizedStaff}", _fontSmall, Brushes.Black, rect2.X + 10 + widhtForText1, yPos);
+            e.Graphics.DrawString($"{head.AuthorizedStaff}", _fontSmall, Brushes.Black, rect2.X + 10 + leftCopyColumnWidth, yPos);
 
             yPos += smallFonsHight;
 
@@ -459,17 +459,17 @@ namespace Freedom.SWForms.Implement
                 ];
             Rectangle[] rectangles =
             {
-                GetRectangle(rect1.X,(int)yPos, widhtForText1, (int)smallFonsHight),
-                GetRectangle(rect1.X + widhtForText1,(int)yPos, widhtForText1, (int)smallFonsHight),
-                GetRectangle(rect1.X +widhtForText1*2,(int)yPos, widhtForText1, (int)smallFonsHight),
-                GetRectangle(rect1.X +widhtForText1*3,(int)yPos, widhtForText1, (int)smallFonsHight)
+                GetRectangle(rect1.X,(int)yPos, leftCopyColumnWidth, (int)smallFonsHight),
+                GetRectangle(rect1.X + leftCopyColumnWidth,(int)yPos, leftCopyColumnWidth, (int)smallFonsHight),
+                GetRectangle(rect1.X +leftCopyColumnWidth*2,(int)yPos, leftCopyColumnWidth, (int)smallFonsHight),
+                GetRectangle(rect1.X +leftCopyColumnWidth*3,(int)yPos, leftCopyColumnWidth, (int)smallFonsHight)
             };
             Rectangle[] rectangles1 =
             {
-                GetRectangle(rect2.X,(int)yPos, widhtForText, (int)smallFonsHight),
-                GetRectangle(rect2.X + widhtForText,(int)yPos, widhtForText, (int)smallFonsHight),
-                GetRectangle(rect2.X +widhtForText*2,(int)yPos, widhtForText, (int)smallFonsHight),
-                GetRectangle(rect2.X +widhtForText*3,(int)yPos, widhtForText, (int)smallFonsHight)
+                GetRectangle(rect2.X,(int)yPos, rightCopyColumnWidth, (int)smallFonsHight),
+                GetRectangle(rect2.X + rightCopyColumnWidth,(int)yPos, rightCopyColumnWidth, (int)smallFonsHight),
+                GetRectangle(rect2.X +rightCopyColumnWidth*2,(int)yPos, rightCopyColumnWidth, (int)smallFonsHight),
+                GetRectangle(rect2.X +rightCopyColumnWidth*3,(int)yPos, rightCopyColumnWidth, (int)smallFonsHight)
             };
             using StringFormat stringFormat1 = new StringFormat();
             stringFormat1.Alignment = StringAlignment.Center;
@@ -633,7 +633,7 @@ namespace Freedom.SWForms.Implement
 
             var decimalPlaces = head.DecimalPlaces;
             // The fixed x for the right-hand column of the loan summary block.
-            var widhtForText = 370;
+            var secondColumnX = 370;
             e.Graphics.DrawString($"{Lang.DateSince}: {head.StartDate.ToShortDateString()}", _fontSmall, Brushes.Black, rect1.X + 10, yPos);
             e.Graphics.DrawString($"{Lang.DateSince}: {head.StartDate.ToShortDateString()}", _fontSmall, Brushes.Black, rect2.X + 10, yPos);
 
@@ -642,30 +642,30 @@ namespace Freedom.SWForms.Implement
             // English fallback instead of failing.
             e.Graphics.DrawString($"{StringHelper.Truncate($"{Lang.TypeOfInterest}: {GetTypeOfInterest(head.InterestType)}", 150)}", _fontSmall, Brushes.Black, rect1.X + 10, yPos);
             e.Graphics.DrawString($"{StringHelper.Truncate($"{Lang.TypeOfInterest}: {GetTypeOfInterest(head.InterestType)}", 150)}", _fontSmall, Brushes.Black, rect2.X + 10, yPos);
-            e.Graphics.DrawString($"{Lang.NumberOfInstallments}: {head.NumberInstallment}", _fontSmall, Brushes.Black, rect1.X + widhtForText, yPos);
-            e.Graphics.DrawString($"{Lang.NumberOfInstallments}: {head.NumberInstallment}", _fontSmall, Brushes.Black, rect2.X + widhtForText, yPos);
+            e.Graphics.DrawString($"{Lang.NumberOfInstallments}: {head.NumberInstallment}", _fontSmall, Brushes.Black, rect1.X + secondColumnX, yPos);
+            e.Graphics.DrawString($"{Lang.NumberOfInstallments}: {head.NumberInstallment}", _fontSmall, Brushes.Black, rect2.X + secondColumnX, yPos);
 
             yPos += mediumFontsHight;
             e.Graphics.DrawString($"{StringHelper.Truncate($"{Lang.TypesOfTerm}: {GetTypesOfTerm(head.TypesOfTerm)}", 150)}", _fontSmall, Brushes.Black, rect1.X + 10, yPos);
             e.Graphics.DrawString($"{StringHelper.Truncate($"{Lang.TypesOfTerm}: {GetTypesOfTerm(head.TypesOfTerm)}", 150)}", _fontSmall, Brushes.Black, rect2.X + 10, yPos);
             // The rate is printed with two decimals and a literal percent sign. The stored value
             // is not scaled.
-            e.Graphics.DrawString($"{Lang.InterestRate}: {head.InterestRate.ToString("N2")}%", _fontSmall, Brushes.Black, rect1.X + widhtForText, yPos);
-            e.Graphics.DrawString($"{Lang.InterestRate}: {head.InterestRate.ToString("N2")}%", _fontSmall, Brushes.Black, rect2.X + widhtForText, yPos);
+            e.Graphics.DrawString($"{Lang.InterestRate}: {head.InterestRate.ToString("N2")}%", _fontSmall, Brushes.Black, rect1.X + secondColumnX, yPos);
+            e.Graphics.DrawString($"{Lang.InterestRate}: {head.InterestRate.ToString("N2")}%", _fontSmall, Brushes.Black, rect2.X + secondColumnX, yPos);
 
             yPos += mediumFontsHight;
             e.Graphics.DrawString($"{StringHelper.Truncate($"{Lang.CreditOfficer}: {head.EmployeeName}", 150)}", _fontSmall, Brushes.Black, rect1.X + 10, yPos);
             e.Graphics.DrawString($"{StringHelper.Truncate($"{Lang.CreditOfficer}: {head.EmployeeName}", 150)}", _fontSmall, Brushes.Black, rect2.X + 10, yPos);
-            e.Graphics.DrawString($"{Lang.Money}: {head.MoneyName}", _fontSmall, Brushes.Black, rect1.X + widhtForText, yPos);
-            e.Graphics.DrawString($"{Lang.Money}: {head.MoneyName}", _fontSmall, Brushes.Black, rect2.X + widhtForText, yPos);
+            e.Graphics.DrawString($"{Lang.Money}: {head.MoneyName}", _fontSmall, Brushes.Black, rect1.X + secondColumnX, yPos);
+            e.Graphics.DrawString($"{Lang.Money}: {head.MoneyName}", _fontSmall, Brushes.Black, rect2.X + secondColumnX, yPos);
 
             yPos += mediumFontsHight;
             e.Graphics.DrawString($"{Lang.Capital}: {head.TotalCapital.ToString($"N{decimalPlaces}")}", _fontSmall, Brushes.Black, rect1.X + 10, yPos);
             e.Graphics.DrawString($"{Lang.Capital}: {head.TotalCapital.ToString($"N{decimalPlaces}")}", _fontSmall, Brushes.Black, rect2.X + 10, yPos);
             e.Graphics.DrawString($"{Lang.Interest}: {head.TotalInterest.ToString($"N{decimalPlaces}")}", _fontSmall, Brushes.Black, rect1.X + 200, yPos);
             e.Graphics.DrawString($"{Lang.Interest}: {head.TotalInterest.ToString($"N{decimalPlaces}")}", _fontSmall, Brushes.Black, rect2.X + 200, yPos);
-            e.Graphics.DrawString($"{Lang.Amount}: {head.TotalAmount.ToString($"N{decimalPlaces}")}", _fontSmall, Brushes.Black, rect1.X + widhtForText, yPos);
-            e.Graphics.DrawString($"{Lang.Amount}: {head.TotalAmount.ToString($"N{decimalPlaces}")}", _fontSmall, Brushes.Black, rect2.X + widhtForText, yPos);
+            e.Graphics.DrawString($"{Lang.Amount}: {head.TotalAmount.ToString($"N{decimalPlaces}")}", _fontSmall, Brushes.Black, rect1.X + secondColumnX, yPos);
+            e.Graphics.DrawString($"{Lang.Amount}: {head.TotalAmount.ToString($"N{decimalPlaces}")}", _fontSmall, Brushes.Black, rect2.X + secondColumnX, yPos);
 
 
             yPos += smallFonsHight;
@@ -755,10 +755,8 @@ namespace Freedom.SWForms.Implement
             yPos += smallFonsHight;
             yPos += smallFonsHight;
 
-            // Named the opposite way round from the sale page: widhtForText1 is the rect2 column
-            // and widhtForText11 is the rect1 column.
-            var widhtForText1 = rect2.Width / 4;
-            var widhtForText11 = rect1.Width / 4;
+            var rightCopyColumnWidth = rect2.Width / 4;
+            var leftCopyColumnWidth = rect1.Width / 4;
 
             // Three small-font steps leave blank space for handwritten signatures above the label
             // row. No names are printed on this page.
@@ -772,17 +770,17 @@ namespace Freedom.SWForms.Implement
                 ];
             Rectangle[] rectangles =
             {
-                GetRectangle(rect1.X,(int)yPos, widhtForText11, (int)smallFonsHight),
-                GetRectangle(rect1.X + widhtForText11,(int)yPos, widhtForText11, (int)smallFonsHight),
-                GetRectangle(rect1.X +widhtForText11*2,(int)yPos, widhtForText11, (int)smallFonsHight),
-                GetRectangle(rect1.X +widhtForText11*3,(int)yPos, widhtForText11, (int)smallFonsHight)
+                GetRectangle(rect1.X,(int)yPos, leftCopyColumnWidth, (int)smallFonsHight),
+                GetRectangle(rect1.X + leftCopyColumnWidth,(int)yPos, leftCopyColumnWidth, (int)smallFonsHight),
+                GetRectangle(rect1.X +leftCopyColumnWidth*2,(int)yPos, leftCopyColumnWidth, (int)smallFonsHight),
+                GetRectangle(rect1.X +leftCopyColumnWidth*3,(int)yPos, leftCopyColumnWidth, (int)smallFonsHight)
             };
             Rectangle[] rectangles1 =
             {
-                GetRectangle(rect2.X,(int)yPos, widhtForText1, (int)smallFonsHight),
-                GetRectangle(rect2.X + widhtForText1,(int)yPos, widhtForText1, (int)smallFonsHight),
-                GetRectangle(rect2.X +widhtForText1*2,(int)yPos, widhtForText1, (int)smallFonsHight),
-                GetRectangle(rect2.X +widhtForText1*3,(int)yPos, widhtForText1, (int)smallFonsHight)
+                GetRectangle(rect2.X,(int)yPos, rightCopyColumnWidth, (int)smallFonsHight),
+                GetRectangle(rect2.X + rightCopyColumnWidth,(int)yPos, rightCopyColumnWidth, (int)smallFonsHight),
+                GetRectangle(rect2.X +rightCopyColumnWidth*2,(int)yPos, rightCopyColumnWidth, (int)smallFonsHight),
+                GetRectangle(rect2.X +rightCopyColumnWidth*3,(int)yPos, rightCopyColumnWidth, (int)smallFonsHight)
             };
             using StringFormat stringFormat1 = new StringFormat();
             stringFormat1.Alignment = StringAlignment.Center;
