@@ -36,7 +36,7 @@ public static class DatetimeHelper
     /// <summary>
     /// The date that the text gives in the current culture, taken as local time, in UTC.
     /// </summary>
-    public static DateTime ToDateTimeUtcNow(this string value)
+    public static DateTime ToDateTimeUtc(this string value)
     {
         return DateTime.Parse(value, CultureInfo.CurrentCulture, DateTimeStyles.AssumeLocal).ToUniversalTime();
     }

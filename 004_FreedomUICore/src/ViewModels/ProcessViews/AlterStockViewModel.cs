@@ -178,7 +178,7 @@ public class AlterStockViewModel : BaseViewModel
             {
                 // The bound DateTime changes only for a valid date; the text field keeps whatever
                 // was typed either way.
-                AlterStockBind.Manufactory = DatetimeHelper.ToDateTimeUtcNow(value);
+                AlterStockBind.Manufactory = DatetimeHelper.ToDateTimeUtc(value);
             }
 
             SetProperty(ref _productCodeSearch, value);
@@ -192,7 +192,7 @@ public class AlterStockViewModel : BaseViewModel
         {
             if (value != null && DatetimeHelper.IsValidDate(value))
             {
-                AlterStockBind.Manufactory = DatetimeHelper.ToDateTimeUtcNow(value);
+                AlterStockBind.Manufactory = DatetimeHelper.ToDateTimeUtc(value);
             }
 
             SetProperty(ref _manufactureDate, value);
@@ -206,7 +206,7 @@ public class AlterStockViewModel : BaseViewModel
         {
             if (value != null && DatetimeHelper.IsValidDate(value))
             {
-                AlterStockBind.Expiration = DatetimeHelper.ToDateTimeUtcNow(value);
+                AlterStockBind.Expiration = DatetimeHelper.ToDateTimeUtc(value);
             }
 
             SetProperty(ref _expireDate, value);

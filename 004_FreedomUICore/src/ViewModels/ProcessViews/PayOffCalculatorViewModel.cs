@@ -92,7 +92,7 @@ public class PayOffCalculatorViewModel : BaseViewModel
         {
             SetProperty(ref _dateSince, value);
             // Every change of the text date updates the start date used for the first due date.
-            PayoffCalculatorBind.StartDate = _dateSince.ToDateTimeUtcNow();
+            PayoffCalculatorBind.StartDate = _dateSince.ToDateTimeUtc();
         }
     }
 

@@ -72,7 +72,7 @@ namespace Freedom.UICore.ViewModels.ProcessViews
                 SetProperty(ref _dateSince, value);
                 // Every edit of the date text re-parses it into the calculator's start date, from
                 // which the installment due dates count.
-                PayoffCalculatorBind.StartDate = DatetimeHelper.ToDateTimeUtcNow(_dateSince);
+                PayoffCalculatorBind.StartDate = DatetimeHelper.ToDateTimeUtc(_dateSince);
             }
         }
         public string Delivery
