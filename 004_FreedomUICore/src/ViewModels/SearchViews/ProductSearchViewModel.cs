@@ -291,13 +291,13 @@ namespace Freedom.UICore.ViewModels.SearchViews
         /// </summary>
         private async void LoadCollection(string path, bool clearBeforeLoading)
         {
-            var cts = (_cancelTokenSource = new());
-            cts.CancelAfter(_findResourcesService.GetCancelTokenAfter());
+            var cancelTokenSource = new CancellationTokenSource();
+            cancelTokenSource.CancelAfter(_findResourcesService.GetCancelTokenAfter());
 
             try
             {
                 IsBusy = true;
-                var response = await _apiService.GetListAsync<ProductMin>(path, _variableService.Token, cts.Token);
+                var response = await _apiService.GetListAsync<ProductMin>(path, _variableService.Token, cancelTokenSource.Token);
 
                 // Clearing happens after the response arrives. A failed or cancelled request
                 // leaves the current rows on screen.
@@ -321,7 +321,7 @@ namespace Freedom.UICore.ViewModels.SearchViews
             }
             finally 
             {
-                cts.Dispose();
+                cancelTokenSource.Dispose();
             }
         }
 
