@@ -1011,6 +1011,26 @@ public class SaleBaseViewModel : BaseViewModel
     }
 
     /// <summary>
+    /// The average of a value over grouped rows weighted by their quantities; the plain average when
+    /// the quantities add up to zero.
+    /// </summary>
+    protected static decimal QuantityWeightedAverage(IEnumerable<SaleItemBind> saleItems, Func<SaleItemBind, decimal> value)
+    {
+        decimal quantity = saleItems.Sum(a => a.Quantity);
+        return quantity == 0 ? saleItems.Average(value) : saleItems.Sum(a => value(a) * a.Quantity) / quantity;
+    }
+
+    /// <summary>
+    /// The grouped rows' discount in percent of their gross amount, so that gross price x rate / 100
+    /// gives the discount; the plain average of the rows' percents when the gross amount is zero.
+    /// </summary>
+    protected static decimal GroupDiscountRate(IEnumerable<SaleItemBind> saleItems)
+    {
+        decimal gross = saleItems.Sum(a => a.SalePrice * a.Quantity);
+        return gross == 0 ? saleItems.Average(a => a.DiscountPercent) : saleItems.Sum(a => a.Discount * a.Quantity) * 100 / gross;
+    }
+
+    /// <summary>
     /// Per-product detail for grouped sales. Prices and discount are averages over the grouped rows
     /// weighted by quantity, the discount rate is the group's discount in percent of its gross
     /// amount, and the tax value is the sum of the rows' tax.
@@ -1019,11 +1039,11 @@ public class SaleBaseViewModel : BaseViewModel
     {
         return new()
         {
-            CostPrice = saleItems.Sum(s => s.Quantity) == 0 ? saleItems.Average(a => a.CostPrice) : saleItems.Sum(a => a.CostPrice * a.Quantity) / saleItems.Sum(s => s.Quantity),
-            Discount = saleItems.Sum(s => s.Quantity) == 0 ? saleItems.Average(a => a.Discount) : saleItems.Sum(a => a.Discount * a.Quantity) / saleItems.Sum(s => s.Quantity),
-            DiscountRate = saleItems.Sum(a => a.SalePrice * a.Quantity) == 0 ? saleItems.Average(a => a.DiscountPercent) : saleItems.Sum(a => a.Discount * a.Quantity) * 100 / saleItems.Sum(a => a.SalePrice * a.Quantity),
-            GrossPrice = saleItems.Sum(s => s.Quantity) == 0 ? saleItems.Average(a => a.SalePrice) : saleItems.Sum(a => a.SalePrice * a.Quantity) / saleItems.Sum(s => s.Quantity),
-            NetPrice = saleItems.Sum(s => s.Quantity) == 0 ? saleItems.Average(a => a.SalePrice - a.Discount) : saleItems.Sum(a => (a.SalePrice - a.Discount) * a.Quantity) / saleItems.Sum(s => s.Quantity),
+            CostPrice = QuantityWeightedAverage(saleItems, a => a.CostPrice),
+            Discount = QuantityWeightedAverage(saleItems, a => a.Discount),
+            DiscountRate = GroupDiscountRate(saleItems),
+            GrossPrice = QuantityWeightedAverage(saleItems, a => a.SalePrice),
+            NetPrice = QuantityWeightedAverage(saleItems, a => a.SalePrice - a.Discount),
             ProductId = saleItems.Key,
             Quantity = saleItems.Sum(s => s.Quantity),
             SaleId = 0,
