@@ -24,6 +24,7 @@ namespace Freedom.SWForms.Implement
         private Image Image8;
         private List<PreSaleRPT> preSales;
         private int preSalesIndex = 0;
+        private int detailsIndex = 0;
         private ShopRuleRTO _shopRule;
         private SaleSettingRTO _saleSettingRTO;
         private readonly string _imagePath;
@@ -113,6 +114,7 @@ namespace Freedom.SWForms.Implement
             // Reset here as well as in InternalControlDual because the same PrintDocument can be
             // printed more than once, and each run raises BeginPrint.
             preSalesIndex = 0;
+            detailsIndex = 0;
             // Images load lazily, only on the first run. A missing file leaves its field null and
             // is not read again on later runs.
             if (!_imagesInitialized)
@@ -128,9 +130,9 @@ namespace Freedom.SWForms.Implement
             // after one blank page.
             if (preSales.Count == 0) return;
 
-            // One note per sheet; preSalesIndex advances at the end of this handler and is reset
-            // in BeginPrint, so print preview followed by printing starts again from the first
-            // note.
+            // One note per sheet, or more when its lines pass 26; preSalesIndex advances at the end
+            // of this handler and is reset in BeginPrint, so print preview followed by printing
+            // starts again from the first note.
             var model = preSales[preSalesIndex];
 
             var marginBounds = e.MarginBounds;
@@ -289,12 +291,12 @@ namespace Freedom.SWForms.Implement
             var decimales = model.DecimalPlaces;
 
             // Exactly 26 rows are always reserved whether or not there are items, so the totals
-            // and signature blocks sit at the same height on every sheet; items past the 26th are
-            // not printed.
+            // and signature blocks sit at the same height on every sheet; items past the 26th go
+            // on the next sheet of the same note.
             for (int i = 0; i < 26; i++)
             {
                 float itemHeight = mediumFontHeight;
-                var detail = details.ElementAtOrDefault(i);
+                var detail = details.ElementAtOrDefault(detailsIndex + i);
                 if (detail is not null)
                 {
                     e.Graphics.DrawString($"{StringHelper.Truncate(detail.Code, 14)}", _fontSmall, Brushes.Black, leftTicket.X + 5, yPos);
@@ -333,8 +335,8 @@ namespace Freedom.SWForms.Implement
 
             e.Graphics.DrawString($"{Lang.Subtotal.ToUpper()}", _fontSmall, Brushes.Black, leftTicket.X + 10, yPos);
             e.Graphics.DrawString($"{Lang.Subtotal.ToUpper()}", _fontSmall, Brushes.Black, rightTicket.X + 10, yPos);
-            // The summary shows model.TotalNet as given, not the sum of the row subtotals; the two
-            // may differ when rows are cut at 26 or by rounding.
+            // The summary shows model.TotalNet as given, not the sum of the row subtotals; on every
+            // sheet of the note it is the whole note's total, and rounding may make the two differ.
             e.Graphics.DrawString($"{model.TotalNet.ToString($"N{decimales}")}", _fontSmall, Brushes.Black, GetRectangle(leftTicket.X + 450, (int)yPos, 65, (int)mediumFontHeight), _rightFormat);
             e.Graphics.DrawString($"{model.TotalNet.ToString($"N{decimales}")}", _fontSmall, Brushes.Black, GetRectangle(rightTicket.X + 450, (int)yPos, 65, (int)mediumFontHeight), _rightFormat);
 
@@ -511,6 +513,14 @@ namespace Freedom.SWForms.Implement
                 e.Graphics.DrawImage(Image7, rightTicket.X + saltoPaint, posY, imagePaint, altoPaint);
             }
 
+            // A note with more than 26 lines takes another sheet for its next lines.
+            detailsIndex += 26;
+            if (detailsIndex < details.Count)
+            {
+                e.HasMorePages = true;
+                return;
+            }
+            detailsIndex = 0;
             preSalesIndex++;
 
             // Requests another page until every note has been printed once.

@@ -108,6 +108,7 @@ namespace Freedom.SWForms.Implement
 
         int invoiceIndex = 0;
         int saleLoanIndex = 0;
+        int detailsIndex = 0;
         /// <summary>
         /// printerName is not read here; the returned document uses PrintDocument's default printer
         /// settings. The list is copied, so later changes to the caller's list do not change what
@@ -158,7 +159,7 @@ namespace Freedom.SWForms.Implement
         #endregion
         #region PrintDocument_BeginPrint
         /// <summary>
-        /// BeginPrint fires at the start of every print job, including each preview. Resetting both
+        /// BeginPrint fires at the start of every print job, including each preview. Resetting the
         /// indexes here makes a preview followed by a real print start again from the first record
         /// instead of carrying on where the preview stopped.
         /// </summary>
@@ -166,6 +167,7 @@ namespace Freedom.SWForms.Implement
         {
             invoiceIndex = 0;
             saleLoanIndex = 0;
+            detailsIndex = 0;
             // Logos are loaded at most once per instance. A missing file leaves its field null and
             // is not read again on later jobs.
             if (!_imagesInitialized)
@@ -178,8 +180,8 @@ namespace Freedom.SWForms.Implement
         #endregion
         #region InternalControl
         /// <summary>
-        /// Draws invoices[invoiceIndex] and then advances the index. Each PrintPage call is one
-        /// physical page, and the loop ends when HasMorePages is false.
+        /// Draws invoices[invoiceIndex] and advances the index after its last items. Each PrintPage
+        /// call is one physical page, and the loop ends when HasMorePages is false.
         /// </summary>
         private void PrintDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
@@ -333,13 +335,13 @@ namespace Freedom.SWForms.Implement
             var saleSetting = _saleSettingRTO!.MaxItemInSale;
             var decimalPlaces = head.DecimalPlaces;
             // The item area is always 29 rows tall, filled or not, so the totals, legal text and
-            // signatures land in the same place on every page. Items after the 29th are not drawn
-            // on this page.
+            // signatures land in the same place on every page. Items after the 29th are drawn on
+            // the next page of the same record.
             for (int i = 0; i < 29; i++)
             {
 
                 var heigthFontStyle = mediumFontsHight;
-                var item = productsSlice.ElementAtOrDefault(i);
+                var item = productsSlice.ElementAtOrDefault(detailsIndex + i);
                 if (item != null)
                 {
                     e.Graphics.DrawString(StringHelper.Truncate(item.Code, 14), _fontSmall, Brushes.Black, rect1.X + 5, yPos);
@@ -377,8 +379,8 @@ namespace Freedom.SWForms.Implement
 
             e.Graphics.DrawString($"{Lang.Subtotal.ToUpper()}", _fontSmall, Brushes.Black, rect1.X + 10, yPos);
             e.Graphics.DrawString($"{Lang.Subtotal.ToUpper()}", _fontSmall, Brushes.Black, rect2.X + 10, yPos);
-            // The subtotal and total print head.TotalNet as supplied. It is not summed from the
-            // rows above, so rounding in the rows can differ from it.
+            // The subtotal and total print head.TotalNet as supplied, on every page of the record.
+            // It is not summed from the rows above, so rounding in the rows can differ from it.
             e.Graphics.DrawString($"{head.TotalNet.ToString($"N{decimalPlaces}")}", _fontSmall, Brushes.Black, GetRectangle(rect1.X + 450, (int)(yPos), 65, (int)mediumFontsHight), stringFormat);
             e.Graphics.DrawString($"{head.TotalNet.ToString($"N{decimalPlaces}")}", _fontSmall, Brushes.Black, GetRectangle(rect2.X + 450, (int)(yPos), 65, (int)mediumFontsHight), stringFormat);
 
@@ -486,8 +488,16 @@ namespace Freedom.SWForms.Implement
 
             }
 
-            // The index moves forward only after the page is drawn. HasMorePages asks for another
-            // page while records remain.
+            // A record with more than 29 items takes another page for its next items. The index
+            // moves forward only after its last page is drawn. HasMorePages asks for another page
+            // while records remain.
+            detailsIndex += 29;
+            if (detailsIndex < productsSlice.Count)
+            {
+                e.HasMorePages = true;
+                return;
+            }
+            detailsIndex = 0;
             invoiceIndex++;
 
             if (invoiceIndex < invoices.Count())
