@@ -289,11 +289,12 @@ namespace Freedom.SWForms.Implement
             var details = model.PreSaleDetails.ToList();
             var maxItemInSale = _saleSettingRTO.MaxItemInSale;
             var decimales = model.DecimalPlaces;
+            const int itemRows = 26;
 
             // Exactly 26 rows are always reserved whether or not there are items, so the totals
             // and signature blocks sit at the same height on every sheet; items past the 26th go
             // on the next sheet of the same note.
-            for (int i = 0; i < 26; i++)
+            for (int i = 0; i < itemRows; i++)
             {
                 float itemHeight = mediumFontHeight;
                 var detail = details.ElementAtOrDefault(detailsIndex + i);
@@ -514,7 +515,7 @@ namespace Freedom.SWForms.Implement
             }
 
             // A note with more than 26 lines takes another sheet for its next lines.
-            detailsIndex += 26;
+            detailsIndex += itemRows;
             if (detailsIndex < details.Count)
             {
                 e.HasMorePages = true;

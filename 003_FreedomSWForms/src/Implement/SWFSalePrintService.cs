@@ -334,10 +334,11 @@ namespace Freedom.SWForms.Implement
             var productsSlice = head.SaleDetails.ToList();
             var saleSetting = _saleSettingRTO!.MaxItemInSale;
             var decimalPlaces = head.DecimalPlaces;
+            const int itemRows = 29;
             // The item area is always 29 rows tall, filled or not, so the totals, legal text and
             // signatures land in the same place on every page. Items after the 29th are drawn on
             // the next page of the same record.
-            for (int i = 0; i < 29; i++)
+            for (int i = 0; i < itemRows; i++)
             {
 
                 var heigthFontStyle = mediumFontsHight;
@@ -491,7 +492,7 @@ namespace Freedom.SWForms.Implement
             // A record with more than 29 items takes another page for its next items. The index
             // moves forward only after its last page is drawn. HasMorePages asks for another page
             // while records remain.
-            detailsIndex += 29;
+            detailsIndex += itemRows;
             if (detailsIndex < productsSlice.Count)
             {
                 e.HasMorePages = true;
